@@ -1,0 +1,61 @@
+using App3.Helpers;
+using App3.Models;
+using App3.Services;
+using App3.ViewModels;
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using Acr.UserDialogs;
+
+namespace App3.Views
+{
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class StudentSubjectAttPage : ContentPage
+	{
+		private readonly string uri = "http://api.example/";
+		//Services  
+		ApiServices _apiServices = new ApiServices();
+
+		public StudentSubjectAttPage ()
+		{
+			InitializeComponent ();
+            //get data
+            this.DownloadDataAsync();
+
+        }
+        //getting Student Attendance data in details
+        private async System.Threading.Tasks.Task DownloadDataAsync()
+        {
+            try
+            {
+
+                if (_apiServices.CheckConnectivity())
+                {
+                    var _taccessToken = Settings.AccessToken;
+                    var _tstudentId = Settings.StudentID;
+                    var cxt = new HttpClient()
+                    { DefaultRequestHeaders = { Authorization = new AuthenticationHeaderValue("Bearer", _taccessToken) } };
+
+                    var _content = await cxt.GetStringAsync(uri + "api/StudentSubjectAtt?studentid=" + _tstudentId);
+                    var _whatsAppList = JsonConvert.DeserializeObject<List<StudentSubjectAtt>>(_content);
+                    ListData.ItemsSource = _whatsAppList;
+
+                }
+                else
+                {
+                    UserDialogs.Instance.Alert("Info", "No Internet Connection", null);
+                }
+
+            }
+            catch
+            {
+            }
+
+        }
+    }
+
+}

@@ -1,0 +1,21 @@
+using App3.Helpers;
+using App3.PrismBase;
+using App3.ViewModels;
+using Prism.Navigation;
+using Prism.Services;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
+
+namespace App3.Views
+{
+    public partial class TestPage : ContentPage
+    {
+        /// <summary>
+        /// Layout lives in the XAML; Prism autowires the view model.
+        /// </summary>
+        public TestPage()
+        {
+            InitializeComponent();
+        }
+    }
+}
