@@ -70,7 +70,7 @@ namespace App.Common.WebApi
         /// </summary>
         public AuthWebApiCaller(IWebApiRoutes routes)
         {
-            _url = routes.Url;
+            _url = ServerUrl.Map(routes.Url);
             if (_url[_url.Length - 1] != '/')
                 _url += "/";
             _routes = routes;
@@ -114,15 +114,14 @@ namespace App.Common.WebApi
 
                 try
                 {
-                    // If the first send throws, the same HttpRequestMessage is sent again;
-                    // HttpClient may refuse to send a message a second time, and that error falls
-                    // into the outer catch.
+                    // If the first send throws, a new copy of the request is sent once more; if
+                    // that throws too, the error falls into the outer catch.
                     clientResponse = await _client.SendAsync(request).ConfigureAwait(false);
                 }
                 catch (Exception)
                 {
                     // retry once...
-                    clientResponse = await _client.SendAsync(request).ConfigureAwait(false);
+                    clientResponse = await _client.SendAsync(CreateRequest(methodExpression, acceptGzip)).ConfigureAwait(false);
                 }
                 // A non-success status gives default(TReturn), the same as a swallowed exception,
                 // so callers cannot tell them apart.
@@ -169,7 +168,7 @@ namespace App.Common.WebApi
                 catch (Exception)
                 {
                     // retry once...
-                    clientResponse = _client.SendAsync(request).GetAwaiter().GetResult();
+                    clientResponse = _client.SendAsync(CreateRequest(methodExpression, acceptGzip)).GetAwaiter().GetResult();
                 }
 
                 // Unlike the async version, the body is read whatever the status code, so an error
@@ -341,6 +340,8 @@ namespace App.Common.WebApi
             catch (Exception)
             {
                 // retry once...
+                request = new HttpRequestMessage(HttpMethod.Post, url) { Content = new StringContent(tokenResponse.ToString(), Encoding.UTF8, "application/json") };
+                request.Headers.Add("Accept", "application/json");
                 clientResponse = await _client.SendAsync(request).ConfigureAwait(false);
             }
             if (clientResponse.IsSuccessStatusCode)

@@ -15,6 +15,15 @@ using Newtonsoft.Json;
 namespace App.Common.WebApi
 {
     /// <summary>
+    /// Calls the method of the API interface T that the expression names, through its route.
+    /// </summary>
+    public interface IWebApiCaller<T>
+    {
+        Task<TReturn> CallMethodAsync<TReturn>(Expression<Func<T, Task<TReturn>>> functionToCall, bool acceptGzip = true, bool rethrowException = false);
+        TReturn CallMethod<TReturn>(Expression<Func<T, Task<TReturn>>> functionToCall, bool acceptGzip = false, bool rethrowException = false);
+    }
+
+    /// <summary>
     /// Describes the HTTP method and route of one API method
     /// </summary>
     public class RouteInfo
@@ -47,7 +56,7 @@ namespace App.Common.WebApi
         private IWebApiRoutes _routes;
         public WebCaller(IWebApiRoutes routes)
         {
-            _url = routes.Url;
+            _url = ServerUrl.Map(routes.Url);
             // Guarantees a trailing '/', so routes join without a separator; an empty Url throws.
             if (_url[_url.Length - 1] != '/')
                 _url += "/";
@@ -78,14 +87,14 @@ namespace App.Common.WebApi
 
                 try
                 {
-                    // A throwing send is retried once with the same message object; if that second
-                    // send throws too, the exception reaches the outer catch.
+                    // A throwing send is retried once with a new copy of the request; if that
+                    // second send throws too, the exception reaches the outer catch.
                     clientResponse = await _client.SendAsync(request).ConfigureAwait(false);
                 }
                 catch (Exception)
                 {
                     // retry once...
-                    clientResponse = await _client.SendAsync(request).ConfigureAwait(false);
+                    clientResponse = await _client.SendAsync(CreateRequest(methodExpression, acceptGzip)).ConfigureAwait(false);
                 }
                 // A failing status code returns default(TReturn) without reading the body.
                 if (clientResponse.IsSuccessStatusCode)
@@ -129,7 +138,7 @@ namespace App.Common.WebApi
                 catch (Exception)
                 {
                     // retry once...
-                    clientResponse = _client.SendAsync(request).GetAwaiter().GetResult();
+                    clientResponse = _client.SendAsync(CreateRequest(methodExpression, acceptGzip)).GetAwaiter().GetResult();
                 }
                     
                 // The body is parsed even for error status codes, unlike CallMethodAsync.

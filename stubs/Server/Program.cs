@@ -1,0 +1,23 @@
+// Stand-in for every web service that the apps call (DESIGN.md): one ASP.NET Core program where a
+// request for https://host/path arrives as /host/path. State lives in memory, seeded from data/.
+using Microsoft.AspNetCore.Builder;
+
+namespace StubServer
+{
+    public static class Server
+    {
+        public static string DataFolder => System.IO.Path.Combine(System.AppContext.BaseDirectory, "data");
+
+        /// <summary>
+        /// Builds the server with every service's routes; tests start it on a free loopback port.
+        /// </summary>
+        public static WebApplication Build(string[] args)
+        {
+            var app = WebApplication.CreateBuilder(args).Build();
+            ZalviDor.Map(app, new ZalviDor());
+            return app;
+        }
+
+        public static void Main(string[] args) => Build(args).Run();
+    }
+}

@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Threading.Tasks;
+using App.Common.WebApi;
+using Xunit;
+
+namespace App.Common.Tests
+{
+    public interface ITestApi : IWebApiServiceInterface
+    {
+        Task<Echo> Card(int id, string grp, string memNo);
+        Task<Echo> SaveSearch(long accountId, Item search);
+        Task<Echo> Replace(Item item, string tag);
+        Task<Echo> Broken();
+        Task<Echo> Flaky(string key);
+        Task<Echo> Unrouted();
+    }
+
+    public class TestRoutes : IWebApiRoutes
+    {
+        public string Url => "https://echo.test";
+        public string User => "FW_AppUser";
+        public string Pass => "secret";
+        public Dictionary<string, RouteInfo> Routes { get; } = new Dictionary<string, RouteInfo>
+        {
+            { "Token", new RouteInfo { Method = HttpMethod.Post, Route = "token", ContentBodyParameterIndex = 0 } },
+            { "Card", new RouteInfo { Method = HttpMethod.Get, Route = "card/{0}?{grp}{memNo}" } },
+            { "SaveSearch", new RouteInfo { Method = HttpMethod.Post, Route = "save/search?{accountId}", ContentBodyParameterIndex = 1 } },
+            { "Replace", new RouteInfo { Method = HttpMethod.Put, Route = "replace?{tag}" } },
+            { "Broken", new RouteInfo { Method = HttpMethod.Get, Route = "broken" } },
+            { "Flaky", new RouteInfo { Method = HttpMethod.Get, Route = "flaky/{0}" } },
+        };
+    }
+
+    /// <summary>
+    /// The rules that every service call rests on, against the echo server.
+    /// </summary>
+    public class CallerRuleTests
+    {
+        readonly WebCaller<ITestApi> _caller;
+
+        public CallerRuleTests()
+        {
+            Servers.UseEcho();
+            _caller = new WebCaller<ITestApi>(new TestRoutes());
+        }
+
+        [Fact]
+        public async Task RouteFillsPathPlaceholdersThenNamedQueryValues()
+        {
+            var full = await _caller.CallMethodAsync(a => a.Card(5, "FAM700", "FW1"));
+            var withNull = await _caller.CallMethodAsync(a => a.Card(5, null, "FW1"));
+
+            Assert.Equal(("GET", "card/5", "?grp=FAM700&memNo=FW1"), (full.Method, full.Path, full.Query));
+            Assert.Equal("?grp=&memNo=FW1", withNull.Query);
+        }
+
+        [Fact]
+        public async Task TheBodyIndexPicksTheArgumentSentAsJson()
+        {
+            var post = await _caller.CallMethodAsync(a => a.SaveSearch(42, new Item { Name = "lipitor" }));
+            var put = _caller.CallMethod(a => a.Replace(new Item { Name = "x" }, "new"));
+
+            Assert.Equal(("POST", "save/search", "?accountId=42", "{\"Name\":\"lipitor\"}"), (post.Method, post.Path, post.Query, post.Body));
+            Assert.Equal(("PUT", "?tag=new", "{\"Name\":\"x\"}"), (put.Method, put.Query, put.Body));
+        }
+
+        [Fact]
+        public async Task AFailedCallGivesTheDefaultUnlessAskedToRethrow()
+        {
+            Assert.Null(await _caller.CallMethodAsync(a => a.Broken()));
+            Assert.Equal("broken", _caller.CallMethod(a => a.Broken()).Method);
+            Assert.Null(await _caller.CallMethodAsync(a => a.Unrouted()));
+            await Assert.ThrowsAsync<KeyNotFoundException>(() => _caller.CallMethodAsync(a => a.Unrouted(), rethrowException: true));
+        }
+
+        [Fact]
+        public async Task AThrowingSendIsRetriedOnce()
+        {
+            var once = await _caller.CallMethodAsync(a => a.Flaky("once"));
+            var down = await _caller.CallMethodAsync(a => a.Flaky("down"));
+
+            Assert.Equal(("flaky", 2), (once.Method, Echo.Hits["once"]));
+            Assert.Null(down);
+            Assert.Equal(2, Echo.Hits["down"]);
+        }
+
+        [Fact]
+        public async Task AuthCallerRefreshesAStaleTokenAndReusesAValidOne()
+        {
+            Echo.TokenExpiration = DateTime.Now.AddHours(1);
+            var valid = new AuthWebApiCaller<ITestApi>(new TestRoutes());
+            var first = await valid.CallMethodAsync(a => a.Card(1, "g", "m"));
+            var tokens = Echo.Tokens;
+            var second = await valid.CallMethodAsync(a => a.Card(1, "g", "m"));
+
+            Assert.StartsWith("Bearer t", first.Auth);
+            Assert.Equal(tokens, Echo.Tokens);
+            Assert.StartsWith("Bearer t", second.Auth);
+
+            Echo.TokenExpiration = DateTime.Now.AddMinutes(-2);
+            var stale = new AuthWebApiCaller<ITestApi>(new TestRoutes());
+            await stale.InitializeToken();
+            tokens = Echo.Tokens;
+            var refreshed = await stale.CallMethodAsync(a => a.Card(1, "g", "m"));
+
+            Assert.Equal(tokens + 1, Echo.Tokens);
+            Assert.Equal($"Bearer t{Echo.Tokens}", refreshed.Auth);
+        }
+    }
+}
