@@ -5,30 +5,20 @@ using System.Linq;
 using App.Common.Models;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
-using Xunit;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
+using TestSupport;
 
 namespace App.Common.Tests
 {
     /// <summary>
-    /// The stub server, and a small echo server for the caller's rules, each started once in-process
-    /// on a free loopback port; a test points APP3_SERVER at the one it calls.
+    /// The stub server for the service calls, and a small echo server for the caller's rules; a test
+    /// points APP3_SERVER at the one it calls.
     /// </summary>
     public static class Servers
     {
-        static readonly Lazy<string> _stub = new Lazy<string>(() => Start(StubServer.Server.Build(new string[0])));
-        static readonly Lazy<string> _echo = new Lazy<string>(() => Start(Echo.Build()));
+        static readonly Lazy<string> _echo = new Lazy<string>(() => StubServerHost.Start(Echo.Build()));
 
-        public static void UseStub() => Environment.SetEnvironmentVariable("APP3_SERVER", _stub.Value);
-        public static void UseEcho() => Environment.SetEnvironmentVariable("APP3_SERVER", _echo.Value);
-
-        static string Start(WebApplication app)
-        {
-            app.Urls.Add("http://127.0.0.1:0");
-            app.StartAsync().GetAwaiter().GetResult();
-            return app.Urls.First() + "/";
-        }
+        public static void UseStub() => StubServerHost.UseStub();
+        public static void UseEcho() => StubServerHost.Use(_echo.Value);
     }
 
     public class Item : BaseSerializableBM
