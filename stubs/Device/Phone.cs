@@ -12,7 +12,7 @@
 //   phone.App, phone.CurrentPage           the Xamarin.Forms application and the page on top
 //   phone.Opened, phone.Errors             URIs opened through Device.OpenUri; exceptions that reached the main loop
 //   phone.Quit                             the app asked to quit
-//   Phone.Overlays, Phone.CloseOverlay     hooks for a popup library stand-in: pages drawn on top of everything
+//   Phone.Overlays, Phone.CloseOverlay     the popups (stubs/Rg.Plugins.Popup's stack): pages drawn on top of everything
 //                                          (searched first by tap/type/pick) and how `back` closes the top one
 //   Phone.SettleMs, Phone.MaxPumpMs        quiet time that ends a pump (250 ms) and the longest pump (15 s)
 // Commands: tap <text or name> | type <name or placeholder> <text> | pick <name> <item> | back | answer <button>
@@ -24,6 +24,8 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using Rg.Plugins.Popup.Pages;
+using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 
 namespace DeviceStub
@@ -64,8 +66,8 @@ namespace DeviceStub
         };
 
         public static Phone Current { get; private set; }
-        public static Func<IReadOnlyList<Page>> Overlays;
-        public static Action<Page> CloseOverlay;
+        public static Func<IReadOnlyList<Page>> Overlays = () => PopupNavigation.Instance.PopupStack;
+        public static Action<Page> CloseOverlay = p => PopupNavigation.Instance.RemovePageAsync((PopupPage)p);
         public static int SettleMs = 250, MaxPumpMs = 15000;
 
         public MainLoop Loop { get; } = new MainLoop();
@@ -102,6 +104,7 @@ namespace DeviceStub
             var phone = new Phone { Driver = driver };
             driver.Phone = phone;
             Current = phone;
+            phone.Loop.Run(() => PopupNavigation.Instance.PopAllAsync());
             phone.Loop.Run(driver.Launch);
             phone.Pump();
             return phone;
