@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
+using System.Threading;
 using System.Threading.Tasks;
 using App.Common.WebApi;
 using Xunit;
@@ -86,22 +87,33 @@ namespace App.Common.Tests
             Assert.Equal(2, Echo.Hits["down"]);
         }
 
+        /// <summary>
+        /// A caller whose two token fetches, its constructor's and an awaited one, have both reached
+        /// the server.
+        /// </summary>
+        static async Task<AuthWebApiCaller<ITestApi>> AuthCaller(DateTime tokenExpiration)
+        {
+            Echo.TokenExpiration = tokenExpiration;
+            var before = Echo.Tokens;
+            var caller = new AuthWebApiCaller<ITestApi>(new TestRoutes());
+            await caller.InitializeToken();
+            SpinWait.SpinUntil(() => Echo.Tokens == before + 2, 5000);
+            return caller;
+        }
+
         [Fact]
         public async Task AuthCallerRefreshesAStaleTokenAndReusesAValidOne()
         {
-            Echo.TokenExpiration = DateTime.Now.AddHours(1);
-            var valid = new AuthWebApiCaller<ITestApi>(new TestRoutes());
-            var first = await valid.CallMethodAsync(a => a.Card(1, "g", "m"));
+            var valid = await AuthCaller(DateTime.Now.AddHours(1));
             var tokens = Echo.Tokens;
+            var first = await valid.CallMethodAsync(a => a.Card(1, "g", "m"));
             var second = await valid.CallMethodAsync(a => a.Card(1, "g", "m"));
 
-            Assert.StartsWith("Bearer t", first.Auth);
             Assert.Equal(tokens, Echo.Tokens);
+            Assert.StartsWith("Bearer t", first.Auth);
             Assert.StartsWith("Bearer t", second.Auth);
 
-            Echo.TokenExpiration = DateTime.Now.AddMinutes(-2);
-            var stale = new AuthWebApiCaller<ITestApi>(new TestRoutes());
-            await stale.InitializeToken();
+            var stale = await AuthCaller(DateTime.Now.AddMinutes(-2));
             tokens = Echo.Tokens;
             var refreshed = await stale.CallMethodAsync(a => a.Card(1, "g", "m"));
 
