@@ -1,3 +1,4 @@
+using App.Common;
 using App3.Apis.SaudeApis.V1.AgendaFacil.Models;
 using Prisatix.Xamarin;
 using Newtonsoft.Json;
@@ -19,7 +20,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
     {
         public async Task<HttpResponseMessage> BuscarAgendamentoUsuarioAutenticadoAsync(string token)
         {
-            UriBuilder uriBuilder = new UriBuilder("https://scheduling.example/webapis/Api/V1/AgendaFacil/Agendamento/BuscarAgendamentoUsuarioAutenticadoAsync");
+            UriBuilder uriBuilder = new UriBuilder(ServerUrl.Map("https://scheduling.example/webapis/Api/V1/AgendaFacil/Agendamento/BuscarAgendamentoUsuarioAutenticadoAsync"));
 
             // Each call builds its own client over the handler from Agent.Instance, so every
             // request goes through the monitored pipeline. The bearer token goes into the client's
@@ -45,7 +46,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
         public async Task<HttpResponseMessage> InserirAgendamentoLocalUsuarioAutenticadoAsync(string token, MeInserirAgendamentoUsuarioAutenticadoAsync me)
         {
 
-            UriBuilder uriBuilder = new UriBuilder("https://scheduling.example/webapis/Api/V1/AgendaFacil/Agendamento/InserirAgendamentoLocalUsuarioAutenticadoAsync");
+            UriBuilder uriBuilder = new UriBuilder(ServerUrl.Map("https://scheduling.example/webapis/Api/V1/AgendaFacil/Agendamento/InserirAgendamentoLocalUsuarioAutenticadoAsync"));
 
             // Serializa objeto e adquire sua representação em json.
             string serializeObject = JsonConvert.SerializeObject(me);
@@ -65,7 +66,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
         public async Task<HttpResponseMessage> InserirAgendamentoReguladaUsuarioAutenticadoAsync(string token, MeInserirAgendamentoUsuarioAutenticadoAsync me)
         {
 
-            UriBuilder uriBuilder = new UriBuilder("https://scheduling.example/webapis/Api/V1/AgendaFacil/Agendamento/InserirAgendamentoReguladaUsuarioAutenticadoAsync");
+            UriBuilder uriBuilder = new UriBuilder(ServerUrl.Map("https://scheduling.example/webapis/Api/V1/AgendaFacil/Agendamento/InserirAgendamentoReguladaUsuarioAutenticadoAsync"));
 
             // Serializa objeto e adquire sua representação em json.
             string serializeObject = JsonConvert.SerializeObject(me);
@@ -85,7 +86,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
         public async Task<HttpResponseMessage> CancelarAgendamentoLocalUsuarioAutenticadoAsync(string token, MeCancelarAgendamentoUsuarioAutenticadoAsync me)
         {
 
-            UriBuilder uriBuilder = new UriBuilder("https://scheduling.example/webapis/Api/V1/AgendaFacil/Agendamento/CancelarAgendamentoLocalUsuarioAutenticadoAsync");
+            UriBuilder uriBuilder = new UriBuilder(ServerUrl.Map("https://scheduling.example/webapis/Api/V1/AgendaFacil/Agendamento/CancelarAgendamentoLocalUsuarioAutenticadoAsync"));
 
             // Serializa objeto e adquire sua representação em json.
             string serializeObject = JsonConvert.SerializeObject(me);
@@ -107,7 +108,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
         public async Task<HttpResponseMessage> CancelarAgendamentoReguladaUsuarioAutenticadoAsync(string token, MeCancelarAgendamentoUsuarioAutenticadoAsync me)
         {
 
-            UriBuilder uriBuilder = new UriBuilder("https://scheduling.example/webapis/Api/V1/AgendaFacil/Agendamento/CancelarAgendamentoReguladaUsuarioAutenticadoAsync");
+            UriBuilder uriBuilder = new UriBuilder(ServerUrl.Map("https://scheduling.example/webapis/Api/V1/AgendaFacil/Agendamento/CancelarAgendamentoReguladaUsuarioAutenticadoAsync"));
 
             // Serializa objeto e adquire sua representação em json.
             string serializeObject = JsonConvert.SerializeObject(me);
@@ -128,7 +129,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
         public async Task<HttpResponseMessage> ConfirmarAgendamentoUsuarioAutenticadoAsync(string token, MeConfirmarAgendamentoUsuarioAutenticadoAsync me)
         {
 
-            UriBuilder uriBuilder = new UriBuilder("https://scheduling.example/webapis/Api/V1/AgendaFacil/Agendamento/ConfirmarAgendamentoUsuarioAutenticadoAsync");
+            UriBuilder uriBuilder = new UriBuilder(ServerUrl.Map("https://scheduling.example/webapis/Api/V1/AgendaFacil/Agendamento/ConfirmarAgendamentoUsuarioAutenticadoAsync"));
 
             // Serializa objeto e adquire sua representação em json.
             string serializeObject = JsonConvert.SerializeObject(me);
@@ -148,7 +149,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
         public async Task<HttpResponseMessage> InativarFilaEsperaUsuarioAutenticadoAsync(string token, MeInativarFilaEsperaUsuarioAutenticadoAsync me)
         {
 
-            UriBuilder uriBuilder = new UriBuilder("https://scheduling.example/webapis/Api/V1/AgendaFacil/Agendamento/InativarFilaEsperaUsuarioAutenticadoAsync");
+            UriBuilder uriBuilder = new UriBuilder(ServerUrl.Map("https://scheduling.example/webapis/Api/V1/AgendaFacil/Agendamento/InativarFilaEsperaUsuarioAutenticadoAsync"));
 
             // Serializa objeto e adquire sua representação em json.
             string serializeObject = JsonConvert.SerializeObject(me);
@@ -169,7 +170,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
         public async Task<HttpResponseMessage> RemarcarAgendamentoLocalUsuarioAutenticadoAsync(string token, MeRemarcarAgendamentoUsuarioAutenticadoAsync me)
         {
 
-            UriBuilder uriBuilder = new UriBuilder("https://scheduling.example/webapis/Api/V1/AgendaFacil/Agendamento/RemarcarAgendamentoLocalUsuarioAutenticadoAsync");
+            UriBuilder uriBuilder = new UriBuilder(ServerUrl.Map("https://scheduling.example/webapis/Api/V1/AgendaFacil/Agendamento/RemarcarAgendamentoLocalUsuarioAutenticadoAsync"));
 
             // Serializa objeto e adquire sua representação em json.
             string serializeObject = JsonConvert.SerializeObject(me);
@@ -190,7 +191,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
         public async Task<HttpResponseMessage> RemarcarAgendamentoReguladoUsuarioAutenticadoAsync(string token, MeRemarcarAgendamentoUsuarioAutenticadoAsync me)
         {
 
-            UriBuilder uriBuilder = new UriBuilder("https://scheduling.example/webapis/Api/V1/AgendaFacil/Agendamento/RemarcarAgendamentoReguladoUsuarioAutenticadoAsync");
+            UriBuilder uriBuilder = new UriBuilder(ServerUrl.Map("https://scheduling.example/webapis/Api/V1/AgendaFacil/Agendamento/RemarcarAgendamentoReguladoUsuarioAutenticadoAsync"));
 
             // Serializa objeto e adquire sua representação em json.
             string serializeObject = JsonConvert.SerializeObject(me);
@@ -211,7 +212,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
          public async Task<HttpResponseMessage> RemarcarAgendamentoNrFichaAtendimentoUsuarioAutenticadoAsync(string token, MeRemarcarAgendamentoNrFichaAtendimentoUsuarioAutenticadoAsync me)
         {
 
-            UriBuilder uriBuilder = new UriBuilder("https://scheduling.example/webapis/Api/V1/AgendaFacil/Agendamento/RemarcarAgendamentoNrFichaAtendimentoUsuarioAutenticadoAsync");
+            UriBuilder uriBuilder = new UriBuilder(ServerUrl.Map("https://scheduling.example/webapis/Api/V1/AgendaFacil/Agendamento/RemarcarAgendamentoNrFichaAtendimentoUsuarioAutenticadoAsync"));
 
             // Serializa objeto e adquire sua representação em json.
             string serializeObject = JsonConvert.SerializeObject(me);

@@ -1,3 +1,4 @@
+using App.Common;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -30,7 +31,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
             // token. Failures come back inside the TokenResponse (IsError) rather than as an
             // exception, so callers must check it before reading AccessToken.
             var cliente = new TokenClient(
-                "https://portal.example/servidoridentidade/core/connect/token",
+                ServerUrl.Map("https://portal.example/servidoridentidade/core/connect/token"),
                 "YOUR_CLIENT_ID",
                 "YOUR_CLIENT_SECRET");
 
@@ -44,7 +45,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
         {
             // Returns the raw response. HttpClient does not throw on 4xx or 5xx, so the caller
             // must check the status code and read the body itself.
-            var uri = new UriBuilder("https://portal.example/webapis/Api/V1/AgendaFacil/Usuario/InformacoesMobileUsuarioAutenticadoAsync");
+            var uri = new UriBuilder(ServerUrl.Map("https://portal.example/webapis/Api/V1/AgendaFacil/Usuario/InformacoesMobileUsuarioAutenticadoAsync"));
 
             var itensJson = JsonConvert.SerializeObject(me);
             var data = new StringContent(itensJson, Encoding.UTF8, "application/json");
@@ -78,7 +79,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
             model.NrCelular = input.Celular;
             model.VlSenha = input.Senha;
 
-            var uri = new UriBuilder("https://portal.example/webapis/Api/V1/AgendaFacil/Conta/CadastrarAsync");
+            var uri = new UriBuilder(ServerUrl.Map("https://portal.example/webapis/Api/V1/AgendaFacil/Conta/CadastrarAsync"));
 
             var itensJson = JsonConvert.SerializeObject(model);
             var data = new StringContent(itensJson, Encoding.UTF8, "application/json");
@@ -99,7 +100,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
         /// </summary>
         public async Task<HttpResponseMessage> PreCadastrarAdf(MePreCadastrarAdf me)
         {
-            var uri = new UriBuilder("https://portal.example/webapis/Api/V1/AgendaFacil/Conta/PreCadastrarAdfAsync");
+            var uri = new UriBuilder(ServerUrl.Map("https://portal.example/webapis/Api/V1/AgendaFacil/Conta/PreCadastrarAdfAsync"));
 
             var itensJson = JsonConvert.SerializeObject(me);
             var data = new StringContent(itensJson, Encoding.UTF8, "application/json");
@@ -126,7 +127,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
         public async Task<HttpResponseMessage> ReenviarAdfCelular(MeReenviarAdfCelular me)
         {
 
-            var uri = new UriBuilder("https://portal.example/webapis/Api/V1/AgendaFacil/Conta/ReenviarAdfCelularAsync");
+            var uri = new UriBuilder(ServerUrl.Map("https://portal.example/webapis/Api/V1/AgendaFacil/Conta/ReenviarAdfCelularAsync"));
 
             var itensJson = JsonConvert.SerializeObject(me);
             var data = new StringContent(itensJson, Encoding.UTF8, "application/json");
@@ -147,7 +148,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
         /// </summary>
         public async Task<HttpResponseMessage> ReenviarAdfEmail(MeReenviarAdfEmail me)
         {
-            var uri = new UriBuilder("https://portal.example/webapis/Api/V1/AgendaFacil/Conta/ReenviarAdfEmailAsync");
+            var uri = new UriBuilder(ServerUrl.Map("https://portal.example/webapis/Api/V1/AgendaFacil/Conta/ReenviarAdfEmailAsync"));
 
             var itensJson = JsonConvert.SerializeObject(me);
             var data = new StringContent(itensJson, Encoding.UTF8, "application/json");
@@ -166,7 +167,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
         public async Task<HttpResponseMessage> ObterEnderecoPorCep(MeObterEnderecoPorCep me)
         {
 
-            var uri = new UriBuilder("https://portal.example/webapis/Api/V1/AgendaFacil/Conta/ObterEnderecoPorCepAsync");
+            var uri = new UriBuilder(ServerUrl.Map("https://portal.example/webapis/Api/V1/AgendaFacil/Conta/ObterEnderecoPorCepAsync"));
 
             var itensJson = JsonConvert.SerializeObject(me);
             var data = new StringContent(itensJson, Encoding.UTF8, "application/json");
@@ -188,7 +189,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
 
         public async Task<HttpResponseMessage> BuscarUbsReferencia(MeBuscarUbsReferencia me)
         {
-            var uri = new UriBuilder("https://portal.example/webapis/Api/V1/AgendaFacil/Conta/BuscarUbsReferenciaAsync");
+            var uri = new UriBuilder(ServerUrl.Map("https://portal.example/webapis/Api/V1/AgendaFacil/Conta/BuscarUbsReferenciaAsync"));
 
             var itensJson = JsonConvert.SerializeObject(me);
             var data = new StringContent(itensJson, Encoding.UTF8, "application/json");
@@ -209,7 +210,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
 
         public async Task<HttpResponseMessage> BuscarUbsReferenciaLatLongAsync(MeBuscarUbsReferenciaLatLong me)
         {
-            var uri = new UriBuilder("https://portal.example/webapis/Api/V1/AgendaFacil/Conta/BuscarUbsReferenciaLatLongAsync");
+            var uri = new UriBuilder(ServerUrl.Map("https://portal.example/webapis/Api/V1/AgendaFacil/Conta/BuscarUbsReferenciaLatLongAsync"));
 
             var itensJson = JsonConvert.SerializeObject(me);
             var data = new StringContent(itensJson, Encoding.UTF8, "application/json");
@@ -281,7 +282,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
         /// </summary>
         private async Task LerXMLDeWebServiceAsync(string urlCompleta, Action<XDocument> processarXDoc)
         {
-            System.Net.WebRequest request = System.Net.WebRequest.Create(urlCompleta);
+            System.Net.WebRequest request = System.Net.WebRequest.Create(ServerUrl.Map(urlCompleta));
 
             using (var response = await request.GetResponseAsync())
             using (Stream content = response.GetResponseStream())
@@ -421,7 +422,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
             model.VlSenhaAtual = input.SenhaAtual;
             model.VlSenhaNova = input.NovaSenha;
 
-            var uri = new UriBuilder("https://portal.example/webapis/Api/V1/AgendaFacil/Conta/AlterarSenhaAsync");
+            var uri = new UriBuilder(ServerUrl.Map("https://portal.example/webapis/Api/V1/AgendaFacil/Conta/AlterarSenhaAsync"));
 
             var itensJson = JsonConvert.SerializeObject(model);
             var data = new StringContent(itensJson, Encoding.UTF8, "application/json");
@@ -446,7 +447,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
         {
             try
             {
-                var uri = new UriBuilder("https://portal.example/webapis/Api/V1/AgendaFacil/Ubs/ObterUbsPorCdUbsAsync");
+                var uri = new UriBuilder(ServerUrl.Map("https://portal.example/webapis/Api/V1/AgendaFacil/Ubs/ObterUbsPorCdUbsAsync"));
 
                 // Assigning Query replaces the whole query string; e.g. 42 gives ?cdUbs=42.
                 uri.Query = "cdUbs=" + cdIdUbsSiga;

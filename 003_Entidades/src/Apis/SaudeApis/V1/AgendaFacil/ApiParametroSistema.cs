@@ -1,3 +1,4 @@
+using App.Common;
 using App3;
 using Entidades.AgendaFacil;
 using System;
@@ -17,7 +18,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
 
         public async Task<List<ParametroSistema>> ListarParametroSistema(string token)
         {
-            var uri = new UriBuilder("https://portal.example/webapis/Api/V1/AgendaFacil/ParametroSistema/ListarParametroSistemaAsync");
+            var uri = new UriBuilder(ServerUrl.Map("https://portal.example/webapis/Api/V1/AgendaFacil/ParametroSistema/ListarParametroSistemaAsync"));
 
             HttpClient httpClient = new HttpClient(Prisatix.Xamarin.Agent.Instance.GetHttpMessageHandler());
             httpClient.SetBearerToken(token);
@@ -38,8 +39,8 @@ namespace Apis.SaudeApis.V1.AgendaFacil
         /// </summary>
         public async Task<ParametroSistema> ObterParametroSistemaPorCdParametroSistema(string token, int cdParametroSistema)
         {
-            var uri = new UriBuilder("https://portal.example/webapis/Api/V1/AgendaFacil"
-                + "/ParametroSistema/ObterParametroSistemaPorCdParametroSistemaAsync");
+            var uri = new UriBuilder(ServerUrl.Map("https://portal.example/webapis/Api/V1/AgendaFacil"
+                + "/ParametroSistema/ObterParametroSistemaPorCdParametroSistemaAsync"));
 
             uri.Query = "cdParametroSistema=" + cdParametroSistema;
 
@@ -62,7 +63,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
         /// </summary>
         public async Task<ParametroSistema> ObterParametroSistemaPorNmParametroSistema(string token, string nmParametroSistema)
         {
-            var uri = new UriBuilder("https://portal.example/webapis/Api/V1/AgendaFacil/ParametroSistema/ObterParametroSistemaPorNmParametroSistemaAsync");
+            var uri = new UriBuilder(ServerUrl.Map("https://portal.example/webapis/Api/V1/AgendaFacil/ParametroSistema/ObterParametroSistemaPorNmParametroSistemaAsync"));
 
             uri.Query = "nmParametroSistema=" + nmParametroSistema;
 
