@@ -15,6 +15,7 @@ namespace StubServer
         {
             var app = WebApplication.CreateBuilder(args).Build();
             ZalviDor.Map(app, new ZalviDor());
+            AgendaFacil.Map(app, new AgendaFacil());
             return app;
         }
 
