@@ -146,7 +146,9 @@ namespace StubServer
         UsuarioAutenticado Informacoes(Pessoa p)
         {
             var nascimento = p.DtNascimento ?? DateTime.Today;
-            var idade = DateTime.Today.Year - nascimento.Year - (DateTime.Today.DayOfYear < nascimento.DayOfYear ? 1 : 0);
+            var idade = DateTime.Today.Year - nascimento.Year;
+            if (nascimento.AddYears(idade) > DateTime.Today)
+                idade--;
             var ubs = Estado.Ubs.FirstOrDefault(u => u.CdUbs == p.IdEstabSaudeVinculoFk);
             return new UsuarioAutenticado { Pessoa = p, Idade = idade, EstabelecimentoSaude = ubs == null ? null : new EstabelecimentoSaude { NmFants = ubs.NmFants } };
         }
@@ -302,7 +304,7 @@ namespace StubServer
             if (regulada && (fila == null || fila.IdAtividade != ProfissionalDa(vaga).IdAtividade))
                 return Results.Conflict("Fila de espera inválida para esta vaga.");
             var id = Estado.Agendamentos.Select(a => a.Id).DefaultIfEmpty(9000).Max() + 1;
-            var novo = new Agendamento { Id = id, IdPessoa = p.IdPessoaPk, IdVaga = vaga.Id, IdFilaEspera = regulada ? fila.Id : (long?)null, NrFicha = regulada ? fila.NrFicha : $"L2030{id:D6}", Status = "AG" };
+            var novo = new Agendamento { Id = id, IdPessoa = p.IdPessoaPk, IdVaga = vaga.Id, IdFilaEspera = regulada ? fila.Id : (long?)null, NrFicha = regulada ? fila.NrFicha : $"L{id:D6}", Status = "AG" };
             Estado.Agendamentos.Add(novo);
             return Results.Ok(Ms(novo));
         }

@@ -39,7 +39,7 @@ namespace Entidades.Tests
             var (agendamento, fila) = (busca.ListaAgendamento[0], busca.ListaAgendamento[1]);
             Assert.Equal(("Agendado", 9001m, "UBS Sé"), (agendamento.StatusAgendaFacil, agendamento.VwAgendAutoAgendamento.IdAgendamento, agendamento.VwAgendAutoAgendamento.EstabelecimentoExecutante));
             Assert.True(agendamento.PermiteConfirmar && agendamento.PermiteCancelar && !agendamento.PermiteAgendar);
-            Assert.Equal(("Aguardando vaga", 501m, "R2030000501"), (fila.StatusAgendaFacil, fila.VwAgendAutoAgendamento.IdFilaEspera, fila.VwAgendAutoAgendamento.NumeroFichaAtendimento));
+            Assert.Equal(("Aguardando vaga", 501m, "R000501"), (fila.StatusAgendaFacil, fila.VwAgendAutoAgendamento.IdFilaEspera, fila.VwAgendAutoAgendamento.NumeroFichaAtendimento));
             Assert.True(fila.PermiteAgendar && fila.PermiteInativarNaoPrecisoMais && !fila.PermiteConfirmar);
             var recusado = await _api.BuscarAgendamentoUsuarioAutenticadoAsync("desconhecido");
             Assert.Equal(HttpStatusCode.Unauthorized, recusado.StatusCode);
@@ -65,7 +65,7 @@ namespace Entidades.Tests
 
             Assert.True((await AgendarFila(token, 3002)).IsSuccessStatusCode);
             var novo = Servico.Estado.Agendamentos.Single(a => a.IdVaga == 3002);
-            Assert.Equal((501L, "R2030000501"), (novo.IdFilaEspera, novo.NrFicha));
+            Assert.Equal((501L, "R000501"), (novo.IdFilaEspera, novo.NrFicha));
             Assert.DoesNotContain(await Listar(token), m => m.VwAgendAutoAgendamento.TipoRegistro == "FILA_ESPERA");
             Assert.Equal(HttpStatusCode.Conflict, (await AgendarFila(token, 3003)).StatusCode);
         }
@@ -154,7 +154,7 @@ namespace Entidades.Tests
         [Fact]
         public async Task ReschedulingByTicketNumber()
         {
-            var me = new MeRemarcarAgendamentoNrFichaAtendimentoUsuarioAutenticadoAsync { NrFichaAtendimento = "L2030009001", IdVagaDestino = 1001 };
+            var me = new MeRemarcarAgendamentoNrFichaAtendimentoUsuarioAutenticadoAsync { NrFichaAtendimento = "L009001", IdVagaDestino = 1001 };
 
             var resposta = await _api.RemarcarAgendamentoNrFichaAtendimentoUsuarioAutenticadoAsync(await Entrar(), me);
 
@@ -179,7 +179,7 @@ namespace Entidades.Tests
         {
             var token = await Entrar();
             var api = new ApiVwVagaAgendamento();
-            var me = new MeBuscarVwVagaAgendamentoReguladaPorDistritoAsync { IdDistrito = 3, IdFilaEspera = 501, NrFichaAtendimento = "R2030000501", IdEstabelecimentoSaudePk = 101 };
+            var me = new MeBuscarVwVagaAgendamentoReguladaPorDistritoAsync { IdDistrito = 3, IdFilaEspera = 501, NrFichaAtendimento = "R000501", IdEstabelecimentoSaudePk = 101 };
 
             var vagas = await (await api.BuscarVwVagaAgendamentoReguladaPorDistritoAsync(token, me)).GetValueAsync<List<Entidades.Siga.VwVagaAgendamento>>();
 
