@@ -312,7 +312,7 @@ namespace DeviceStub
                 for (int i = 0; i < items.Count; i++)
                 {
                     var item = items[i];
-                    Row(iv, g, i, item, () => Make(iv, iv.ItemTemplate, item), iv is CarouselView cv && cv.Position == i ? "*" : "-");
+                    Row(iv, g, i, item, () => Make(iv, iv.ItemTemplate, item), iv is Xamarin.Forms.CarouselView cv && cv.Position == i ? "*" : "-");
                 }
             }
             if (iv is StructuredItemsView { Footer: View footer }) Walk(footer);

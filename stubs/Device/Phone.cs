@@ -65,6 +65,12 @@ namespace DeviceStub
             ["android"] = ("App3.Droid", "App3.UtamaActivity"),
         };
 
+        /// <summary>program -> what the phone hands to the start class's constructor (its platform head).</summary>
+        public static readonly Dictionary<string, Func<object[]>> StartArguments = new Dictionary<string, Func<object[]>>
+        {
+            ["pharmacy"] = () => new object[] { new PharmacyPlatform() },
+        };
+
         public static Phone Current { get; private set; }
         public static Func<IReadOnlyList<Page>> Overlays = () => PopupNavigation.Instance.PopupStack;
         public static Action<Page> CloseOverlay = p => PopupNavigation.Instance.RemovePageAsync((PopupPage)p);
@@ -85,7 +91,8 @@ namespace DeviceStub
             var file = Path.Combine(AppContext.BaseDirectory, p.Assembly + ".dll");
             var type = File.Exists(file) ? Assembly.LoadFrom(file).GetType(p.Type) : null;
             if (type == null) throw new NotBuiltException(program + ": the app is not built yet");
-            if (typeof(Application).IsAssignableFrom(type)) return Start(() => (Application)Activator.CreateInstance(type));
+            var arguments = StartArguments.TryGetValue(program, out var make) ? make() : null;
+            if (typeof(Application).IsAssignableFrom(type)) return Start(() => (Application)Activator.CreateInstance(type, arguments));
             throw new NotBuiltException(program + ": no driver for " + type.FullName + " yet");
         }
 

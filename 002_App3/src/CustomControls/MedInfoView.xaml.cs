@@ -1,6 +1,5 @@
 using App3.Helpers;
 using App3.SharedClasses;
-using App3.ViewModels.Home;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

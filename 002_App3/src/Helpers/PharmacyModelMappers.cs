@@ -36,8 +36,8 @@ namespace App3.Helpers
                 State = pharmacy.StateAbbreviation,
                 ZipCode = pharmacy.PostalCode,
                 PhoneNumber = pharmacy.BusinessPhoneDisplay,
-                Latitude = pharmacy.Latitude,
-                Longitude = pharmacy.Longitude
+                Latitude = (double)pharmacy.Latitude,
+                Longitude = (double)pharmacy.Longitude
             };
         }
 

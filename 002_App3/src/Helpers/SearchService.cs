@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
-using App.Common.Data;
+using App.Common;
 using App.Common.ZalviDor;
 using App.Common.ZalviDor.BusinessModels;
 using App.Common.ZalviDor.Models;

@@ -47,9 +47,9 @@ namespace App3.Interfaces
         void UpdatePerson(string firstName, string lastName, string street, string city, string state, string zip, string phone, string partner);
         Task<List<SavedDrug>> GetSavedDrugs();
         void DeletePrescription(SavedDrug drug);
-        void SavePrescription(SavedDrug drug, PharmacyData pharmacy);
+        void SavePrescription(SavedDrug drug, PharmacyData pharmacy = null);
         Task<List<PharmacyData>> GetPharmacies();
-        void UpdateDefaultLocation(DefaultLocationChoice updatedChoice, string zip);
+        void UpdateDefaultLocation(DefaultLocationChoice updatedChoice, string zip = null);
         /// <summary>
         /// The offline variants keep searches local, for use when the server call cannot be made.
         /// </summary>

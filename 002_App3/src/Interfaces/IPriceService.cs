@@ -11,7 +11,7 @@ namespace App3.Interfaces
         /// <summary>
         /// The coordinates are optional and default to null, so pricing can run from the zip alone.
         /// </summary>
-        Task<TieredPricingResultBM> GetPricing(string ndc, decimal quantity, string zip, double? latitude = null, double? longitude = null);
+        Task<TieredPricingResultBM> GetPricing(string ndc, decimal quantity, string zipCode, double? latitude = null, double? longitude = null);
         Task<TieredPricingResultBM> GetPharmacyPrice(string ndc, decimal quantity, string nabp);
     }
 }

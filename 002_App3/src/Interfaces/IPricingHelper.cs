@@ -14,6 +14,6 @@ namespace App3.Interfaces
         /// <summary>
         /// Also reports, as two flags, whether two chains appear in the area results.
         /// </summary>
-        Task<(PricingResponseBM.DrugPricingBM firstPrice, List<PharmacyBM> pharmacies, bool WalmartAvailable, bool HEBAvailable)> GetPrice(PriceRequest request);
+        Task<(PricingResponseBM.DrugPricingBM Price, List<PharmacyBM> Pharmacies, bool NoResults, bool pricingFailed)> GetPrice(PriceRequest request);
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using App3.DataAccess.LocalDB;
 using App.Common.EFCore;
+using App3.Helpers;
 using App3.Interfaces;
 using Microsoft.EntityFrameworkCore;
 using Xamarin.Essentials;

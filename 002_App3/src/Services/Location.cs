@@ -18,7 +18,7 @@ namespace App3.Services
         /// Every failure is swallowed and reported as (0, 0), so callers cannot tell the point 0,0
         /// from "no location".
         /// </summary>
-        public async Task<(double latitude, double longitude)> GetLocation()
+        public async Task<(double Latitude, double Longitude)> GetLocation()
         {
             try
             {
@@ -49,7 +49,7 @@ namespace App3.Services
         ///     This method looks to the session for our location. If no location has been saved, this will search
         ///     for the current location, and save it to our session.
         /// </summary>
-        public async Task<(double latitude, double longitude)> GetSessionLocation()
+        public async Task<(double Latitude, double Longitude)> GetSessionLocation()
         {
             var location = _session.Get<(double latitude, double longitude)>(Resources.SessionKeys.CurrentLocation);
             // (0, 0) means nothing is saved yet, which is also the default for an unsaved tuple.

@@ -11,16 +11,13 @@ using Prism.Events;
 using App3.Events;
 using App3.DataAccess;
 using App3.Interfaces;
-using App3.Messages;
 using App3.Resources;
 using App3.Helpers;
 using App3.DataAccess.ServiceModels;
 using Prism.Plugin.Popups;
-using App3.Controllers;
 using App3.DataAccess.LocalDB.EntityModels;
 using App3.ViewModels.Popups;
 using Newtonsoft.Json;
-using App3.Navigation;
 
 namespace App3.ViewModels
 {

@@ -12,6 +12,7 @@ using App3.Events;
 using App3.DataAccess;
 using App3.DataAccess.LocalDB.EntityModels;
 using App3.Interfaces;
+using App3.Resources;
 using App3.DataAccess.ServiceModels;
 using App3.CustomControls;
 using App3.Helpers;

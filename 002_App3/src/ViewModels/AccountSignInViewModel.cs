@@ -10,17 +10,12 @@ using System.Linq.Expressions;
 using App3.Resources;
 using Prism.Events;
 using App3.Events;
-using App3.Messages;
 using Prism.Mvvm;
 using App3.Helpers;
-using App3.Controllers;
 using App3.CustomControls;
 using App3.SharedClasses;
-using App3.CustomViews;
 using Prism.Plugin.Popups;
 using App3.DataAccess.LocalDB.EntityModels;
-using App3.Analytics;
-using App3.Navigation;
 
 namespace App3.ViewModels
 {

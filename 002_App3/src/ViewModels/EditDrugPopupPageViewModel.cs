@@ -1,5 +1,4 @@
 using App.Common.ZalviDor.BusinessModels;
-using App3.Controls;
 using App3.Events;
 using App3.Interfaces;
 using App3.Resources;

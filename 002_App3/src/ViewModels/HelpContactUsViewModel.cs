@@ -4,11 +4,9 @@ using System.Collections.Generic;
 using Xamarin.Forms;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
-using App3.Pages;
 using App3.Helpers;
 using App3.Resources;
 using App3.Interfaces;
-using App3.Controllers;
 
 namespace App3.ViewModels
 {

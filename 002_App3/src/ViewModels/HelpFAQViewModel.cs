@@ -1,6 +1,5 @@
 using Prism.Mvvm;
 using App.Common.WebApi;
-using App3.Pages;
 using App3.Interfaces;
 using App3.DataAccess.ServiceModels;
 using App3.Resources;

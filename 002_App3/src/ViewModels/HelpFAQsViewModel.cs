@@ -3,15 +3,12 @@ using Prism.Navigation;
 using System;
 using System.Collections.Generic;
 using App.Common.WebApi;
-using App3.Pages;
 using App3.Interfaces;
 using App3.Helpers;
 using Xamarin.Forms;
 using System.Threading.Tasks;
 using App3.DataAccess.ServiceModels;
 using App3.Resources;
-using App3.Controllers;
-using App3.Navigation;
 
 namespace App3.ViewModels
 {

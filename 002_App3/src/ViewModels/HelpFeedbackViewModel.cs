@@ -1,6 +1,5 @@
 using Prism.Mvvm;
 using Prism.Navigation;
-using Prism.Services;
 using System;
 using Xamarin.Forms;
 

@@ -7,7 +7,6 @@ using App3.Events;
 using App3.Interfaces;
 using App3.Resources;
 using App3.SharedClasses;
-using App3.UserControls;
 using App3.Views;
 using Prism.Events;
 using Prism.Navigation;

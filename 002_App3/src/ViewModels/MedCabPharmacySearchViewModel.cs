@@ -1,7 +1,6 @@
 using App.Common.ZalviDor.BusinessModels;
 using App3.Interfaces;
 using App3.SharedClasses;
-using Prism.Commands;
 using Prism.Events;
 using Prism.Mvvm;
 using Prism.Navigation;
@@ -17,6 +16,8 @@ using App3.DataAccess.LocalDB.EntityModels;
 
 namespace App3.ViewModels
 {
+    using String = System.String;
+
     /// <summary>
     /// Popup view model that finds pharmacies for one saved prescription and stores the chosen
     /// pharmacy on its drug. The prescription is read from and written back to the session under
@@ -262,7 +263,7 @@ namespace App3.ViewModels
             {
                 // With no saved ZIP, the location popup opens straight away so a location is
                 // chosen before any search.
-                _navigation.NavigateAsync(nameof(Pages.EditLocationPopupPage));
+                _navigation.NavigateAsync(nameof(Views.EditLocationPopupPage));
             }
 
 
@@ -270,7 +271,7 @@ namespace App3.ViewModels
 
         protected void EditDrug(Object obj)
         {
-            _navigation.NavigateAsync(nameof(Pages.EditDrugPopupPage));
+            _navigation.NavigateAsync(nameof(Views.EditDrugPopupPage));
         }
 
         private async Task UseLocation(object obj)
@@ -353,7 +354,7 @@ namespace App3.ViewModels
 
         private void EditLocation(object obj)
         {
-            _navigation.NavigateAsync(nameof(Pages.EditLocationPopupPage));
+            _navigation.NavigateAsync(nameof(Views.EditLocationPopupPage));
         }
 
         private void Close(object obj)

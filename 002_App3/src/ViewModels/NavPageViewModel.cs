@@ -1,8 +1,6 @@
 using Prism.Mvvm;
 using Prism.Navigation;
-using Prism.Commands;
 using Xamarin.Forms;
-using Prism.Services;
 using App3.Resources;
 using App3.ViewModels;
 using App3;

@@ -1,15 +1,12 @@
-using App3.ControlModels;
 using App3.DataAccess.LocalDB;
 using App3.DataAccess.ServiceModels;
 using App3.Events;
 using App3.Interfaces;
 using App3.Resources;
 using App3.SharedClasses;
-using Prism.Commands;
 using Prism.Events;
 using Prism.Mvvm;
 using Prism.Navigation;
-using Prism.Services;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,6 +16,8 @@ using Xamarin.Forms;
 
 namespace App3.ViewModels
 {
+    using String = System.String;
+
     /// <summary>
     /// Lists other savings offers, each with a web link. Coupons are read from the session only
     /// once, in the constructor. Coupons saved after this instance is built are not shown.

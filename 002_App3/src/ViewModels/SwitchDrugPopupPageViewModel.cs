@@ -1,7 +1,5 @@
-using App.Common.Logger;
 using App.Common.ZalviDor.BusinessModels;
 using App.Common.ZalviDor.Models;
-using App.Common.ZalviDor.Services;
 using App3.Helpers;
 using App3.Interfaces;
 using App3.Resources;

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using Xamarin.Forms;
 using Email = Xamarin.Essentials.Email;
 using Xamarin.Essentials;
-using Prism.Services;
 
 namespace App3.ViewModels
 {

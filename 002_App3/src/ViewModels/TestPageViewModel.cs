@@ -1,4 +1,3 @@
-using App3.ControlTemplates;
 using Prism.Mvvm;
 
 namespace App3.ViewModels

@@ -1,7 +1,5 @@
-using App3.Navigation;
 using Prism.Mvvm;
 using Prism.Navigation;
-using Prism.Services;
 using Xamarin.Forms;
 
 namespace App3.ViewModels

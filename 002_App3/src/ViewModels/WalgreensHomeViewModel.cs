@@ -28,13 +28,13 @@ namespace App3.ViewModels
             {
                 Name = _localizer.GetString("Walgreens_RefillTitle"),
                 IconSource = "resource://App3.Svg.menu.walgreens.refill.svg",
-                NavigationUrl = nameof(Views.Walgreens.WalgreensRefill)
+                NavigationUrl = nameof(Views.WalgreensRefill)
             },
             new MenuItem
             {
                 Name = _localizer.GetString("Walgreens_TransferTitle"),
                 IconSource = "resource://App3.Svg.menu.walgreens.transfer.svg",
-                NavigationUrl = nameof(Views.Walgreens.WalgreensTransfer)
+                NavigationUrl = nameof(Views.WalgreensTransfer)
             },
         };
 

@@ -6,7 +6,6 @@ using System;
 using TabNavigation;
 using Xamarin.Forms;
 using Newtonsoft.Json;
-using App3.Models;
 
 namespace App3.Views
 {
@@ -21,10 +20,18 @@ namespace App3.Views
         double _width;
         readonly TapGestureRecognizer _tapGesture = new TapGestureRecognizer();
         bool _isFirstAppearance = true;
+        // The named views of the layout that InitializeComponent (MedCabHome.2) builds.
+        ContentPage Root;
+        Grid VerticalLayout, CardView, QuickMenuLayout, QuickMenuInnerLayout, Notification;
+        StackLayout AppPassLayout;
+        CustomControls.AddPassButton PassBtn;
+        Frame QuickMenuPullLayout;
+        FFImageLoading.Svg.Forms.SvgCachedImage HandleImage;
         public MedCabHome()
         {
             try
             {
+                // Builds the XAML tree, including Root, which card bindings reference.
                 InitializeComponent();
 
                 // The pull-out moves between these two vertical offsets; _maxY is the collapsed
@@ -42,7 +49,7 @@ namespace App3.Views
             // Falls back to the pharmacy tab whenever the view model reports that no search modal
             // was opened.
             if (!((MedCabHomeViewModel)BindingContext).OpenedModalSearch())
-                TabPage.MasterPage.ChangeToPageIndex((int)TabIndex.Pharmacy);
+                TabPage.MasterPage.ChangeToPageIndex((int)TabNavigation.TabIndex.Pharmacy);
         }
 
         protected override void OnPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)

@@ -1,15 +1,12 @@
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
-using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 
-using Prism.Commands;
 using Prism.Navigation;
 
 using FFImageLoading.Forms;
 using FFImageLoading.Svg.Forms;
 
 using App.Common;
-using App.Common.Services;
 
 
 namespace App3.Views

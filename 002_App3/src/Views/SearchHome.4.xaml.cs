@@ -1,11 +1,9 @@
-using App3.Views.Interface;
 using FFImageLoading.Svg.Forms;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace App3.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SearchHome : ContentPage
     {
         #region <Constructors>       

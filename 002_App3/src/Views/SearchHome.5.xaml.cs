@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace App3.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SearchHome : ContentPage
     {
         /// <summary>

@@ -1,7 +1,5 @@
 using App3.Helpers;
-using Prism.Commands;
 using Prism.Navigation;
-using Prism.Services;
 using System;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -12,6 +10,12 @@ namespace App3.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SearchHome : ContentPage
     {
+        // The named views of the layout that InitializeComponent (SearchHome.2) builds.
+        ContentPage Root;
+        Xamarin.Forms.SearchBar SearchBar;
+        CustomControls.TemplateStackLayout RecentSearches, TopSearches;
+        Label NoPharmacyMessage;
+
         /// <summary>
         /// Page constructor; a failure while loading the XAML is logged rather than thrown, so the
         /// page still constructs.

@@ -1,6 +1,5 @@
 using System;
 using App3.Helpers;
-using App3.ViewModels.Search;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

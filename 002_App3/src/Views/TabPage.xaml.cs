@@ -1,7 +1,3 @@
-using App.Common.Doc;
-using App.Common.Helpers;
-using App.Common.LocalData.MedCab;
-using App.Common.Services;
 using App3.Helpers;
 using App3.ViewModels;
 using Prism.Plugin.Popups;

@@ -1,5 +1,4 @@
 using System;
-using Prism.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using App3.Helpers;

@@ -1,8 +1,6 @@
 using App3.Helpers;
-using App3.PrismBase;
 using App3.ViewModels;
 using Prism.Navigation;
-using Prism.Services;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 

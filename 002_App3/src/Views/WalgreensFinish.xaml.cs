@@ -1,9 +1,5 @@
-using App.Common.AppCenter;
-using App.Common.Doc;
-using App.Common.Services;
 using App3.Helpers;
 using App3.ViewModels;
-using Prism.Services;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,4 +1,3 @@
-using App3.Popups;
 using Prism.Navigation;
 using System;
 using Xamarin.Essentials;

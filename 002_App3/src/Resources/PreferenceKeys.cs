@@ -1,0 +1,10 @@
+namespace App3.Resources
+{
+    /// <summary>
+    /// Keys of values kept in preferences files.
+    /// </summary>
+    public static class PreferenceKeys
+    {
+        public const string EnabledGeofence = "EnabledGeofence";
+    }
+}
