@@ -25,7 +25,7 @@ namespace App3.Helpers
 		public SearchService(IAppSettings settings)
 		{
 			_client = new HttpClient();
-			_webApiUrl = settings.AmpApiUrl;
+			_webApiUrl = ServerUrl.Map(settings.AmpApiUrl);
 			var routes = new PbmServiceRoutes
 			{
                 Url = settings.PBMServiceUrl

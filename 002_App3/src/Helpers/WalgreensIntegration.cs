@@ -119,7 +119,7 @@ namespace App3.Helpers
         {
             try
             {
-                var url = _appSettings.WalgreensUrl;
+                var url = global::App.Common.ServerUrl.Map(_appSettings.WalgreensUrl);
                 var content = ConvertDictionaryToString(values);
 
                 var request = new HttpRequestMessage(HttpMethod.Post, url);
