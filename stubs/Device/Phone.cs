@@ -84,6 +84,7 @@ namespace DeviceStub
             var type = File.Exists(file) ? Assembly.LoadFrom(file).GetType(p.Type) : null;
             if (type == null) throw new NotBuiltException(program + ": the app is not built yet");
             if (typeof(Application).IsAssignableFrom(type)) return Start(() => (Application)Activator.CreateInstance(type));
+            if (typeof(Android.App.Activity).IsAssignableFrom(type)) return Start(new AndroidDriver(type));
             throw new NotBuiltException(program + ": no driver for " + type.FullName + " yet");
         }
 

@@ -1,3 +1,4 @@
+using Android.App;
 using Android.Content;
 
 namespace App3.Receivers

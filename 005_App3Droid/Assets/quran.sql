@@ -1,0 +1,11 @@
+CREATE TABLE quran (id INTEGER PRIMARY KEY, juz INTEGER, surah INTEGER, nama_surah TEXT, ayat INTEGER, teks TEXT, terjemahan TEXT);
+INSERT INTO quran VALUES (1, 1, 1, 'Al-Fatihah', 1, 'بِسْمِ اللَّهِ الرَّحْمَٰنِ الرَّحِيمِ', 'Dengan nama Allah Yang Maha Pengasih, Maha Penyayang.');
+INSERT INTO quran VALUES (2, 1, 1, 'Al-Fatihah', 2, 'الْحَمْدُ لِلَّهِ رَبِّ الْعَالَمِينَ', 'Segala puji bagi Allah, Tuhan seluruh alam,');
+INSERT INTO quran VALUES (3, 1, 1, 'Al-Fatihah', 3, 'الرَّحْمَٰنِ الرَّحِيمِ', 'Yang Maha Pengasih, Maha Penyayang,');
+INSERT INTO quran VALUES (4, 1, 1, 'Al-Fatihah', 4, 'مَالِكِ يَوْمِ الدِّينِ', 'Pemilik hari pembalasan.');
+INSERT INTO quran VALUES (5, 1, 1, 'Al-Fatihah', 5, 'إِيَّاكَ نَعْبُدُ وَإِيَّاكَ نَسْتَعِينُ', 'Hanya kepada Engkaulah kami menyembah dan hanya kepada Engkaulah kami mohon pertolongan.');
+INSERT INTO quran VALUES (6, 1, 1, 'Al-Fatihah', 6, 'اهْدِنَا الصِّرَاطَ الْمُسْتَقِيمَ', 'Tunjukilah kami jalan yang lurus,');
+INSERT INTO quran VALUES (7, 1, 1, 'Al-Fatihah', 7, 'صِرَاطَ الَّذِينَ أَنْعَمْتَ عَلَيْهِمْ غَيْرِ الْمَغْضُوبِ عَلَيْهِمْ وَلَا الضَّالِّينَ', '(yaitu) jalan orang-orang yang telah Engkau beri nikmat kepadanya; bukan (jalan) mereka yang dimurkai, dan bukan (pula jalan) mereka yang sesat.');
+INSERT INTO quran VALUES (8, 1, 2, 'Al-Baqarah', 1, 'الم', 'Alif Lam Mim.');
+INSERT INTO quran VALUES (9, 1, 2, 'Al-Baqarah', 2, 'ذَٰلِكَ الْكِتَابُ لَا رَيْبَ فِيهِ هُدًى لِلْمُتَّقِينَ', 'Kitab (Al-Qur''an) ini tidak ada keraguan padanya; petunjuk bagi mereka yang bertakwa,');
+INSERT INTO quran VALUES (10, 1, 2, 'Al-Baqarah', 3, 'الَّذِينَ يُؤْمِنُونَ بِالْغَيْبِ وَيُقِيمُونَ الصَّلَاةَ وَمِمَّا رَزَقْنَاهُمْ يُنْفِقُونَ', '(yaitu) mereka yang beriman kepada yang gaib, melaksanakan salat, dan menginfakkan sebagian rezeki yang Kami berikan kepada mereka,');
