@@ -73,7 +73,7 @@ namespace Android.Views
 
         public class LayoutParams : Java.Lang.Object
         {
-            public const int MatchParent = -1, WrapContent = -2;
+            public const int WrapContent = -2;
             public LayoutParams(int width, int height) { }
         }
     }
@@ -323,11 +323,8 @@ namespace Android.Widget
 
         public class ItemSelectedEventArgs : EventArgs
         {
-            public ItemSelectedEventArgs(AdapterView parent, View view, int position, long id) { Parent = parent; View = view; Position = position; Id = id; }
-            public AdapterView Parent { get; }
-            public View View { get; }
+            public ItemSelectedEventArgs(AdapterView parent, View view, int position, long id) => Position = position;
             public int Position { get; }
-            public long Id { get; }
         }
     }
 
