@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace App3.Pages
+{
+    public partial class OrganizationsPage : ContentPage
+    {
+        public OrganizationsPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,48 @@
+// Stand-in for Xam.Plugin.Geolocator: the phone's GPS. The environment variable APP3_POSITION holds the
+// position as "latitude,longitude"; without it geolocation is off.
+using System;
+using System.Globalization;
+using System.Threading.Tasks;
+using Plugin.Geolocator.Abstractions;
+
+namespace Plugin.Geolocator.Abstractions
+{
+    public class Position
+    {
+        public double Latitude { get; set; }
+        public double Longitude { get; set; }
+    }
+
+    public interface IGeolocator
+    {
+        bool IsGeolocationEnabled { get; }
+        double DesiredAccuracy { get; set; }
+        Task<Position> GetPositionAsync(int timeoutMilliseconds);
+    }
+}
+
+namespace Plugin.Geolocator
+{
+    public class CrossGeolocator : IGeolocator
+    {
+        public static IGeolocator Current { get; } = new CrossGeolocator();
+
+        static string Setting => Environment.GetEnvironmentVariable("APP3_POSITION");
+
+        public bool IsGeolocationEnabled => !string.IsNullOrEmpty(Setting);
+
+        public double DesiredAccuracy { get; set; }
+
+        public Task<Position> GetPositionAsync(int timeoutMilliseconds)
+        {
+            if (!IsGeolocationEnabled)
+                throw new InvalidOperationException("Geolocation is off");
+            var parts = Setting.Split(',');
+            return Task.FromResult(new Position
+            {
+                Latitude = double.Parse(parts[0], CultureInfo.InvariantCulture),
+                Longitude = double.Parse(parts[1], CultureInfo.InvariantCulture)
+            });
+        }
+    }
+}
