@@ -75,6 +75,7 @@ namespace StubServer
             portal.MapPost("/Conta/BuscarUbsReferenciaAsync", (MeBuscarUbsReferencia me) => s.PorCep(me.NrCep, e => Results.Ok(s.UbsReferencia(e.Lat, e.Lng))));
             portal.MapPost("/Conta/BuscarUbsReferenciaLatLongAsync", (MeBuscarUbsReferenciaLatLong me) => Results.Ok(s.UbsReferencia(me.Lat, me.Lng)));
             portal.MapPut("/Conta/AlterarSenhaAsync", (HttpRequest r, MeAlterarSenha me) => s.Autorizado(r, p => s.AlterarSenha(p, me)));
+            portal.MapPut("/Usuario/AlterarDadosUsuarioAutenticadoAsync", (HttpRequest r, Pessoa me) => s.Autorizado(r, p => AlterarDados(p, me)));
             portal.MapGet("/Ubs/ObterUbsPorCdUbsAsync", (int cdUbs) =>
                 s.Estado.Ubs.FirstOrDefault(u => u.CdUbs == cdUbs) is Unidade u ? Results.Ok(UbsDe(u)) : Results.NotFound());
             portal.MapGet("/ParametroSistema/ListarParametroSistemaAsync", (HttpRequest r) => s.Autorizado(r, p => Results.Ok(s.Estado.Parametros)));
@@ -207,6 +208,18 @@ namespace StubServer
             return Results.Ok();
         }
 
+        /// <summary>The profile's contact fields, e-mail and mobile required; the CPF only where none is on record.</summary>
+        static IResult AlterarDados(Pessoa p, Pessoa me)
+        {
+            if (string.IsNullOrWhiteSpace(me.NmEmail) || string.IsNullOrWhiteSpace(me.CdDddCel) || string.IsNullOrWhiteSpace(me.CdCelular))
+                return Results.BadRequest("E-mail e celular são obrigatórios.");
+            if (string.IsNullOrEmpty(p.CdCpf))
+                p.CdCpf = me.CdCpf;
+            (p.NmEmail, p.CdDddCel, p.CdCelular, p.CdDddTel, p.CdTelefone, p.CdDddTelCom, p.CdTelComercial) =
+                (me.NmEmail, me.CdDddCel, me.CdCelular, me.CdDddTel, me.CdTelefone, me.CdDddTelCom, me.CdTelComercial);
+            return Results.Ok();
+        }
+
         IResult PorCep(string cep, Func<Endereco, IResult> f) =>
             Estado.Enderecos.FirstOrDefault(e => e.Cep == cep) is Endereco e ? f(e) : Results.NotFound("CEP não encontrado.");
 
@@ -241,10 +254,10 @@ namespace StubServer
             };
         }
 
-        /// <summary>The open regulated slots of the specialty that the user's waiting-list entry waits for.</summary>
+        /// <summary>The open regulated slots of the specialty of the user's active waiting-list entry (waiting, or booked and to be rescheduled).</summary>
         IResult VagasDaFila<T>(Pessoa p, long? idFila, string nrFicha, Func<IEnumerable<Vaga>, IEnumerable<T>> f)
         {
-            var fila = Estado.FilaEspera.FirstOrDefault(x => x.IdPessoa == p.IdPessoaPk && Aguardando(x) && (x.Id == idFila || x.NrFicha == nrFicha));
+            var fila = Estado.FilaEspera.FirstOrDefault(x => x.IdPessoa == p.IdPessoaPk && x.Ativo && (x.Id == idFila || x.NrFicha == nrFicha));
             if (fila == null)
                 return Results.NotFound("Fila de espera não encontrada.");
             return Results.Ok(f(Estado.Vagas.Where(v => v.Regulada && Livre(v) && ProfissionalDa(v).IdAtividade == fila.IdAtividade).OrderBy(v => v.DhVaga)).ToList());
@@ -262,13 +275,14 @@ namespace StubServer
             var v = VagaDe(a.IdVaga);
             var (u, at) = (UnidadeDa(v), AtividadeDe(ProfissionalDa(v).IdAtividade));
             var futuro = v.DhVaga > DateTime.Now;
+            // The app reschedules through the regulated slot search, so only regulated appointments offer it.
             var fila = Estado.FilaEspera.FirstOrDefault(f => f.Id == a.IdFilaEspera);
             return new MsAgendamento
             {
                 StatusAgendaFacil = a.Status == "CF" ? "Confirmado" : "Agendado", EspecialidadeAgendaFacil = at.Ds, DataHoraAgendaFacil = v.DhVaga, ProcedimentoAgendaFacil = at.DsProcedimento,
                 MensagemAgendaFacil = $"Compareça à {u.NmFants} em {v.DhVaga:dd/MM/yyyy} às {v.DhVaga:HH:mm}.",
                 PermiteCancelar = futuro, PermiteCancelamento = futuro, PermiteCancelarNaoPrecisoMais = futuro, PermiteCancelarDataHoraNaoServe = futuro,
-                PermiteConfirmar = futuro && a.Status == "AG", PermiteReagendar = futuro, PermiteReagendamento = futuro,
+                PermiteConfirmar = futuro && a.Status == "AG", PermiteReagendar = futuro && v.Regulada, PermiteReagendamento = futuro && v.Regulada,
                 VwAgendAutoAgendamento = new VwAgendAutoAgendamento
                 {
                     TipoRegistro = "AGENDAMENTO", IdAgendamento = a.Id, IdFilaEspera = a.IdFilaEspera, IdPessoa = a.IdPessoa, NumeroFichaAtendimento = a.NrFicha, CodEspecialidade = at.Id,

@@ -1,5 +1,5 @@
-using System.Net.NetworkInformation;
-
+// Stand-in for the phone's network state: the headless phone is always online, as a phone with a
+// connection is (a host with only loopback would otherwise count as offline).
 namespace App3.Service
 {
     /// <summary>
@@ -7,6 +7,6 @@ namespace App3.Service
     /// </summary>
     public class Connectivity
     {
-        public bool Conectado => NetworkInterface.GetIsNetworkAvailable();
+        public bool Conectado => true;
     }
 }

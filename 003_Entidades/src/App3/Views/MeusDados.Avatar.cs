@@ -1,3 +1,4 @@
+using Plugin.Media;
 using System;
 using Xamarin.Forms;
 
@@ -8,10 +9,14 @@ namespace App3.Views
         Image imgFoto;
 
         /// <summary>
-        /// Tapping the avatar picks a profile image.
+        /// Tapping the avatar picks a profile image from the gallery; cancelling keeps the current one.
         /// </summary>
-        void SelecionarImagemAvatar(object sender, EventArgs e)
+        async void SelecionarImagemAvatar(object sender, EventArgs e)
         {
+            await CrossMedia.Current.Initialize();
+            var foto = await CrossMedia.Current.PickPhotoAsync();
+            if (foto != null)
+                imgFoto.Source = ImageSource.FromFile(foto.Path);
         }
     }
 }

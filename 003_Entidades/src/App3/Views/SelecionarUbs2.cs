@@ -13,7 +13,9 @@ namespace App3.Views
         public SelecionarUbs2(MsAgendamentoBind dadosAgendamento, UsuarioAutenticado usuarioAutenticado, List<Entidades.Siga.VwVagaAgendamento> listaVagas, List<MsAgendamentoBind> listaAgendamentos, bool eReagendar)
         {
             Title = "Selecione a UBS";
-            BindingContext = new SelecionarUbsViewModel(Navigation, dadosAgendamento, usuarioAutenticado, listaVagas, listaAgendamentos, eReagendar);
+            var viewModel = new SelecionarUbsViewModel(Navigation, dadosAgendamento, usuarioAutenticado, listaVagas, listaAgendamentos, eReagendar);
+            BindingContext = viewModel;
+            MessagingCenter.Subscribe<SelecionarUbsViewModel, string>(this, "OkMessage", async (sender, mensagem) => await DisplayAlert("Atenção", mensagem, "Ok"), viewModel);
 
             var lista = new ListView
             {

@@ -10,6 +10,7 @@ using System.Text;
 using System.Threading.Tasks;
 using App3.Apis.SaudeApis.V1.AgendaFacil.Models;
 using Apis.SaudeApis.V1.AgendaFacil.Models;
+using Entidades.Siga;
 using IdentityModel.Client;
 using Newtonsoft.Json;
 using Xamarin.Forms.GoogleMaps;
@@ -436,6 +437,29 @@ namespace Apis.SaudeApis.V1.AgendaFacil
         }
 
         #endregion Alterar Senha
+
+        #region Alterar Dados
+
+        /// <summary>
+        /// PUT of the edited citizen record with the bearer token; the server keeps the contact
+        /// fields, and the CPF only where none is on record. Only the success flag is returned.
+        /// </summary>
+        public async Task<bool> AlterarDados(string token, Pessoa pessoa)
+        {
+            var uri = new UriBuilder(ServerUrl.Map("https://portal.example/webapis/Api/V1/AgendaFacil/Usuario/AlterarDadosUsuarioAutenticadoAsync"));
+
+            var itensJson = JsonConvert.SerializeObject(pessoa);
+            var data = new StringContent(itensJson, Encoding.UTF8, "application/json");
+
+            HttpClient httpClient = new HttpClient(Prisatix.Xamarin.Agent.Instance.GetHttpMessageHandler());
+            httpClient.SetBearerToken(token);
+
+            var response = await httpClient.PutAsync(uri.Uri, data);
+
+            return response.IsSuccessStatusCode;
+        }
+
+        #endregion Alterar Dados
 
         #region Buscar Ubs do Siga por IdUbs
 
