@@ -13,7 +13,23 @@ namespace Entidades.Tests
     /// </summary>
     public class SaudeAppTests : AgendaFacilServer
     {
-        static Phone Entrar(string senha = Senha)
+        static bool _aquecido;
+
+        /// <summary>
+        /// The first sign-in of the process compiles the whole HTTP path on both sides, which can
+        /// outlast the quiet time that ends the phone's pump; one sign-in through the API comes first.
+        /// </summary>
+        public SaudeAppTests()
+        {
+            if (_aquecido)
+                return;
+            _aquecido = true;
+            AgendaFacilServer.Entrar().GetAwaiter().GetResult();
+            Servico.Tokens.Clear();
+        }
+
+        /// <summary>Starts the app as the phone does and signs in with the seeded CPF.</summary>
+        static Phone Iniciar(string senha = Senha)
         {
             var phone = Phone.Start("saude");
             phone.Run("type CPF " + Cpf);
@@ -25,7 +41,7 @@ namespace Entidades.Tests
         /// <summary>Signs in, opens the appointment list and taps the row that contains texto.</summary>
         static Phone Agendamento(string texto)
         {
-            var phone = Entrar();
+            var phone = Iniciar();
             phone.Run("tap agendamentos.png");
             phone.Run("tap " + texto);
             return phone;
@@ -36,7 +52,7 @@ namespace Entidades.Tests
         [Fact]
         public void StartsOnSignInWhereAWrongPasswordIsRefusedAndTheRightOneOpensTheMenu()
         {
-            var phone = Entrar("errada1");
+            var phone = Iniciar("errada1");
 
             Assert.Contains("Alert \"Atenção\": CPF ou senha inválidos.", phone.Screen());
             Assert.StartsWith("== NavigationPage > Login", phone.Screen());
@@ -52,7 +68,7 @@ namespace Entidades.Tests
         [Fact]
         public void ChangingThePasswordRefusesABadOneAndStoresAGoodOne()
         {
-            var phone = Entrar();
+            var phone = Iniciar();
             phone.Run("tap alterar_senha.png");
             phone.Run("type Senha Atual " + Senha);
             phone.Run("type Senha Nova nova");
@@ -70,7 +86,7 @@ namespace Entidades.Tests
         [Fact]
         public void MyDataShowsTheProfileAndSavesTheMobileButNotAnEmptyOne()
         {
-            var phone = Entrar();
+            var phone = Iniciar();
             var perfil = phone.Run("tap meus_dados.png");
 
             Assert.Contains("Label: Maria da Silva", perfil);
@@ -92,7 +108,7 @@ namespace Entidades.Tests
             Environment.SetEnvironmentVariable("APP3_PHOTO", foto);
             try
             {
-                var phone = Entrar();
+                var phone = Iniciar();
                 phone.Run("tap meus_dados.png");
 
                 var perfil = phone.Run("tap imgFoto");
@@ -109,7 +125,7 @@ namespace Entidades.Tests
         [Fact]
         public void MyAppointmentsListTheAppointmentAndTheWaitingListEntry()
         {
-            var lista = Entrar().Run("tap agendamentos.png");
+            var lista = Iniciar().Run("tap agendamentos.png");
 
             Assert.Contains("List (2):", lista);
             Assert.Contains("- Médico Clínico | Agendado - Compareça à UBS Sé em 10/03/2099 às 09:00.", lista);
