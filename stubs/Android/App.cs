@@ -41,6 +41,8 @@ namespace Android.App
         public readonly List<Dialog> Dialogs = new List<Dialog>();
         /// <summary>Toasts and snackbars shown, other apps' screens opened, sources the media player played.</summary>
         public readonly List<string> Toasts = new List<string>(), Opened = new List<string>(), Played = new List<string>();
+        /// <summary>The user allowed the app to display over other apps (the system settings screen).</summary>
+        public bool OverlayAllowed;
         readonly Dictionary<string, SharedPreferences> _preferences = new Dictionary<string, SharedPreferences>();
         readonly Dictionary<string, SqliteConnection> _databases = new Dictionary<string, SqliteConnection>();
         int _startId;
@@ -69,6 +71,8 @@ namespace Android.App
         public AlarmManager Alarms => (AlarmManager)Services[Context.AlarmService];
         public ClipboardManager Clipboard => (ClipboardManager)Services[Context.ClipboardService];
         public string PackageName => (string)Manifest.Attribute("package");
+        /// <summary>The app's name under its icon.</summary>
+        public string Label => Resources.GetString(Resources.Reference((string)Manifest.Element("application").Attribute(A + "label")));
 
         public void Post(Action action) => Main.Post(_ => action(), null);
         public bool HasPermission(string permission) => Manifest.Elements("uses-permission").Any(p => (string)p.Attribute(A + "name") == permission);
@@ -87,12 +91,20 @@ namespace Android.App
             return new SQLiteDatabase(connection);
         }
 
-        /// <summary>The other apps on this phone: a browser, the system settings, the share sheet and a mail app; no store.</summary>
+        /// <summary>The other apps on this phone: a browser, the system settings, the share sheet and a mail app; no store;
+        /// on a Xiaomi, its security center.</summary>
         static bool Installed(Intent intent) => intent.Data?.Scheme is "http" or "https" || intent.Action?.StartsWith("android.settings.") == true
-            || intent.Action == Intent.ActionChooser || intent.Package == "com.google.android.gm";
+            || intent.Action == Intent.ActionChooser || intent.Package == "com.google.android.gm"
+            || intent.Component?.PackageName == "com.miui.securitycenter" && Build.Manufacturer == "Xiaomi";
+
+        /// <summary>The classes the manifest declares as element (receiver, service) for the action: the app's, or a library's.</summary>
+        internal IEnumerable<Type> Declared(string element, string action) => Manifest.Descendants(element)
+            .Where(r => r.Descendants("action").Any(a => (string)a.Attribute(A + "name") == action))
+            .Select(r => (string)r.Attribute(A + "name")).Select(n => App.GetType(n) ?? typeof(ActivityThread).Assembly.GetType(n)).ToList();
 
         internal void StartActivity(Intent intent, Activity caller, int requestCode)
         {
+            if (intent.Action == Android.Provider.Settings.ActionManageOverlayPermission) intent.SetClass(AppContext, typeof(Android.Provider.ManageOverlayPermissionActivity));
             if (intent.Target == null)
             {
                 if (!Installed(intent)) throw new ActivityNotFoundException("No Activity found to handle " + intent);
@@ -104,6 +116,7 @@ namespace Android.App
             if (i >= 0 && intent.Flags.HasFlag(ActivityFlags.ClearTop)) Activities.RemoveRange(i, Activities.Count - i);
             var activity = (Activity)Activator.CreateInstance(intent.Target);
             activity.Intent = intent;
+            (activity.Caller, activity.RequestCode) = (caller, requestCode);
             Activities.Add(activity);
             activity.OnCreate(null);
             activity.InvalidateOptionsMenu();
@@ -128,9 +141,7 @@ namespace Android.App
         {
             var registered = intent.Target != null ? new List<BroadcastReceiver>()
                 : Registered.Where(r => r.Filter.HasAction(intent.Action)).Select(r => r.Receiver).ToList();
-            var declared = intent.Target != null ? new[] { intent.Target } : Manifest.Descendants("receiver")
-                .Where(r => r.Descendants("action").Any(a => (string)a.Attribute(A + "name") == intent.Action))
-                .Select(r => App.GetType((string)r.Attribute(A + "name"))).ToArray();
+            var declared = intent.Target != null ? new[] { intent.Target } : Declared("receiver", intent.Action);
             foreach (var r in registered.Concat(declared.Select(t => (BroadcastReceiver)Activator.CreateInstance(t)))) r.OnReceive(AppContext, intent);
         });
 
@@ -175,6 +186,8 @@ namespace Android.App
         internal readonly Android.Support.V4.App.FragmentManager Fragments;
         public Activity() => Fragments = new Android.Support.V4.App.FragmentManager(this);
         public Intent Intent { get; set; }
+        internal Activity Caller;
+        internal int RequestCode;
         public string Title { get; set; }
         public View ContentView { get; private set; }
         public IMenu OptionsMenu { get; private set; }
@@ -186,9 +199,10 @@ namespace Android.App
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
         public virtual void OnBackPressed() { if (!Fragments.PopBackStackImmediate()) Finish(); }
 
-        public void SetContentView(int layoutResID)
+        public void SetContentView(int layoutResID) => SetContentView(LayoutInflater.From(this).Inflate(layoutResID, null));
+        public void SetContentView(View view)
         {
-            ContentView = LayoutInflater.From(this).Inflate(layoutResID, null);
+            ContentView = view;
             ContentView.Attached = true;
         }
 
@@ -196,7 +210,12 @@ namespace Android.App
         public T FindViewById<T>(int id) where T : View => (T)FindViewById(id);
         public override void StartActivity(Intent intent) => ActivityThread.Current.StartActivity(intent, this, -1);
         public void StartActivityForResult(Intent intent, int requestCode) => ActivityThread.Current.StartActivity(intent, this, requestCode);
-        public void Finish() => ActivityThread.Current.Activities.Remove(this);
+        /// <summary>Closes the activity; one started for a result hands its caller the result (Canceled: none is set).</summary>
+        public void Finish()
+        {
+            if (ActivityThread.Current.Activities.Remove(this) && Caller != null && RequestCode >= 0)
+                ActivityThread.Current.Post(() => Caller.OnActivityResult(RequestCode, Result.Canceled, null));
+        }
 
         /// <summary>Builds the options menu again: the activity's items, its fragments', and Up when the action bar shows it.</summary>
         public void InvalidateOptionsMenu()

@@ -78,6 +78,7 @@ namespace Android.Content
         public Bundle Extras => _extras.Values.Count == 0 ? null : _extras;
 
         public Intent SetAction(string action) { Action = action; return this; }
+        public Intent SetClass(Context packageContext, Type type) { Target = type; return this; }
         public Intent SetData(Android.Net.Uri data) { Data = data; return this; }
         public Intent SetType(string type) { Type = type; return this; }
         public Intent SetPackage(string packageName) { Package = packageName; return this; }
@@ -214,12 +215,15 @@ namespace Android.Content.Res
             return XDocument.Load(s).Root;
         }
 
-        public string[] GetStringArray(int id)
+        public string GetString(int id) => Value("string", id).Value.Replace("\\'", "'");
+        public string[] GetStringArray(int id) => Value("string-array", id).Elements("item").Select(i => i.Value).ToArray();
+
+        XElement Value(string element, int id)
         {
             var name = GetResourceEntryName(id);
             return _app.GetManifestResourceNames().Where(n => n.StartsWith("res/values"))
-                .SelectMany(n => { using var s = _app.GetManifestResourceStream(n); return XDocument.Load(s).Root.Elements("string-array").ToList(); })
-                .First(e => (string)e.Attribute("name") == name).Elements("item").Select(i => i.Value).ToArray();
+                .SelectMany(n => { using var s = _app.GetManifestResourceStream(n); return XDocument.Load(s).Root.Elements(element).ToList(); })
+                .First(e => (string)e.Attribute("name") == name);
         }
 
         internal static string Attr(XElement e, string name) => (string)e.Attribute(A + name);

@@ -1,7 +1,10 @@
 // Stand-in for Firebase (Analytics, Instance ID, Messaging) and Google Play services (AdMob, availability) on the
-// headless phone: Play services are there, the instance id issues a token, topics are recorded, the ad view shows nothing.
+// headless phone: Play services are there, the instance id issues a token per install (its refresh reaches the app), topics
+// are recorded, a cloud message arrives as a broadcast, the ad view shows nothing.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
 using Android.App;
 using Android.Content;
 using Android.Views;
@@ -19,16 +22,43 @@ namespace Firebase.Iid
 {
     public sealed class FirebaseInstanceId : Java.Lang.Object
     {
+        static readonly ConditionalWeakTable<ActivityThread, FirebaseInstanceId> Installs = new ConditionalWeakTable<ActivityThread, FirebaseInstanceId>();
         string _token;
-        public static FirebaseInstanceId Instance { get; } = new FirebaseInstanceId();
-        /// <summary>This install's token: issued when first read, and again after DeleteInstanceId.</summary>
-        public string Token { get { lock (this) return _token ??= Guid.NewGuid().ToString("N"); } }
+        public static FirebaseInstanceId Instance => Installs.GetValue(ActivityThread.Current, _ => new FirebaseInstanceId());
+
+        /// <summary>This install's token: issued when first read, and again after DeleteInstanceId; each new one is
+        /// handed to the app's INSTANCE_ID_EVENT service.</summary>
+        public string Token
+        {
+            get
+            {
+                lock (this)
+                {
+                    if (_token != null) return _token;
+                    foreach (var service in ActivityThread.Current.Declared("service", "com.google.firebase.INSTANCE_ID_EVENT"))
+                        ActivityThread.Current.AppContext.StartService(new Intent(ActivityThread.Current.AppContext, service));
+                    return _token = Guid.NewGuid().ToString("N");
+                }
+            }
+        }
+
         public void DeleteInstanceId() { lock (this) _token = null; }
     }
 
     public class FirebaseInstanceIdService : Service
     {
         public virtual void OnTokenRefresh() { }
+        public override StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId) { OnTokenRefresh(); return StartCommandResult.NotSticky; }
+    }
+
+    /// <summary>The library's receiver: a message from the cloud (the broadcast com.google.android.c2dm.intent.RECEIVE,
+    /// its data as extras) goes to the app's MESSAGING_EVENT service.</summary>
+    public sealed class FirebaseInstanceIdReceiver : BroadcastReceiver
+    {
+        public override void OnReceive(Context context, Intent intent)
+        {
+            foreach (var service in ActivityThread.Current.Declared("service", "com.google.firebase.MESSAGING_EVENT")) context.StartService(intent.SetClass(context, service));
+        }
     }
 }
 
@@ -36,7 +66,8 @@ namespace Firebase.Messaging
 {
     public sealed class FirebaseMessaging : Java.Lang.Object
     {
-        public static FirebaseMessaging Instance { get; } = new FirebaseMessaging();
+        static readonly ConditionalWeakTable<ActivityThread, FirebaseMessaging> Installs = new ConditionalWeakTable<ActivityThread, FirebaseMessaging>();
+        public static FirebaseMessaging Instance => Installs.GetValue(ActivityThread.Current, _ => new FirebaseMessaging());
         public readonly HashSet<string> Topics = new HashSet<string>();
         public void SubscribeToTopic(string topic) { lock (Topics) Topics.Add(topic); }
     }
@@ -44,6 +75,11 @@ namespace Firebase.Messaging
     public class FirebaseMessagingService : Service
     {
         public virtual void OnMessageReceived(RemoteMessage message) { }
+        public override StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId)
+        {
+            OnMessageReceived(new RemoteMessage(intent.Extras?.KeySet().ToDictionary(k => k, intent.GetStringExtra) ?? new Dictionary<string, string>()));
+            return StartCommandResult.NotSticky;
+        }
     }
 
     public sealed class RemoteMessage : Java.Lang.Object

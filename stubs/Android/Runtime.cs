@@ -48,8 +48,9 @@ namespace Android.OS
     /// <summary>The headless phone: Android 8.0 (API 26).</summary>
     public static class Build
     {
-        public static string Manufacturer => "Headless";
-        public static string Model => "Device stub";
+        /// <summary>Set by a test that needs another maker's phone.</summary>
+        public static string Manufacturer { get; set; } = "Headless";
+        public static string Model { get; set; } = "Device stub";
         public static class VERSION
         {
             public static BuildVersionCodes SdkInt => BuildVersionCodes.O;
@@ -97,8 +98,23 @@ namespace Android.Provider
 {
     public static class Settings
     {
-        /// <summary>The store grants the overlay permission on install when the manifest asks for it.</summary>
-        public static bool CanDrawOverlays(Context context) => ActivityThread.Current.HasPermission("android.permission.SYSTEM_ALERT_WINDOW");
+        public const string ActionManageOverlayPermission = "android.settings.action.MANAGE_OVERLAY_PERMISSION";
+
+        /// <summary>The manifest asks for the permission and the user allowed it on the settings screen.</summary>
+        public static bool CanDrawOverlays(Context context) =>
+            ActivityThread.Current.HasPermission("android.permission.SYSTEM_ALERT_WINDOW") && ActivityThread.Current.OverlayAllowed;
+    }
+
+    /// <summary>The system's "display over other apps" screen for the app: one switch; back returns to the app.</summary>
+    sealed class ManageOverlayPermissionActivity : Activity
+    {
+        protected internal override void OnCreate(Android.OS.Bundle savedInstanceState)
+        {
+            Title = "Display over other apps";
+            var allow = new Android.Widget.CheckBox(this) { Text = "Allow display over other apps", Checked = ActivityThread.Current.OverlayAllowed };
+            allow.Click += (s, e) => ActivityThread.Current.OverlayAllowed = allow.Checked;
+            SetContentView(allow);
+        }
     }
 }
 

@@ -1,7 +1,8 @@
 // Stand-in for the phone: the native Android app (run by stubs/Android's ActivityThread) drawn as text, and a finger for it.
 //
 // Screen format, one item a line:
-//   == UtamaActivity "Qur'an Guard" ==        the top activity and its title ("== home screen ==" when none is left)
+//   == UtamaActivity "Qur'an Guard" ==        the top activity and its title ("== home screen ==" when none is left,
+//                                             then "Icon: Qur'an Guard", the app's icon that a tap opens)
 //   Menu: Donasi | Up                         its options menu (Up when the action bar shows it)
 //   [tabs] *Beranda* | Pengaturan             a bottom navigation's items, the checked one starred
 //   Type[ id][ "label or hint"]: value        each shown view that has an id or a text, in tree order (layouts that
@@ -14,12 +15,15 @@
 //   Playing: source                           what the media player started since the last command began
 // Commands: tap <text, id or menu item> (a view that reads touches gets a double tap; else the click goes to it or the
 //   nearest parent that takes clicks) | type <id or hint> <text> (then the keyboard's Done) | pick <id> <item> (a
-//   spinner's item, by text or its start; a time picker's HH:mm) | back | answer <button> | broadcast <action> | alarm
-//   (the alarms that are due go off). Other apps' screens the app opens show as "Opened: intent" (Phone.Opened).
+//   spinner's item, by text or its start; a time picker's HH:mm) | back | answer <button> | broadcast <action>
+//   [key=value ...] (extras; a cloud message is `broadcast com.google.android.c2dm.intent.RECEIVE pesan=text`) | alarm
+//   (the alarms that are due go off; the clock is the system's, in the local time zone, e.g. TZ=Etc/GMT-7). Other
+//   apps' screens the app opens show as "Opened: intent" (Phone.Opened).
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Android.App;
 using Android.Content;
@@ -58,7 +62,12 @@ namespace DeviceStub
             while (_opened < Thread.Opened.Count) Phone.Opened.Add(Thread.Opened[_opened++]);
             var top = Thread.Top;
             Line(top == null ? "== home screen ==" : "== " + top.GetType().Name + Quote(top.Title) + " ==");
-            if (top != null)
+            if (top == null)
+            {
+                Line("Icon: " + Thread.Label);
+                Add(null, null, Thread.Label, () => Thread.AppContext.StartActivity(new Intent(Thread.AppContext, _launcher).SetAction("android.intent.action.MAIN")));
+            }
+            else
             {
                 var items = Enumerable.Range(0, top.OptionsMenu?.Size() ?? 0).Select(top.OptionsMenu.GetItem).ToList();
                 if (items.Count > 0) Line("Menu: " + string.Join(" | ", items.Select(i => i.Title)));
@@ -231,11 +240,15 @@ namespace DeviceStub
             return null;
         }
 
-        public override string Broadcast(string action)
+        /// <summary>An action, then extras as key=value (a value runs to the next key=).</summary>
+        public override string Broadcast(string args)
         {
             Begin();
-            if (action == "") return "broadcast what?";
-            Thread.AppContext.SendBroadcast(new Intent(action));
+            var words = args.Split(' ', 2);
+            if (words[0] == "") return "broadcast what?";
+            var intent = new Intent(words[0]);
+            foreach (Match m in Regex.Matches(words.Length > 1 ? words[1] : "", @"(\S+?)=(.*?)(?=\s+\S+=|$)")) intent.PutExtra(m.Groups[1].Value, m.Groups[2].Value);
+            Thread.AppContext.SendBroadcast(intent);
             return null;
         }
 

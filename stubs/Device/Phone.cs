@@ -16,7 +16,7 @@
 //                                          (searched first by tap/type/pick) and how `back` closes the top one
 //   Phone.SettleMs, Phone.MaxPumpMs        quiet time that ends a pump (250 ms) and the longest pump (15 s)
 // Commands: tap <text or name> | type <name or placeholder> <text> | pick <name> <item> | back | answer <button>
-//           | broadcast <action> | alarm   (the last two for the Android app: AndroidScreen.cs)
+//           | broadcast <action> [key=value ...] | alarm   (the last two for the Android app: AndroidScreen.cs)
 // The thread that calls Start is the phone's main thread; call Run/Pump/Screen from it.
 using System;
 using System.Collections.Generic;
