@@ -4,6 +4,8 @@
 // name, else StyleId or AutomationId; "[ name]" is left out when there is none):
 //   == [modal: ]NavigationPage > LoginPage "Title"[ [busy]] ==     the page chain from the top modal or MainPage
 //   [tabs] *Current* | Other                                        for each TabbedPage / CarouselPage in the chain
+//   Menu: ☰                                                         for each FlyoutPage in the chain (tap ☰ opens or
+//                                                                   closes its flyout menu)
 //   Label[ name]: text                                              (empty labels are left out)
 //   Button[ name]: text[ (disabled)]          ImageButton[ name]: image file[ (disabled)]
 //   Entry|Editor|SearchBar[ name][ "placeholder"]: text             (a password shows as ***)
@@ -117,6 +119,7 @@ namespace DeviceStub
                 Names(p);
                 if (p is TabbedPage t) Tabs(t.Children, t.CurrentPage, k => t.CurrentPage = k);
                 if (p is CarouselPage c) Tabs(c.Children, c.CurrentPage, k => c.CurrentPage = (ContentPage)k);
+                if (p is FlyoutPage f) { Line("Menu: ☰"); Add(f, "☰", () => f.IsPresented = !f.IsPresented); }
             }
             if (chain.Count > 0) Walk(chain[chain.Count - 1]);
             var tools = chain.SelectMany(p => p.ToolbarItems).ToList();

@@ -16,6 +16,7 @@ namespace StubServer
             var app = WebApplication.CreateBuilder(args).Build();
             ZalviDor.Map(app, new ZalviDor());
             AgendaFacil.Map(app, new AgendaFacil());
+            Colegios.Map(app, new Colegios());
             return app;
         }
 

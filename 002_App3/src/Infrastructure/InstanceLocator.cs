@@ -8,6 +8,15 @@ namespace App3.Infrastructure
     /// </summary>
     public class InstanceLocator
     {
+        /// <summary>
+        /// Each start of the app begins with a new shared view model; its constructor makes itself
+        /// the instance, as Logout's does.
+        /// </summary>
+        public InstanceLocator()
+        {
+            new MainViewModel();
+        }
+
         public MainViewModel Main
         {
             get { return MainViewModel.GetInstance(); }

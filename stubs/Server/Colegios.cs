@@ -1,0 +1,145 @@
+// Stand-in for the school-evaluation app's server (https://sisvapp.test/v1/api/): sign-in, new passwords,
+// municipalities, organizations, groups, users, the school databases served in parts, school evaluations,
+// photo uploads and their links to an evaluation; every answer is computed from data/colegios.json and
+// what the app has sent.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+
+namespace StubServer
+{
+    public class Colegios
+    {
+        public class Usuario { public int id { get; set; } public string name { get; set; } public string email { get; set; } public string type { get; set; } public string password { get; set; } public int grupoactivo_id { get; set; } }
+        public class Organizacion { public int id { get; set; } public string name { get; set; } public string email { get; set; } public string phone { get; set; } public string website { get; set; } public int assigned_to { get; set; } public string address { get; set; } public string city { get; set; } public string description { get; set; } }
+        public class Grupo { public int id { get; set; } public string name { get; set; } public int organization_id { get; set; } public int responsable_id { get; set; } }
+        public class Municipio { public int id { get; set; } public string nombre { get; set; } }
+        public class Colegio { public int id { get; set; } public string codigome { get; set; } public string nombreplantel { get; set; } public string zona { get; set; } public string provincia { get; set; } public string jornada { get; set; } public int noestudiantes { get; set; } public string latitud { get; set; } public string longitud { get; set; } }
+        public class BaseDeDatos { public int id { get; set; } public string nombre { get; set; } public string descripcion { get; set; } public string informacion { get; set; } public bool downloadable { get; set; } public int porparte { get; set; } public List<Colegio> colegios { get; set; } }
+        public class Upload { public int id { get; set; } public string hash { get; set; } public string name { get; set; } public byte[] bytes; }
+        public class Medio { public int id { get; set; } public int idevaluacole { get; set; } public string comentarios { get; set; } public int idimagen { get; set; } public string tipo { get; set; } }
+        public class Correo { public string Para, Texto; }
+        public class Datos
+        {
+            public List<Usuario> Usuarios { get; set; } public List<Organizacion> Organizations { get; set; } public List<Grupo> Groups { get; set; }
+            public List<Municipio> Municipios { get; set; } public List<BaseDeDatos> BasesDeDatos { get; set; }
+        }
+
+        public Datos Estado { get; }
+        /// <summary>School evaluations as the app sent them, with the server's id.</summary>
+        public List<JsonObject> Evaluaciones { get; } = new List<JsonObject>();
+        public List<Upload> Uploads { get; } = new List<Upload>();
+        public List<Medio> Medios { get; } = new List<Medio>();
+        /// <summary>The e-mails sent: new passwords.</summary>
+        public List<Correo> Correos { get; } = new List<Correo>();
+
+        public Colegios()
+        {
+            Estado = JsonSerializer.Deserialize<Datos>(File.ReadAllText(Path.Combine(Server.DataFolder, "colegios.json")), new JsonSerializerOptions { PropertyNameCaseInsensitive = true });
+        }
+
+        public static void Map(WebApplication app, Colegios s)
+        {
+            var api = app.MapGroup("/sisvapp.test/v1/api");
+            api.MapPost("/login", (Usuario u) => s.Sync(() => s.Login(u.email, u.password)));
+            api.MapPost("/password/order", (Usuario u) => s.Sync(() => s.NuevaContrasena(u.email)));
+            api.MapGet("/municipios", () => s.Estado.Municipios);
+            api.MapGet("/organizations", () => s.Estado.Organizations);
+            api.MapGet("/groups", () => s.Estado.Groups.Select(s.ConOrganizacion));
+            api.MapGet("/users", () => s.Sync(() => Results.Ok(s.Estado.Usuarios.Select(s.Publico).ToList())));
+            api.MapGet("/basesdedatos", () => s.Estado.BasesDeDatos.Select(b => new { b.id, b.nombre, b.descripcion, b.informacion, b.downloadable, nopartes = Partes(b) }));
+            api.MapGet("/basesdedatos/{id}/colegios/{part}", (int id, int part) =>
+                s.Estado.BasesDeDatos.FirstOrDefault(b => b.id == id) is BaseDeDatos b && part >= 1 && part <= Partes(b)
+                    ? Results.Ok(b.colegios.Skip((part - 1) * b.porparte).Take(b.porparte))
+                    : Results.NotFound());
+            api.MapGet("/evaluacoles", (int user) => s.Sync(() => Results.Ok(s.Evaluaciones.Where(e => (int)e["idevaluador"] == user).Select(s.ConMedios).ToList())));
+            api.MapPost("/evaluacoles", (JsonObject e) => s.Sync(() => s.Guardar(e)));
+            api.MapPost("/files", async (HttpRequest r) =>
+            {
+                var file = r.HasFormContentType ? (await r.ReadFormAsync()).Files["file"] : null;
+                if (file == null)
+                    return Results.BadRequest("Falta el archivo");
+                var bytes = new byte[file.Length];
+                using (var stream = file.OpenReadStream())
+                    stream.ReadExactly(bytes);
+                return s.Sync(() =>
+                {
+                    var upload = new Upload { id = s.Uploads.Count + 1, hash = Convert.ToHexString(SHA1.HashData(bytes)).ToLowerInvariant(), name = file.FileName, bytes = bytes };
+                    s.Uploads.Add(upload);
+                    return Results.Ok(new { upload = upload.id });
+                });
+            });
+            api.MapPost("/mediostemporals", (Medio m) => s.Sync(() =>
+            {
+                if (!s.Evaluaciones.Any(e => (int)e["id"] == m.idevaluacole) || !s.Uploads.Any(u => u.id == m.idimagen))
+                    return Results.NotFound("Evaluación o imagen desconocida");
+                m.id = s.Medios.Count + 1;
+                s.Medios.Add(m);
+                return Results.Ok(new { m.id });
+            }));
+        }
+
+        static int Partes(BaseDeDatos b) => (b.colegios.Count + b.porparte - 1) / b.porparte;
+
+        IResult Sync(Func<IResult> f)
+        {
+            lock (this) return f();
+        }
+
+        object ConOrganizacion(Grupo g) => g == null ? null
+            : new { g.id, g.name, g.organization_id, organization = Estado.Organizations.FirstOrDefault(o => o.id == g.organization_id), g.responsable_id };
+
+        /// <summary>A user as the server shows it: without the password, with the active group and its organization.</summary>
+        object Publico(Usuario u) => new { u.id, u.name, u.email, u.type, u.grupoactivo_id, grupoactivo = ConOrganizacion(Estado.Groups.FirstOrDefault(g => g.id == u.grupoactivo_id)) };
+
+        IResult Login(string email, string password)
+        {
+            var usuario = Estado.Usuarios.FirstOrDefault(u => string.Equals(u.email, email, StringComparison.OrdinalIgnoreCase));
+            return usuario == null || usuario.password != password
+                ? Results.Text("Usuario o contraseña incorrectos", statusCode: 401)
+                : Results.Ok(Publico(usuario));
+        }
+
+        /// <summary>The user gets a new random password by e-mail; the old one stops working.</summary>
+        IResult NuevaContrasena(string email)
+        {
+            var usuario = Estado.Usuarios.FirstOrDefault(u => string.Equals(u.email, email, StringComparison.OrdinalIgnoreCase));
+            if (usuario == null)
+                return Results.Text("No hay ningún usuario con este correo", statusCode: 404);
+            usuario.password = Convert.ToHexString(RandomNumberGenerator.GetBytes(4)).ToLowerInvariant();
+            Correos.Add(new Correo { Para = usuario.email, Texto = "Su nueva contraseña: " + usuario.password });
+            return Results.Ok();
+        }
+
+        /// <summary>Stores a school evaluation of a known evaluator under a new id, its blocks linked to it.</summary>
+        IResult Guardar(JsonObject e)
+        {
+            if (!Estado.Usuarios.Any(u => u.id == (int?)e["idevaluador"]))
+                return Results.Text("Evaluador desconocido", statusCode: 400);
+            var id = Evaluaciones.Count + 1;
+            e["id"] = id;
+            foreach (var p in e["pabellons"]?.AsArray() ?? new JsonArray())
+                p["idevaluacole"] = id;
+            Evaluaciones.Add(e);
+            return Results.Ok(new { id });
+        }
+
+        /// <summary>An evaluation with its photos: each link and the upload it names.</summary>
+        JsonObject ConMedios(JsonObject e)
+        {
+            var copia = e.DeepClone().AsObject();
+            copia["mediostemporals"] = JsonSerializer.SerializeToNode(Medios.Where(m => m.idevaluacole == (int)e["id"]).Select(m => new
+            {
+                m.idevaluacole, m.comentarios, m.tipo, m.idimagen,
+                upload = Uploads.Where(u => u.id == m.idimagen).Select(u => new { u.id, u.hash, u.name }).First()
+            }));
+            return copia;
+        }
+    }
+}
