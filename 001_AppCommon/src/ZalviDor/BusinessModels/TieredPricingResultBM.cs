@@ -18,6 +18,7 @@ namespace App.Common.ZalviDor.BusinessModels
             public string City { get; set; }
             public string State { get; set; }
             public string ZIP { get; set; }
+            public decimal Distance { get; set; }
             public List<PriceDetailBM> PriceDetails { get; set; }
         }
 

@@ -27,6 +27,7 @@ namespace App.Common.ZalviDor.Mappers
                     City = p.Pharmacy?.Address?.City,
                     State = p.Pharmacy?.Address?.State,
                     ZIP = p.Pharmacy?.Address?.PostalCode,
+                    Distance = p.Pharmacy?.Distance ?? 0,
                     PriceDetails = (p.Prices ?? new TieredPricingResponse.Pricing[0]).Select(price => new TieredPricingResultBM.PriceDetailBM
                     {
                         PartnerUsername = price.PartnerUser,
