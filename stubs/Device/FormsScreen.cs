@@ -60,6 +60,12 @@ namespace DeviceStub
         public override void Launch()
         {
             App = _create();
+            // as a platform does, a new main page shows without the modal pages of the old one
+            App.PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == nameof(Application.MainPage))
+                    while (App.NavigationProxy.ModalStack.Count > 0) App.NavigationProxy.PopModalAsync(false);
+            };
             App.SendStart();
         }
 

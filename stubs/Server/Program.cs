@@ -16,6 +16,7 @@ namespace StubServer
             var app = WebApplication.CreateBuilder(args).Build();
             ZalviDor.Map(app, new ZalviDor());
             AgendaFacil.Map(app, new AgendaFacil());
+            PharmacyApi.Map(app, new PharmacyApi());
             return app;
         }
 

@@ -102,7 +102,7 @@ namespace App3.ViewModels
         public void OnNavigatedTo(INavigationParameters parameters)
         {
             // A missing "addedMed" leaves the flag false and the account-home label in place.
-            if (parameters.TryGetValue<bool>("addedMed", out bool addedMedFlow))
+            if (parameters.TryGetValue<bool>("addedMed", out bool addedMedFlow) && addedMedFlow)
             {
                 AddedMedFlow = addedMedFlow;
                 NextStepText = Strings.Text_ViewSavedMeds;

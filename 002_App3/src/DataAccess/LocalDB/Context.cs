@@ -8,7 +8,8 @@ using Xamarin.Essentials;
 namespace App3.DataAccess.LocalDB
 {
     /// <summary>
-    /// The app's local SQLite database, {AppDataDirectory}/data.db; its schema comes from the migrations.
+    /// The app's local SQLite database, {AppDataDirectory}/data.db; its schema comes from the migrations. No
+    /// connection is pooled, since sign-out deletes the file and migrates a new one.
     /// </summary>
     public class Context : BaseContext
     {
@@ -22,7 +23,7 @@ namespace App3.DataAccess.LocalDB
 
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
         {
-            optionsBuilder.UseSqlite("Data Source=" + Path.Combine(FileSystem.AppDataDirectory, "data.db"));
+            optionsBuilder.UseSqlite("Data Source=" + Path.Combine(FileSystem.AppDataDirectory, "data.db") + ";Pooling=False");
         }
     }
 }

@@ -1,0 +1,127 @@
+// Stand-in for the pharmacy app's own web API (serviceapi.*): the app's bearer token, and behind it the account
+// routes (sign in, create, forgot password, get and save the account) and the partner codes. Accounts with their
+// passwords, the app's credentials and the partner codes are seeded from data/pharmacyapi.json.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+
+namespace StubServer
+{
+    public class PharmacyApi
+    {
+        public class AppUser { public string User, Password; }
+        /// <summary>An account as the app reads it (AccountBM) and its password.</summary>
+        public class Login { public string Password; public JsonObject Account; }
+        public class Mail { public string To, Text; }
+        public class Data { public List<AppUser> AppUsers; public double TokenMinutes; public List<string> PartnerUrls; public List<Login> Accounts; }
+
+        public Data State { get; }
+        /// <summary>Issued bearer tokens and when each expires.</summary>
+        public Dictionary<string, DateTime> Tokens { get; } = new Dictionary<string, DateTime>();
+        /// <summary>The e-mails sent: password resets.</summary>
+        public List<Mail> Mails { get; } = new List<Mail>();
+        readonly Random _random = new Random();
+
+        public PharmacyApi()
+        {
+            var options = new JsonSerializerOptions { PropertyNameCaseInsensitive = true, IncludeFields = true };
+            State = JsonSerializer.Deserialize<Data>(File.ReadAllText(Path.Combine(Server.DataFolder, "pharmacyapi.json")), options);
+        }
+
+        public static void Map(WebApplication app, PharmacyApi s)
+        {
+            var api = app.MapGroup("/{host:regex(^serviceapi\\.)}");
+            api.MapPost("/token", (JsonObject r) => s.Sync(() => s.Token((string)r["UserName"], (string)r["Password"])));
+            var user = api.MapGroup("/secure/app/user");
+            user.MapPost("/v3/login", (HttpRequest r, JsonObject login) => s.Secure(r, () =>
+                s.Find((string)login["UserName"]) is Login l && l.Password == (string)login["Password"] ? Results.Ok(l.Account) : Results.Unauthorized()));
+            user.MapPost("/forgotpassword", (HttpRequest r, string userName) => s.Secure(r, () => Results.Ok(s.Reset(userName))));
+            user.MapPost("/v3/create", (HttpRequest r, JsonObject request) => s.Secure(r, () => Results.Ok(new { Result = s.Create(request) })));
+            user.MapPost("/v3/save", (HttpRequest r, JsonObject account) => s.Secure(r, () => s.Save(account)));
+            user.MapGet("/v3/account", (HttpRequest r, long id, string user) => s.Secure(r, () =>
+                s.Find(user) is Login l && (long)l.Account["AccountID"] == id ? Results.Ok(l.Account) : Results.NotFound()));
+            api.MapGet("/secure/web/partnerurls", (HttpRequest r) => s.Secure(r, () => Results.Ok(s.State.PartnerUrls.Select(u => new { WebURL = u }))));
+        }
+
+        IResult Sync(Func<IResult> f)
+        {
+            lock (this) return f();
+        }
+
+        /// <summary>Runs f when the request carries a bearer token that has not expired; 401 otherwise.</summary>
+        IResult Secure(HttpRequest r, Func<IResult> f)
+        {
+            var header = r.Headers.Authorization.ToString();
+            lock (this)
+                return header.StartsWith("Bearer ") && Tokens.TryGetValue(header.Substring(7), out var expires) && expires > DateTime.Now
+                    ? f()
+                    : Results.Unauthorized();
+        }
+
+        IResult Token(string user, string password)
+        {
+            if (!State.AppUsers.Any(u => u.User == user && u.Password == password))
+                return Results.Unauthorized();
+            var token = Guid.NewGuid().ToString("N");
+            Tokens[token] = DateTime.Now.AddMinutes(State.TokenMinutes);
+            return Results.Ok(new { Token = token, Expiration = Tokens[token] });
+        }
+
+        Login Find(string userName) =>
+            State.Accounts.FirstOrDefault(a => string.Equals((string)a.Account["UserName"], userName?.Trim(), StringComparison.OrdinalIgnoreCase));
+
+        /// <summary>Mails a known user a temporary password, which replaces the old one.</summary>
+        bool Reset(string userName)
+        {
+            var login = Find(userName);
+            if (login == null)
+                return false;
+            login.Password = "Temp" + _random.Next(100000, 999999);
+            Mails.Add(new Mail { To = (string)login.Account["UserName"], Text = "Your temporary password is " + login.Password });
+            return true;
+        }
+
+        /// <summary>An account for a new e-mail with one person and a home address at the zip (AccountCreationResult).</summary>
+        int Create(JsonObject r)
+        {
+            string email = (string)r["UserName"], password = (string)r["Password"];
+            if (string.IsNullOrWhiteSpace(email) || string.IsNullOrEmpty(password))
+                return 1;
+            if (Find(email) != null)
+                return 3;
+            var id = State.Accounts.Max(a => (long)a.Account["AccountID"]) + 1;
+            var person = new JsonObject
+            {
+                ["PersonId"] = id, ["FirstName"] = (string)r["FirstName"], ["LastName"] = (string)r["LastName"], ["EmailAddress"] = email.Trim(),
+                ["Prescriptions"] = new JsonArray(), ["PhoneNumbers"] = new JsonArray(),
+                ["Addresses"] = new JsonArray(new JsonObject { ["AddressId"] = id, ["AddressTypeId"] = 1, ["ZipCode"] = (string)r["ZipCode"] })
+            };
+            State.Accounts.Add(new Login
+            {
+                Password = password,
+                Account = new JsonObject
+                {
+                    ["AccountID"] = id, ["CreatedDate"] = DateTime.Now, ["UserName"] = email.Trim(), ["LocationChoiceID"] = 0,
+                    ["People"] = new JsonArray(person), ["RecentSearches"] = new JsonArray()
+                }
+            });
+            return 2;
+        }
+
+        /// <summary>Stores the account the app sends in place of the one with its id; its user name stays.</summary>
+        IResult Save(JsonObject account)
+        {
+            var login = State.Accounts.FirstOrDefault(a => (long)a.Account["AccountID"] == (long?)account["AccountID"]);
+            if (login == null)
+                return Results.NotFound();
+            account["UserName"] = (string)login.Account["UserName"];
+            login.Account = account;
+            return Results.Ok(account);
+        }
+    }
+}
