@@ -62,6 +62,12 @@ namespace DeviceStub
         public override void Launch()
         {
             App = _create();
+            // as a platform does, a new main page shows without the modal pages of the old one
+            App.PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == nameof(Application.MainPage))
+                    while (App.NavigationProxy.ModalStack.Count > 0) App.NavigationProxy.PopModalAsync(false);
+            };
             App.SendStart();
         }
 
@@ -266,7 +272,8 @@ namespace DeviceStub
         {
             var cache = Cells.GetValue(owner, _ => new Dictionary<object, Element>());
             var key = item ?? owner;
-            if (!cache.TryGetValue(key, out var cell)) cache[key] = cell = make();
+            // A cell that no longer shows its item (its list took new items) is made again.
+            if (!cache.TryGetValue(key, out var cell) || (item != null && !Equals(cell.BindingContext, item))) cache[key] = cell = make();
             if (tappable) _rows[cell] = (owner, group, index, item);
             var outer = _row;
             _row = new List<string>();

@@ -71,10 +71,39 @@ namespace DeviceStub
                 }
                 if (did) { quiet.Restart(); continue; }
                 var left = settleMs - quiet.ElapsedMilliseconds;
-                if (left <= 0) break;
-                _signal.WaitOne((int)left);
+                if (left <= 0 && Requests.InFlight == 0) break;
+                _signal.WaitOne((int)Math.Max(left, 20));
             }
         });
+    }
+
+    /// <summary>Counts the app's HTTP requests in flight (from HttpClient's diagnostic events), so that a pump
+    /// waits for the server's answers however slow the machine is.</summary>
+    static class Requests
+    {
+        public static int InFlight;
+
+        sealed class Observer<T> : IObserver<T>
+        {
+            readonly Action<T> _next;
+            public Observer(Action<T> next) => _next = next;
+            public void OnNext(T value) => _next(value);
+            public void OnError(Exception error) { }
+            public void OnCompleted() { }
+        }
+
+        static Requests() => DiagnosticListener.AllListeners.Subscribe(new Observer<DiagnosticListener>(listener =>
+        {
+            if (listener.Name == "HttpHandlerDiagnosticListener")
+                listener.Subscribe(new Observer<KeyValuePair<string, object>>(e =>
+                {
+                    if (e.Key == "System.Net.Http.HttpRequestOut.Start") Interlocked.Increment(ref InFlight);
+                    else if (e.Key == "System.Net.Http.HttpRequestOut.Stop") Interlocked.Decrement(ref InFlight);
+                }), (name, request, context) => name.StartsWith("System.Net.Http.HttpRequestOut"));
+        }));
+
+        /// <summary>Starts counting; call before the app sends anything.</summary>
+        public static void Watch() { }
     }
 
     /// <summary>Xamarin.Forms' platform services for a phone without a screen; it serves Phone.Current.</summary>
@@ -87,6 +116,7 @@ namespace DeviceStub
         /// <summary>Sets Device.PlatformServices, idiom, info, system resources and the dialog messages; once a process.</summary>
         public static void Setup()
         {
+            Requests.Watch();
             if (_setUp) return;
             _setUp = true;
             Device.PlatformServices = new HeadlessPlatform();

@@ -17,6 +17,7 @@ namespace StubServer
             ZalviDor.Map(app, new ZalviDor());
             AgendaFacil.Map(app, new AgendaFacil());
             Colegios.Map(app, new Colegios());
+            PharmacyApi.Map(app, new PharmacyApi());
             return app;
         }
 
