@@ -22,6 +22,5 @@ namespace App3
     }
 }
 
-// Two view models name App3.OfflineData and one names App3.Helpers, but use nothing from them.
+// Two view models name App3.OfflineData, but use nothing from it.
 namespace App3.OfflineData { }
-namespace App3.Helpers { }

@@ -13,13 +13,14 @@ using App3.Views;
 using ImageCircle.Forms.Plugin.Abstractions;
 using Xamarin.Essentials;
 using Acr.UserDialogs;
+using App.Common;
 
 namespace App3
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DashBoardPage : ContentPage
     {
-        string uri = "http://api.school.example/";
+        string uri = ServerUrl.Map("http://api.school.example/");
 
         ApiServices _apiServices = new ApiServices();
         string studentId = Helpers.Settings.StudentID;
@@ -30,7 +31,7 @@ namespace App3
 
             StudentImage.Source = new UriImageSource
             {
-                Uri = new Uri("http://admin.school.example/Photos/Student/" + studentId + ".jpg")
+                Uri = new Uri(ServerUrl.Map("http://admin.school.example/Photos/Student/") + studentId + ".jpg")
             };
 
             StudentDetailAsync();

@@ -11,6 +11,9 @@ namespace Plugin.Geolocator.Abstractions
     {
         public double Latitude { get; set; }
         public double Longitude { get; set; }
+        public DateTimeOffset Timestamp { get; set; }
+        public double Heading { get; set; }
+        public double Accuracy { get; set; }
     }
 
     public interface IGeolocator
@@ -18,6 +21,7 @@ namespace Plugin.Geolocator.Abstractions
         bool IsGeolocationEnabled { get; }
         double DesiredAccuracy { get; set; }
         Task<Position> GetPositionAsync(int timeoutMilliseconds);
+        Task<Position> GetPositionAsync(TimeSpan? timeout);
     }
 }
 
@@ -33,6 +37,9 @@ namespace Plugin.Geolocator
 
         public double DesiredAccuracy { get; set; }
 
+        public Task<Position> GetPositionAsync(TimeSpan? timeout) => GetPositionAsync(0);
+
+        /// <summary>The fix is taken now, standing still (heading 0) and exact (accuracy 0 m).</summary>
         public Task<Position> GetPositionAsync(int timeoutMilliseconds)
         {
             if (!IsGeolocationEnabled)
@@ -41,7 +48,8 @@ namespace Plugin.Geolocator
             return Task.FromResult(new Position
             {
                 Latitude = double.Parse(parts[0], CultureInfo.InvariantCulture),
-                Longitude = double.Parse(parts[1], CultureInfo.InvariantCulture)
+                Longitude = double.Parse(parts[1], CultureInfo.InvariantCulture),
+                Timestamp = DateTimeOffset.Now
             });
         }
     }

@@ -16,6 +16,7 @@ namespace StubServer
             var app = WebApplication.CreateBuilder(args).Build();
             ZalviDor.Map(app, new ZalviDor());
             AgendaFacil.Map(app, new AgendaFacil());
+            School.Map(app, new School());
             return app;
         }
 

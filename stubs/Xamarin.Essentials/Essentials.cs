@@ -2,6 +2,7 @@
 // - the app's files live in APP3_DATA/<app> (default: the user's local application data folder/App3/<app>),
 //   where <app> is the package name, the name of the running Xamarin.Forms app's assembly;
 // - preferences are kept in a JSON file there, one per shared name;
+// - the network is the Internet unless APP3_OFFLINE is set;
 // - the location is the one that APP3_LOCATION ("latitude,longitude") gives, else there is no fix;
 // - what the user opens (browser, mail, dialer, maps) goes to Xamarin.Forms' Device.OpenUri, which the phone shows
 //   as an "Opened:" line.
@@ -135,8 +136,18 @@ namespace Xamarin.Essentials
         public NavigationMode NavigationMode { get; set; }
     }
 
+    public enum NetworkAccess { None, Internet }
+
+    public static class Connectivity
+    {
+        public static NetworkAccess NetworkAccess =>
+            string.IsNullOrEmpty(Environment.GetEnvironmentVariable("APP3_OFFLINE")) ? NetworkAccess.Internet : NetworkAccess.None;
+    }
+
     public static class Map
     {
+        public static Task OpenAsync(double latitude, double longitude, MapLaunchOptions options) => OpenAsync(new Location(latitude, longitude), options);
+
         public static Task OpenAsync(Location location, MapLaunchOptions options) => Open(string.Format(CultureInfo.InvariantCulture,
             "geo:{0},{1}?q={0},{1}{2}&mode={3}", location.Latitude, location.Longitude, options?.Name == null ? "" : "(" + Uri.EscapeDataString(options.Name) + ")",
             (options?.NavigationMode ?? NavigationMode.None).ToString().ToLowerInvariant()));

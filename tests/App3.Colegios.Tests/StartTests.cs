@@ -3,8 +3,6 @@ using System.IO;
 using DeviceStub;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace App3.Colegios.Tests
 {
     public class StartTests

@@ -1,3 +1,4 @@
+using App.Common;
 using System;
 using System.Collections.Generic;
 
@@ -13,7 +14,7 @@ namespace App3.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AllCityPage : ContentPage
     {
-        string uri = "http://cityservice.example/api/Cities";
+        string uri = ServerUrl.Map("http://cityservice.example/api/Cities");
 
         public AllCityPage()
         {

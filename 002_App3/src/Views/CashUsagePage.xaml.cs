@@ -1,3 +1,4 @@
+using App.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,7 +21,7 @@ namespace App3.Views
     {
         public double totDeposit, totPaid, balAmount;
         private ApiServices _apiServices = new ApiServices();
-        string uri = "https://api.studentportal.example/";
+        string uri = ServerUrl.Map("https://api.studentportal.example/");
 
         public CashUsagePage()
         {

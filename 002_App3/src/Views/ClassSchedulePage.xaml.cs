@@ -1,3 +1,4 @@
+using App.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,7 +20,7 @@ namespace App3.Views
         public List<ObservableGroupCollection<string, ClassSchedule>> GroupedData { get; set; }
 
         private ApiServices _apiServices = new ApiServices();
-        string uri = "https://schoolapi.example/";
+        string uri = ServerUrl.Map("https://schoolapi.example/");
 
         public ClassSchedulePage()
         {

@@ -1,3 +1,4 @@
+using App.Common;
 using App3.Helpers;
 using App3.Models;
 using App3.Services;
@@ -17,7 +18,7 @@ namespace App3.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class GateAttSmryPage : ContentPage
     {
-        string uri = "http://attendance-api.example/";
+        string uri = ServerUrl.Map("http://attendance-api.example/");
         ApiServices _apiServices = new ApiServices();
         public GateAttSmryPage()
         {

@@ -1,3 +1,4 @@
+using App.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,7 +20,7 @@ namespace App3.Views
 	{
 		private ApiServices _apiServices = new ApiServices();
 
-		private string uri = " https://gradesapi.example/";
+		private string uri = ServerUrl.Map(" https://gradesapi.example/");
 		public GradesPage()
 		{
 			InitializeComponent();

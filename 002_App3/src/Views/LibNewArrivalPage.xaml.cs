@@ -1,3 +1,4 @@
+using App.Common;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -18,13 +19,14 @@ namespace App3.Views
     public partial class LibNewArrivalPage : ContentPage
     {
         ApiServices _apiServices = new ApiServices();
-        private string uri = "https://libraryapi.example/";
+        private string uri = ServerUrl.Map("https://libraryapi.example/");
         public LibNewArrivalPage()
         {
             InitializeComponent();
             // The XAML list binds ItemsSource to LibraryArrivalList, so this view model must
             // expose that property.
             BindingContext = new LibNewArrivalViewModel();
+            DownloadDataAsync();
         }
 
         async void OnItemTapped(object sender, EventArgs e)
@@ -55,6 +57,7 @@ namespace App3.Views
                     // Changing either side must keep exactly one slash between them.
                     var contentString = await client.GetStringAsync(uri + "api/LibraryBook/GetStockNewArrival");
                     List<LibNewArrival> item = JsonConvert.DeserializeObject<List<LibNewArrival>>(contentString);
+                    ((LibNewArrivalViewModel)BindingContext).LibraryArrivalList = item;
 
                 }
                 else

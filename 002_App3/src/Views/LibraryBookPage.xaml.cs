@@ -1,3 +1,4 @@
+using App.Common;
 using App3.Models;
 using App3.Services;
 using System;
@@ -15,7 +16,7 @@ namespace App3.Views
     public partial class LibraryBookPage : ContentPage
     {
         ApiServices _apiServices = new ApiServices();
-        string uri = "https://schoolapi.example/";
+        string uri = ServerUrl.Map("https://schoolapi.example/");
         public List<LibraryBook> tempdata;
         public LibraryBookPage()
         {

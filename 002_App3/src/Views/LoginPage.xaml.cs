@@ -23,7 +23,6 @@ namespace App3.Views
         public LoginPage()
         {
             InitializeComponent();
-            InitializeComponent();
             BindingContext = this;
             this.IsBusy = false;
         }

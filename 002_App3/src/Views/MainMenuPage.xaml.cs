@@ -21,32 +21,32 @@ namespace App3.Views
         /// Each tap pushes a new page modally, so the page must close itself with a modal pop, and
         /// repeated taps stack separate copies.
         /// </summary>
-        async Task Info_ClickedAsync(object sender, EventArgs e)
+        async void Info_ClickedAsync(object sender, EventArgs e)
         {
             await Navigation.PushModalAsync(new StudentDetailPage());
         }
 
-        async Task Schedule_ClickedAsync(object sender, EventArgs e)
+        async void Schedule_ClickedAsync(object sender, EventArgs e)
         {
             await Navigation.PushModalAsync(new ClassSchedulePage());
         }
 
-        async Task Library_ClickedAsync(object sender, EventArgs e)
+        async void Library_ClickedAsync(object sender, EventArgs e)
         {
             await Navigation.PushModalAsync(new LibraryBookPage());
         }
 
-        async Task Fee_ClickedAsync(object sender, EventArgs e)
+        async void Fee_ClickedAsync(object sender, EventArgs e)
         {
             await Navigation.PushModalAsync(new StudentFeePage());
         }
 
-        async Task Subject_ClickedAsync(object sender, EventArgs e)
+        async void Subject_ClickedAsync(object sender, EventArgs e)
         {
             await Navigation.PushModalAsync(new StudentSubjectAttPage());
         }
 
-        async Task Result_ClickedAsync(object sender, EventArgs e)
+        async void Result_ClickedAsync(object sender, EventArgs e)
         {
             await Navigation.PushModalAsync(new StudentResultPage());
         }

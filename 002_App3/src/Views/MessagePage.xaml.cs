@@ -1,3 +1,4 @@
+using App.Common;
 using App3.Helpers;
 using App3.Models;
 using App3.Services;
@@ -15,7 +16,7 @@ namespace App3.Views
     public partial class MessagePage : ContentPage
     {
         ApiServices _apiServices = new ApiServices();
-        string uri = "http://school-messages.example/api/EduMessages";
+        string uri = ServerUrl.Map("http://school-messages.example/api/EduMessages");
         public MessagePage()
         {
             InitializeComponent();

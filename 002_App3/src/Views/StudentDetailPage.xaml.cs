@@ -9,6 +9,7 @@ using App3.Models;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Collections.Generic;
+using App.Common;
 
 namespace App3.Views
 {
@@ -22,7 +23,7 @@ namespace App3.Views
         /// moment.
         /// </summary>
         string studentId = Helpers.Settings.StudentID;
-        string uri = "https://api.school.example/";
+        string uri = ServerUrl.Map("https://api.school.example/");
        
         
         readonly ApiServices _apiServices = new ApiServices();
@@ -46,7 +47,7 @@ namespace App3.Views
                 {
                     StudentImage.Source = new UriImageSource
                     {
-                        Uri = new System.Uri("https://admin.school.example/Photos/Student/" + studentId + ".jpg")
+                        Uri = new System.Uri(ServerUrl.Map("https://admin.school.example/Photos/Student/") + studentId + ".jpg")
                     };
 
                     var accessToken = Helpers.Settings.AccessToken;

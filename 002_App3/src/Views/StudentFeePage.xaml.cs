@@ -1,3 +1,4 @@
+using App.Common;
 using Acr.UserDialogs;
 using App3.Helpers;
 using App3.Models;
@@ -17,7 +18,7 @@ namespace App3.Views
     public partial class StudentFeePage : ContentPage
     {
         ApiServices _apiServices = new ApiServices();
-        string uri = "http://api.school.example/";
+        string uri = ServerUrl.Map("http://api.school.example/");
         
         public StudentFeePage()
         {

@@ -1,3 +1,4 @@
+using App.Common;
 using App3.Helpers;
 using App3.Models;
 using App3.Services;
@@ -16,7 +17,7 @@ namespace App3.Views
 	public partial class StudentResultPage : ContentPage
 	{
         ApiServices _apiServices = new ApiServices();
-        readonly string uri = "https://api.school.example/";
+        readonly string uri = ServerUrl.Map("https://api.school.example/");
         public StudentResultPage ()
 		{
 			InitializeComponent ();

@@ -1,3 +1,4 @@
+using App.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,7 +20,7 @@ namespace App3.Views
         readonly Services.ApiServices _apiServices = new Services.ApiServices();
         public IList<StudentResult> Items { get; private set; }
         public List<ObservableGroupCollection<string, StudentResult>> GroupedData { get; set; }
-        string uri = "https://api.school.example/";
+        string uri = ServerUrl.Map("https://api.school.example/");
         public StudentResultPage2()
         {
             InitializeComponent();

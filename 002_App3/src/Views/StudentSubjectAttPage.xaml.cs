@@ -1,3 +1,4 @@
+using App.Common;
 using App3.Helpers;
 using App3.Models;
 using App3.Services;
@@ -16,7 +17,7 @@ namespace App3.Views
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class StudentSubjectAttPage : ContentPage
 	{
-		private readonly string uri = "http://api.example/";
+		private readonly string uri = ServerUrl.Map("http://api.example/");
 		//Services  
 		ApiServices _apiServices = new ApiServices();
 
