@@ -18,6 +18,7 @@ namespace StubServer
             AgendaFacil.Map(app, new AgendaFacil());
             Colegios.Map(app, new Colegios());
             PharmacyApi.Map(app, new PharmacyApi());
+            School.Map(app, new School());
             return app;
         }
 
