@@ -12,7 +12,7 @@
 //   Picker[ name][ "title"]: selected item    DatePicker[ name]: yyyy-MM-dd    TimePicker[ name]: HH:mm
 //   Switch|CheckBox[ name]: on|off            RadioButton[ name][ "content"]: on|off
 //   Slider|Stepper|ProgressBar[ name]: value  Image[ name]: file or uri    ActivityIndicator[ name]: running
-//   WebView[ name]: url
+//   WebView[ name]: url                       then, for an HTML page, its texts and "Link: text" lines (tap follows one)
 //   List[ name] (count):                      ListView, CollectionView, CarouselView, TableView; then its rows:
 //     [group header]                          (grouped lists; table sections)
 //     - text | text | ...                     one row: the texts of its template's elements ("*" marks the
@@ -27,9 +27,11 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text;
+using System.Text.RegularExpressions;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -249,7 +251,10 @@ namespace DeviceStub
                 case ProgressBar p: Item(p, p.Progress.ToString(CultureInfo.InvariantCulture)); return;
                 case Image i: if (i.Source != null) Item(i, Source(i.Source)); return;
                 case ActivityIndicator a: if (a.IsRunning) Item(a, "running"); return;
-                case WebView w: Item(w, w.Source is UrlWebViewSource u ? u.Url : w.Source is HtmlWebViewSource ? "html" : ""); return;
+                case WebView w:
+                    Item(w, w.Source is UrlWebViewSource u ? u.Url : w.Source is HtmlWebViewSource h ? h.BaseUrl ?? "html" : "");
+                    if (w.Source is HtmlWebViewSource page) Html(w, page);
+                    return;
                 case ListView lv: ListRows(lv); return;
                 case ItemsView iv: ItemRows(iv); return;
                 case TableView tv: TableRows(tv); return;
@@ -259,6 +264,25 @@ namespace DeviceStub
                 case EntryCell ec: Item(ec, ec.Text ?? "", string.IsNullOrEmpty(ec.Label) ? ec.Placeholder : ec.Label); return;
             }
             foreach (var child in ((IElementController)e).LogicalChildren.ToList()) Walk(child);
+        }
+
+        /// <summary>An HTML page's texts, a line each, and its links as "Link: text"; a tap on one does what a web view
+        /// does: it sends Navigating and, unless that is cancelled, loads the link.</summary>
+        void Html(WebView w, HtmlWebViewSource page)
+        {
+            foreach (Match m in Regex.Matches(page.Html ?? "", @"<a [^>]*href=""([^""]*)""[^>]*>([^<]*)</a>|>([^<]*[^<\s][^<]*)(?=<)"))
+            {
+                var text = WebUtility.HtmlDecode(m.Groups[m.Groups[1].Success ? 2 : 3].Value.Trim());
+                if (!m.Groups[1].Success) { Line("  " + text); continue; }
+                var url = WebUtility.HtmlDecode(m.Groups[1].Value);
+                Line("  Link: " + text);
+                Add(w, text, () =>
+                {
+                    var e = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, page, url);
+                    w.SendNavigating(e);
+                    if (!e.Cancel) w.Source = url;
+                });
+            }
         }
 
         void ListHead(Element list, int count)

@@ -18,6 +18,7 @@ namespace DeviceStub
             containerRegistry.RegisterSingleton<IPermissions, Permissions>();
             containerRegistry.RegisterSingleton<IPassKitSupport, NoPassKit>();
             containerRegistry.RegisterSingleton<ICustomGeofence, Regions>();
+            Application.Current.DescendantAdded += PostableWebViewRenderer.Attach;
         }
 
         /// <summary>The user grants what the app asks; the settings screen is opened as a URI.</summary>

@@ -46,6 +46,7 @@ namespace StubServer
             user.MapGet("/v3/account", (HttpRequest r, long id, string user) => s.Secure(r, () =>
                 s.Find(user) is Login l && (long)l.Account["AccountID"] == id ? Results.Ok(l.Account) : Results.NotFound()));
             api.MapGet("/secure/web/partnerurls", (HttpRequest r) => s.Secure(r, () => Results.Ok(s.State.PartnerUrls.Select(u => new { WebURL = u }))));
+            MapHelp(api, s);
         }
 
         IResult Sync(Func<IResult> f)
@@ -122,6 +123,25 @@ namespace StubServer
             account["UserName"] = (string)login.Account["UserName"];
             login.Account = account;
             return Results.Ok(account);
+        }
+
+        // ---- help: the FAQs (data/faqs.json) and the feedback sent ----
+        public class Faq { public string QuestionText, AnswerText; public bool Enabled; }
+
+        public List<Faq> Faqs { get; } = JsonSerializer.Deserialize<List<Faq>>(File.ReadAllText(Path.Combine(Server.DataFolder, "faqs.json")),
+            new JsonSerializerOptions { PropertyNameCaseInsensitive = true, IncludeFields = true });
+        /// <summary>The feedback forms received (FeedbackBM).</summary>
+        public List<JsonObject> Feedback { get; } = new List<JsonObject>();
+
+        static void MapHelp(Microsoft.AspNetCore.Routing.RouteGroupBuilder api, PharmacyApi s)
+        {
+            api.MapGet("/secure/web/faqs", (HttpRequest r, bool onlyEnabled) => s.Secure(r, () =>
+                Results.Ok(s.Faqs.Where(f => f.Enabled || !onlyEnabled).Select(f => new { f.QuestionText, f.AnswerText }))));
+            api.MapPost("/secure/app/feedback", (HttpRequest r, JsonObject f) => s.Secure(r, () =>
+            {
+                s.Feedback.Add(f);
+                return Results.Ok(true);
+            }));
         }
     }
 }

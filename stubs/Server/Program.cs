@@ -19,6 +19,7 @@ namespace StubServer
             Colegios.Map(app, new Colegios());
             PharmacyApi.Map(app, new PharmacyApi());
             School.Map(app, new School());
+            Walgreens.Map(app, new Walgreens());
             return app;
         }
 

@@ -10,7 +10,7 @@ using Xamarin.Forms;
 namespace App3.Tests
 {
     /// <summary>
-    /// For each test: the stub server's partner services and the app's own API with fresh state, APP3_SERVER pointed
+    /// For each test: the stub server's partner services and the app's own API and Walgreens with fresh state, APP3_SERVER pointed
     /// at them, and an empty folder for the phone's data (APP3_DATA). The seeded account is jane@example.com.
     /// </summary>
     public class PharmacyServer : IDisposable
@@ -20,12 +20,14 @@ namespace App3.Tests
         readonly WebApplication _app = WebApplication.CreateBuilder().Build();
 
         public StubServer.PharmacyApi Api { get; } = new StubServer.PharmacyApi();
+        public StubServer.Walgreens Walgreens { get; } = new StubServer.Walgreens();
         public string Data { get; } = Directory.CreateTempSubdirectory().FullName;
 
         public PharmacyServer()
         {
             StubServer.ZalviDor.Map(_app, new StubServer.ZalviDor());
             StubServer.PharmacyApi.Map(_app, Api);
+            StubServer.Walgreens.Map(_app, Walgreens);
             StubServerHost.Use(StubServerHost.Start(_app));
             Environment.SetEnvironmentVariable("APP3_DATA", Data);
         }

@@ -5,11 +5,12 @@ namespace App3.CustomControls
 {
     /// <summary>
     /// An entry that validation behaviors mark valid or not: ErrorText and InvalidColor are for a label under it,
-    /// DefaultColor and AccentColor for its underline (drawn by a platform renderer).
+    /// DefaultColor and AccentColor for its underline (drawn by a platform renderer). It starts not valid, so a form whose
+    /// flags are bound to the source only (OneWayToSource) cannot be sent before its behaviors have checked it.
     /// </summary>
     public class CustomEntry : Entry
     {
-        public static readonly BindableProperty IsValidProperty = BindableProperty.Create(nameof(IsValid), typeof(bool), typeof(CustomEntry), true, BindingMode.TwoWay);
+        public static readonly BindableProperty IsValidProperty = BindableProperty.Create(nameof(IsValid), typeof(bool), typeof(CustomEntry), false, BindingMode.TwoWay);
         public static readonly BindableProperty ErrorTextProperty = BindableProperty.Create(nameof(ErrorText), typeof(string), typeof(CustomEntry));
         public static readonly BindableProperty InvalidColorProperty = BindableProperty.Create(nameof(InvalidColor), typeof(Color), typeof(CustomEntry), Colors.Error);
         public static readonly BindableProperty DefaultColorProperty = BindableProperty.Create(nameof(DefaultColor), typeof(Color), typeof(CustomEntry), Color.Default);
