@@ -15,11 +15,13 @@
 //   Phone.Overlays, Phone.CloseOverlay     the popups (stubs/Rg.Plugins.Popup's stack): pages drawn on top of everything
 //                                          (searched first by tap/type/pick) and how `back` closes the top one
 //   Phone.SettleMs, Phone.MaxPumpMs        quiet time that ends a pump (250 ms) and the longest pump (15 s)
+//   Phone.RetryMs                          how long a command looks again for a target not there yet (3 s)
 // Commands: tap <text or name> | type <name or placeholder> <text> | pick <name> <item> | back | answer <button>
 //           | broadcast <action> [key=value ...] | alarm   (the last two for the Android app: AndroidScreen.cs)
 // The thread that calls Start is the phone's main thread; call Run/Pump/Screen from it.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -74,7 +76,7 @@ namespace DeviceStub
         public static Phone Current { get; private set; }
         public static Func<IReadOnlyList<Page>> Overlays = () => PopupNavigation.Instance.PopupStack;
         public static Action<Page> CloseOverlay = p => PopupNavigation.Instance.RemovePageAsync((PopupPage)p);
-        public static int SettleMs = 250, MaxPumpMs = 15000;
+        public static int SettleMs = 250, MaxPumpMs = 15000, RetryMs = 3000;
 
         public MainLoop Loop { get; } = new MainLoop();
         public Driver Driver { get; private set; }
@@ -128,18 +130,24 @@ namespace DeviceStub
             int space = command.IndexOf(' ');
             string verb = space < 0 ? command : command.Substring(0, space), rest = space < 0 ? "" : command.Substring(space + 1).Trim();
             string message = null;
-            Loop.Run(() => message = verb switch
+            // A target that is not there yet (a slow machine, an answer still on its way) is looked for
+            // again, as a finger waits for the screen, for up to RetryMs.
+            for (var waited = Stopwatch.StartNew(); ; )
             {
-                "tap" => Driver.Tap(rest),
-                "type" => Driver.Type(rest),
-                "pick" => Driver.Pick(rest),
-                "back" => Driver.Back(),
-                "answer" => Driver.Answer(rest),
-                "broadcast" => Driver.Broadcast(rest),
-                "alarm" => Driver.Alarm(),
-                _ => "unknown command: " + verb + " (tap, type, pick, back, answer, broadcast, alarm)",
-            });
-            Pump();
+                Loop.Run(() => message = verb switch
+                {
+                    "tap" => Driver.Tap(rest),
+                    "type" => Driver.Type(rest),
+                    "pick" => Driver.Pick(rest),
+                    "back" => Driver.Back(),
+                    "answer" => Driver.Answer(rest),
+                    "broadcast" => Driver.Broadcast(rest),
+                    "alarm" => Driver.Alarm(),
+                    _ => "unknown command: " + verb + " (tap, type, pick, back, answer, broadcast, alarm)",
+                });
+                Pump();
+                if (message == null || !new[] { "tap", "type", "pick", "answer" }.Contains(verb) || waited.ElapsedMilliseconds > RetryMs) break;
+            }
             return (message == null ? "" : "! " + message + "\n") + Screen();
         }
 
