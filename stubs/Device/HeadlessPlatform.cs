@@ -70,7 +70,7 @@ namespace DeviceStub
                     try { did = idle?.Invoke() ?? false; } catch (Exception e) { Fail(e); did = true; }
                 }
                 if (did) { quiet.Restart(); continue; }
-                var left = settleMs - quiet.ElapsedMilliseconds;
+                var left = settleMs - Math.Min(quiet.ElapsedMilliseconds, Environment.TickCount64 - Requests.LastDone);
                 if (left <= 0 && Requests.InFlight == 0) break;
                 _signal.WaitOne((int)Math.Max(left, 20));
             }
@@ -78,10 +78,11 @@ namespace DeviceStub
     }
 
     /// <summary>Counts the app's HTTP requests in flight (from HttpClient's diagnostic events), so that a pump
-    /// waits for the server's answers however slow the machine is.</summary>
+    /// waits for the server's answers however slow the machine is, and for the quiet time after the last one.</summary>
     static class Requests
     {
         public static int InFlight;
+        public static long LastDone;
 
         sealed class Observer<T> : IObserver<T>
         {
@@ -98,7 +99,11 @@ namespace DeviceStub
                 listener.Subscribe(new Observer<KeyValuePair<string, object>>(e =>
                 {
                     if (e.Key == "System.Net.Http.HttpRequestOut.Start") Interlocked.Increment(ref InFlight);
-                    else if (e.Key == "System.Net.Http.HttpRequestOut.Stop") Interlocked.Decrement(ref InFlight);
+                    else if (e.Key == "System.Net.Http.HttpRequestOut.Stop")
+                    {
+                        LastDone = Environment.TickCount64;
+                        Interlocked.Decrement(ref InFlight);
+                    }
                 }), (name, request, context) => name.StartsWith("System.Net.Http.HttpRequestOut"));
         }));
 
