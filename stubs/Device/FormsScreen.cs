@@ -18,7 +18,8 @@
 //     - text | text | ...                     one row: the texts of its template's elements ("*" marks the
 //                                             CarouselView's current item); "(empty) ..." for an EmptyView
 //   Toolbar: A | B                            the toolbar items of the pages in the chain
-//   == popup Type "Title" ==                  then its elements, for each Phone.Overlays page
+//   == popup Type "Title" == [background]     then its elements, for each Phone.Overlays page (tap background
+//                                             taps outside its content)
 //   Alert "Title": message [Accept] [Cancel] | Action sheet "Title": [a] [b] [Destroy] [Cancel]
 //   | Prompt "Title": message "placeholder" [OK] [Cancel]            open dialogs, oldest first
 // Line breaks inside texts show as spaces.
@@ -134,7 +135,8 @@ namespace DeviceStub
             foreach (var o in Overlays())
             {
                 _layer++;
-                Line("== popup " + Title(o) + " ==");
+                Line("== popup " + Title(o) + " == [background]");
+                Add(o, "background", () => Phone.TapOverlayBackground?.Invoke(o));
                 Walk(o);
             }
             _layer = 1000;

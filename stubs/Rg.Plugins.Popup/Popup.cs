@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Rg.Plugins.Popup.Contracts;
 using Rg.Plugins.Popup.Pages;
+using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 
 namespace Rg.Plugins.Popup.Pages
@@ -23,6 +24,13 @@ namespace Rg.Plugins.Popup.Pages
 
         /// <summary>True when a tap on the background should close the popup.</summary>
         protected virtual bool OnBackgroundClicked() => CloseWhenBackgroundIsClicked;
+
+        /// <summary>A tap outside the popup's content, as the platform sends it.</summary>
+        public void SendBackgroundClick()
+        {
+            if (OnBackgroundClicked())
+                PopupNavigation.Instance.RemovePageAsync(this);
+        }
 
         internal async Task Show()
         {

@@ -24,10 +24,14 @@ namespace App3.Colegios.Tests
         /// <summary>Photo uploads the server refuses (503) before it takes one again.</summary>
         public int SubidasRechazadas { get; set; }
 
+        /// <summary>Called with each request's path as it reaches the server, before the server answers.</summary>
+        public Action<string> AlPedir { get; set; }
+
         public ColegiosPhone()
         {
             _app.Use(async (context, next) =>
             {
+                AlPedir?.Invoke(context.Request.Path.Value);
                 if (context.Request.Path.Value.EndsWith("/files") && SubidasRechazadas-- > 0)
                     context.Response.StatusCode = 503;
                 else
@@ -37,6 +41,7 @@ namespace App3.Colegios.Tests
             StubServerHost.Use(StubServerHost.Start(_app));
             Environment.SetEnvironmentVariable("APP3_DATA", Datos);
             Environment.SetEnvironmentVariable("APP3_OFFLINE", null);
+            Environment.SetEnvironmentVariable("APP3_LOCATION", null);
             var foto = Path.Combine(Datos, "foto.jpg");
             File.WriteAllBytes(foto, Foto);
             Environment.SetEnvironmentVariable("APP3_PHOTO", foto);
@@ -52,6 +57,24 @@ namespace App3.Colegios.Tests
             phone.Run("type Contraseña " + password);
             phone.Run("tap Ingresar");
             return phone;
+        }
+
+        /// <summary>Opens a page that the app reaches only through NavigationService.Navigate(name).</summary>
+        public static string Abrir(Phone phone, string page)
+        {
+            phone.Loop.Run(() => new App3.Services.NavigationService().Navigate(page));
+            phone.Pump();
+            return phone.Screen();
+        }
+
+        /// <summary>Runs the command, if any, and lets the phone go on until the screen shows the text (at
+        /// most 15 s), which a server's answer may bring late; the screen.</summary>
+        public static string Esperar(Phone phone, string text, string command = null)
+        {
+            var screen = command == null ? phone.Screen() : phone.Run(command);
+            for (var end = DateTime.Now.AddSeconds(15); !screen.Contains(text) && DateTime.Now < end; screen = phone.Screen())
+                phone.Pump();
+            return screen;
         }
 
         /// <summary>Opens a side-menu entry.</summary>

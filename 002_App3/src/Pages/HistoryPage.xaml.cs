@@ -1,3 +1,4 @@
+using App3.ViewModels;
 using Xamarin.Forms;
 
 namespace App3.Pages
@@ -7,6 +8,7 @@ namespace App3.Pages
         public HistoryPage()
         {
             InitializeComponent();
+            MainViewModel.GetInstance().LoadEvaluations();
         }
     }
 }

@@ -304,6 +304,11 @@ namespace App3.Services
                 mainViewModel.LoadUsers();
             }
             mainViewModel.LoadBasesDeDatos();
+            // The field-help texts come only from the server.
+            if (netService.IsConnected())
+            {
+                mainViewModel.LoadHelpCategories();
+            }
             // The user passed in is loaded after the menus and lists, and before the settings.
             mainViewModel.LoadUser(currentUser);   
             mainViewModel.LoadSettings();

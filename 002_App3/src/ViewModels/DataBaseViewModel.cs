@@ -210,6 +210,8 @@ namespace App3.ViewModels
 
             dataService.DeleteLocalizations();
             List<Localizacion> locations = new List<Localizacion>();
+            // Set before the task starts, which reads it at once.
+            IsDownloading = true;
 
             await Task.Run(async () =>
             {
@@ -218,7 +220,6 @@ namespace App3.ViewModels
                 Device.BeginInvokeOnMainThread(() =>
                 {
                     IsRunning = true;
-                    IsDownloading = true;
                     IsEnabledButton = false;
                     IsEnabledStopButton = true;
                     Status = "Esta operación puede tardar unos minutos, por favor espere.";
