@@ -13,8 +13,8 @@
 //   phone.Opened, phone.Errors             URIs opened through Device.OpenUri; exceptions that reached the main loop
 //   phone.Quit                             the app asked to quit
 //   Phone.Overlays, Phone.CloseOverlay     the popups (stubs/Rg.Plugins.Popup's stack): pages drawn on top of everything
-//                                          (searched first by tap/type/pick), how `back` closes the top one and
-//   Phone.TapOverlayBackground             what `tap background` does to it
+//                                          (searched first by tap/type/pick) and how `back` closes the top one
+//   Phone.TapOverlayBackground             what `tap background` (a tap outside a popup's content) does to it
 //   Phone.SettleMs, Phone.MaxPumpMs        quiet time that ends a pump (250 ms) and the longest pump (15 s)
 // Commands: tap <text or name> | type <name or placeholder> <text> | pick <name> <item> | back | answer <button>
 //           | broadcast <action> [key=value ...] | alarm   (the last two for the Android app: AndroidScreen.cs)
