@@ -157,7 +157,7 @@ namespace App3.Colegios.Tests
         }
 
         [Fact]
-        public void TheCadastralToolsNeedTheirDatabaseAndTheMapsAConnection()
+        public void TheCadastralToolsNeedTheirDatabaseAndTheMapsAndTheDownloadAConnection()
         {
             Nueva();
             _phone.Run("tap Localización");
@@ -168,6 +168,11 @@ namespace App3.Colegios.Tests
             Offline(true);
 
             Assert.Contains("Debe estar conectado a internet para usar esta herramienta", _phone.Run("tap Geolocalización"));
+            _phone.Run("answer Aceptar");
+            Abrir(_phone, "DataBasePage");
+            Assert.Contains("Debe estar conectado a internet para cargar la base de datos", _phone.Run("tap Descargar"));
+            _phone.Run("answer Aceptar");
+            Assert.Contains("Debe estar conectado a internet para cargar la base de datos", _phone.Run("tap Continuar"));
         }
 
         [Fact]
