@@ -14,6 +14,7 @@
 //   phone.Quit                             the app asked to quit
 //   Phone.Overlays, Phone.CloseOverlay     the popups (stubs/Rg.Plugins.Popup's stack): pages drawn on top of everything
 //                                          (searched first by tap/type/pick) and how `back` closes the top one
+//   Phone.TapOverlayBackground             what `tap background` (a tap outside a popup's content) does to it
 //   Phone.SettleMs, Phone.MaxPumpMs        quiet time that ends a pump (250 ms) and the longest pump (15 s)
 //   Phone.RetryMs                          how long a command looks again for a target not there yet (3 s)
 // Commands: tap <text or name> | type <name or placeholder> <text> | pick <name> <item> | back | answer <button>
@@ -76,6 +77,7 @@ namespace DeviceStub
         public static Phone Current { get; private set; }
         public static Func<IReadOnlyList<Page>> Overlays = () => PopupNavigation.Instance.PopupStack;
         public static Action<Page> CloseOverlay = p => PopupNavigation.Instance.RemovePageAsync((PopupPage)p);
+        public static Action<Page> TapOverlayBackground = p => ((PopupPage)p).SendBackgroundClick();
         public static int SettleMs = 250, MaxPumpMs = 15000, RetryMs = 3000;
 
         public MainLoop Loop { get; } = new MainLoop();
