@@ -17,7 +17,7 @@
 //     [group header]                          (grouped lists; table sections)
 //     - text | text | ...                     one row: the texts of its template's elements ("*" marks the
 //                                             CarouselView's current item); "(empty) ..." for an EmptyView
-//   Toolbar: A | B                            the toolbar items of the pages in the chain
+//   Toolbar: A | B                            the toolbar items of the pages in the chain (an icon-only item: its icon)
 //   == popup Type "Title" ==                  then its elements, for each Phone.Overlays page
 //   Alert "Title": message [Accept] [Cancel] | Action sheet "Title": [a] [b] [Destroy] [Cancel]
 //   | Prompt "Title": message "placeholder" [OK] [Cancel]            open dialogs, oldest first
@@ -129,8 +129,10 @@ namespace DeviceStub
             }
             if (chain.Count > 0) Walk(chain[chain.Count - 1]);
             var tools = chain.SelectMany(p => p.ToolbarItems).ToList();
-            if (tools.Count > 0) Line("Toolbar: " + string.Join(" | ", tools.Select(t => t.Text)));
-            foreach (var t in tools) Add(t, t.Text, () => ((IMenuItemController)t).Activate());
+            // an item without text shows its icon, as an ImageButton does
+            string Tool(ToolbarItem t) => string.IsNullOrEmpty(t.Text) ? Source(t.IconImageSource) : t.Text;
+            if (tools.Count > 0) Line("Toolbar: " + string.Join(" | ", tools.Select(Tool)));
+            foreach (var t in tools) Add(t, Tool(t), () => ((IMenuItemController)t).Activate());
             foreach (var o in Overlays())
             {
                 _layer++;

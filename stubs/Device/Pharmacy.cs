@@ -1,4 +1,5 @@
-// Stand-in for the pharmacy app's platform head: what the phone registers for the app's platform services.
+// Stand-in for the pharmacy app's platform head: what the phone registers for the app's platform services (permissions,
+// a wallet that keeps the card's pass, region monitoring).
 extern alias pharmacy;
 using System;
 using System.Collections.Generic;
@@ -16,7 +17,7 @@ namespace DeviceStub
         public void RegisterTypes(IContainerRegistry containerRegistry)
         {
             containerRegistry.RegisterSingleton<IPermissions, Permissions>();
-            containerRegistry.RegisterSingleton<IPassKitSupport, NoPassKit>();
+            containerRegistry.RegisterSingleton<IPassKitSupport, Wallet>();
             containerRegistry.RegisterSingleton<ICustomGeofence, Regions>();
         }
 
@@ -34,23 +35,29 @@ namespace DeviceStub
             }
         }
 
-        /// <summary>The phone is an Android phone: it has no PassKit wallet.</summary>
-        class NoPassKit : IPassKitSupport
+        /// <summary>The phone's wallet: adding the card's pass records it; opening the wallet opens its app.</summary>
+        public class Wallet : IPassKitSupport
         {
-            public bool IsSupported => false;
-            public bool HasCardPass() => false;
-            public void ShowCardPass() { }
-            public void OpenCardPass() { }
+            public bool IsSupported => true;
+            public bool HasPass { get; private set; }
+            public bool HasCardPass() => HasPass;
+            public void ShowCardPass() => HasPass = true;
+            public void OpenCardPass() => Device.OpenUri(new Uri("shoebox://"));
         }
 
-        /// <summary>The regions the phone monitors, by id.</summary>
-        class Regions : ICustomGeofence
+        /// <summary>The regions the phone monitors, by id; Arrive reports the ones a position is inside.</summary>
+        public class Regions : ICustomGeofence
         {
-            readonly Dictionary<string, (double Lat, double Lon, double Meters)> _regions = new Dictionary<string, (double, double, double)>();
+            public readonly Dictionary<string, (double Lat, double Lon, double Meters)> Monitored = new Dictionary<string, (double, double, double)>();
             public bool IsEnabled => true;
-            public void StartMonitoring(double lat, double lon, double meters, string id) => _regions[id] = (lat, lon, meters);
-            public void StopMonitoring(string id) => _regions.Remove(id);
-            public void StopAllMonitoring() => _regions.Clear();
+            public void StartMonitoring(double lat, double lon, double meters, string id) => Monitored[id] = (lat, lon, meters);
+            public void StopMonitoring(string id) => Monitored.Remove(id);
+            public void StopAllMonitoring() => Monitored.Clear();
+
+            /// <summary>The ids of the regions that the phone enters at this position (metres on a local flat map).</summary>
+            public List<string> Arrive(double lat, double lon) => Monitored.Where(r =>
+                Math.Sqrt(Math.Pow((lat - r.Value.Lat) * 111320, 2) + Math.Pow((lon - r.Value.Lon) * 111320 * Math.Cos(lat * Math.PI / 180), 2)) <= r.Value.Meters)
+                .Select(r => r.Key).ToList();
         }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the pharmacy app's own web API (serviceapi.*): the app's bearer token, and behind it the account
-// routes (sign in, create, forgot password, get and save the account) and the partner codes. Accounts with their
-// passwords, the app's credentials and the partner codes are seeded from data/pharmacyapi.json.
+// routes (sign in, create, forgot password, get and save the account), the partner codes, coupons, prices and the
+// closest pharmacies. Accounts with their passwords, the app's credentials, the partner codes and the coupons are
+// seeded from data/pharmacyapi.json; drugs and pharmacies are the partner's (ZalviDor.cs and its data).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,7 +9,9 @@ using System.Linq;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Builder;
+using App.Common.ZalviDor.Models;
 using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Routing;
 
 namespace StubServer
 {
@@ -18,7 +21,7 @@ namespace StubServer
         /// <summary>An account as the app reads it (AccountBM) and its password.</summary>
         public class Login { public string Password; public JsonObject Account; }
         public class Mail { public string To, Text; }
-        public class Data { public List<AppUser> AppUsers; public double TokenMinutes; public List<string> PartnerUrls; public List<Login> Accounts; }
+        public class Data { public List<AppUser> AppUsers; public double TokenMinutes; public List<string> PartnerUrls; public List<Login> Accounts; public List<Coupon> Coupons; }
 
         public Data State { get; }
         /// <summary>Issued bearer tokens and when each expires.</summary>
@@ -46,6 +49,7 @@ namespace StubServer
             user.MapGet("/v3/account", (HttpRequest r, long id, string user) => s.Secure(r, () =>
                 s.Find(user) is Login l && (long)l.Account["AccountID"] == id ? Results.Ok(l.Account) : Results.NotFound()));
             api.MapGet("/secure/web/partnerurls", (HttpRequest r) => s.Secure(r, () => Results.Ok(s.State.PartnerUrls.Select(u => new { WebURL = u }))));
+            MapCabinet(api, s);
         }
 
         IResult Sync(Func<IResult> f)
@@ -120,8 +124,72 @@ namespace StubServer
             if (login == null)
                 return Results.NotFound();
             account["UserName"] = (string)login.Account["UserName"];
+            AddPharmacies(account);
             login.Account = account;
             return Results.Ok(account);
+        }
+
+        // ---- the medicine cabinet: each saved prescription's pharmacy, coupons, prices and the closest pharmacies,
+        // from the partner's drug and pharmacy data (data/drugs.json, data/pharmacies.json) and the coupons here ----
+        public class Coupon { public string Drug, CouponName, CouponDescription, Link; }
+        readonly ZalviDor _partner = new ZalviDor();
+
+        static void MapCabinet(RouteGroupBuilder api, PharmacyApi s)
+        {
+            api.MapGet("/secure/coupon/list", (HttpRequest r, string drug) => s.Secure(r, () =>
+                Results.Ok(s.State.Coupons.Where(c => drug?.Contains(c.Drug, StringComparison.OrdinalIgnoreCase) == true))));
+            api.MapPost("/secure/pharmacy/closest", (HttpRequest r, JsonObject q) => s.Secure(r, () => Results.Ok(s.Closest(q))));
+            api.MapPost("/secure/drug/pricing", (HttpRequest r, JsonObject q) => s.Secure(r, () => Results.Ok(s.Pricing(q))));
+        }
+
+        /// <summary>A saved prescription names its pharmacy by NABP; the account carries that pharmacy's details.</summary>
+        void AddPharmacies(JsonObject account)
+        {
+            foreach (var script in account["People"]?.AsArray().SelectMany(p => p["Prescriptions"]?.AsArray() ?? new JsonArray()) ?? Enumerable.Empty<JsonNode>())
+                if (script["Pharmacy"] == null && _partner.Places.pharmacies.FirstOrDefault(p => p.nabp == (string)script["Nabp"]) is ZalviDor.Pharmacy p)
+                    script["Pharmacy"] = new JsonObject
+                    {
+                        ["Nabp"] = p.nabp, ["PharmacyName"] = p.name, ["Address1"] = p.address1, ["AddressLine2"] = p.address2, ["City"] = p.city,
+                        ["StateAbbreviation"] = p.state, ["PostalCode"] = p.zip, ["Latitude"] = p.latitude, ["Longitude"] = p.longitude
+                    };
+        }
+
+        /// <summary>The pharmacies within the mileage of the zip's centre or the coordinates, nearest first (PharmacyBM).</summary>
+        object Closest(JsonObject q)
+        {
+            var found = _partner.SearchPharmacies(new SearchPharmacyRequest.Request
+            {
+                ZipCode = (string)q["ZipCode"], Latitude = (decimal?)q["Latitude"], Longitude = (decimal?)q["Longitude"], Distance = ((int?)q["Mileage"] ?? 10).ToString()
+            });
+            return found.List?.Select(p => new
+            {
+                Nabp = p.NABP, PharmacyName = p.Name, p.Address.Address1, p.Address.Address2, City = p.Address.City, StateAbbreviation = p.Address.State,
+                p.Address.PostalCode, p.Address.Latitude, p.Address.Longitude, p.Distance
+            }) ?? Enumerable.Empty<object>();
+        }
+
+        /// <summary>
+        /// Each drug's generic and brand price (the drugs of its GPI) at each NABP asked for, with the app's partner discount
+        /// (PricingResponseBM).
+        /// </summary>
+        object Pricing(JsonObject q)
+        {
+            var discount = _partner.Cards.partners.First(p => p.user == "CalsaRel").discount;
+            var nabps = q["NABPs"]?.AsArray().Select(n => (string)n).ToList() ?? new List<string>();
+            return new
+            {
+                DrugPricing = q["DrugsToPrice"].AsArray().Select(d =>
+                {
+                    var quantity = decimal.Parse((string)d["Quantity"], System.Globalization.CultureInfo.InvariantCulture);
+                    var strengths = _partner.Drugs.SelectMany(drug => drug.forms.SelectMany(f => f.strengths).Where(x => x.gpi == (string)d["GPI"]).Select(x => (drug.isGeneric, x.unitPrice))).ToList();
+                    decimal? Price(bool generic, ZalviDor.Pharmacy p) => strengths.Where(x => x.isGeneric == generic).Select(x => (decimal?)Math.Round(x.unitPrice * quantity * p.priceFactor * (1 - discount), 2)).FirstOrDefault();
+                    return new
+                    {
+                        PharmacyPrices = _partner.Places.pharmacies.Where(p => nabps.Contains(p.nabp))
+                            .Select(p => new { GenericPrice = Price(true, p), BrandPrice = Price(false, p), NABP = p.nabp }).ToList()
+                    };
+                }).ToList()
+            };
         }
     }
 }

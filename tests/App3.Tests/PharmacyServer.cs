@@ -11,13 +11,15 @@ namespace App3.Tests
 {
     /// <summary>
     /// For each test: the stub server's partner services and the app's own API with fresh state, APP3_SERVER pointed
-    /// at them, and an empty folder for the phone's data (APP3_DATA). The seeded account is jane@example.com.
+    /// at them, and an empty folder for the phone's data (APP3_DATA); the phone has no position (APP3_LOCATION). The seeded
+    /// account is jane@example.com.
     /// </summary>
     public class PharmacyServer : IDisposable
     {
         public const string Jane = "jane@example.com", Password = "Secret123";
 
-        readonly WebApplication _app = WebApplication.CreateBuilder().Build();
+        // no configuration file watchers: each one takes an inotify instance, of which a user has few
+        readonly WebApplication _app = WebApplication.CreateBuilder(new[] { "--hostBuilder:reloadConfigOnChange=false" }).Build();
 
         public StubServer.PharmacyApi Api { get; } = new StubServer.PharmacyApi();
         public string Data { get; } = Directory.CreateTempSubdirectory().FullName;
@@ -28,6 +30,7 @@ namespace App3.Tests
             StubServer.PharmacyApi.Map(_app, Api);
             StubServerHost.Use(StubServerHost.Start(_app));
             Environment.SetEnvironmentVariable("APP3_DATA", Data);
+            Environment.SetEnvironmentVariable("APP3_LOCATION", null);
         }
 
         /// <summary>The seeded account as the server holds it.</summary>

@@ -321,7 +321,7 @@ namespace App3.Helpers
                 using (var context = new Context())
                 {
                     List<PharmacyData> savedPharmacies = context.Pharmacies.Select(p => p).ToList();
-                    return await _drugService.GetDrugs(Prescriptions, savedPharmacies);
+                    return await _drugService.GetDrugs(Prescriptions, savedPharmacies) ?? new List<SavedDrug>();
                 }
             }
             catch (Exception e)

@@ -156,7 +156,7 @@ namespace App3.Helpers
                     // If several prescriptions share one NDC, each result is matched to the first
                     // of them.
                     var script = scripts.FirstOrDefault(s => s.Ndc == info.RequestedNDC);
-                    result.Add(new SavedDrug(info, script));
+                    result.Add(new SavedDrug(info, script) { PharmacyLocation = pharmacies?.FirstOrDefault(p => p.NABP == script.Nabp) });
 
                 }
             }

@@ -274,9 +274,9 @@ namespace App3.ViewModels
                             zipCode = _accountHelper.DefaultLocationZip;
                             break;
                         case DefaultLocationChoice.CurrentLocation:
-                            // The tuple comes back as longitude first, then latitude.
+                            // The tuple comes back as latitude first, then longitude.
                             var location = await _location.GetSessionLocation();
-                            (double lng, double lat) = location;
+                            (double lat, double lng) = location;
                             latitude = lat;
                             longitude = lng;
                             IsLocationBased = true;

@@ -355,6 +355,10 @@ namespace App3.Views
 			{
 				var nameLabel = new Label();
 				nameLabel.SetBinding(Label.TextProperty, "Name");
+				var selectTap = new TapGestureRecognizer();
+				selectTap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.SelectCommand", source: this));
+				selectTap.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
+				nameLabel.GestureRecognizers.Add(selectTap);
 				return nameLabel;
 			});
 			prescriptionList.SetValue(TemplateStackLayout.ItemTemplateProperty, prescriptionTemplate);
