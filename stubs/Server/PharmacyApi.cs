@@ -131,7 +131,7 @@ namespace StubServer
 
         // ---- the medicine cabinet: each saved prescription's pharmacy, coupons, prices and the closest pharmacies,
         // from the partner's drug and pharmacy data (data/drugs.json, data/pharmacies.json) and the coupons here ----
-        public class Coupon { public string Drug, CouponName, CouponDescription, Link; }
+        public class Coupon { public string Drug { get; set; } public string CouponName { get; set; } public string CouponDescription { get; set; } public string Link { get; set; } }
         readonly ZalviDor _partner = new ZalviDor();
 
         static void MapCabinet(RouteGroupBuilder api, PharmacyApi s)

@@ -81,11 +81,13 @@ namespace App3.Tests
         [Fact]
         public void ADrugsDetailsShowItsPricesAndCoupons()
         {
-            var screen = Details().Screen();
+            var phone = Details();
+            var screen = phone.Screen();
 
             Assert.Contains("MedCabDetails \"Atorvastatin Calcium\"", screen);
             foreach (var text in new[] { "8.10", "500 8th Ave Suite 2, New York, NY 10018", "7.70", "77 River St, Hoboken, NJ 07030", "Button: 1 coupons available" })
                 Assert.Contains(text, screen);
+            Assert.Contains("Label: Statin saver\nLabel: $5 off a 90-day supply", phone.Run("tap 1 coupons available"));
         }
 
         [Fact]
