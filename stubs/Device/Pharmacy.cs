@@ -38,10 +38,10 @@ namespace DeviceStub
         /// <summary>The phone's wallet: adding the card's pass records it; opening the wallet opens its app.</summary>
         public class Wallet : IPassKitSupport
         {
+            bool _hasPass;
             public bool IsSupported => true;
-            public bool HasPass { get; private set; }
-            public bool HasCardPass() => HasPass;
-            public void ShowCardPass() => HasPass = true;
+            public bool HasCardPass() => _hasPass;
+            public void ShowCardPass() => _hasPass = true;
             public void OpenCardPass() => Device.OpenUri(new Uri("shoebox://"));
         }
 
