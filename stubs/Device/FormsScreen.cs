@@ -432,6 +432,7 @@ namespace DeviceStub
                 case CheckBox c: c.IsChecked = !c.IsChecked; return null;
                 case RadioButton r: r.IsChecked = true; return null;
                 case SwitchCell sc: sc.On = !sc.On; return null;
+                case SearchBar sb: ((ISearchBarController)sb).OnSearchButtonPressed(); return null;
             }
             for (var e = el; e != null && !(e is Page); e = e.Parent)
             {

@@ -1,6 +1,6 @@
 // Stand-in for the pharmacy app's own web API (serviceapi.*): the app's bearer token, and behind it the account
-// routes (sign in, create, forgot password, get and save the account), the partner codes, coupons, prices and the
-// closest pharmacies. Accounts with their passwords, the app's credentials, the partner codes and the coupons are
+// routes (sign in, create, forgot password, get and save the account), the partner codes, coupons, prices, the
+// closest pharmacies, the drug searches saved and the top searches. Accounts with their passwords, the app's credentials, the partner codes and the coupons are
 // seeded from data/pharmacyapi.json; drugs and pharmacies are the partner's (ZalviDor.cs and its data).
 using System;
 using System.Collections.Generic;
@@ -51,6 +51,7 @@ namespace StubServer
             api.MapGet("/secure/web/partnerurls", (HttpRequest r) => s.Secure(r, () => Results.Ok(s.State.PartnerUrls.Select(u => new { WebURL = u }))));
             MapHelp(api, s);
             MapCabinet(api, s);
+            MapSearch(api, s);
         }
 
         IResult Sync(Func<IResult> f)
@@ -210,6 +211,23 @@ namespace StubServer
                     };
                 }).ToList()
             };
+        }
+
+        // ---- the search tab: a signed-in user's drug searches, kept with the account, and the top searches counted from
+        // every account's searches ----
+        static void MapSearch(RouteGroupBuilder api, PharmacyApi s)
+        {
+            api.MapPost("/secure/app/user/v3/save/search", (HttpRequest r, long accountId, JsonObject search) => s.Secure(r, () =>
+            {
+                if (!(s.State.Accounts.FirstOrDefault(a => (long)a.Account["AccountID"] == accountId)?.Account["RecentSearches"] is JsonArray searches))
+                    return Results.NotFound();
+                search["DrugSearchId"] = searches.Count + 1;
+                searches.Add(search);
+                return Results.Ok(searches);
+            }));
+            api.MapGet("/secure/drug/topsearches", (HttpRequest r) => s.Secure(r, () => Results.Ok(s.State.Accounts
+                .SelectMany(a => a.Account["RecentSearches"]?.AsArray() ?? new JsonArray()).Select(x => (string)x["DrugName"])
+                .GroupBy(n => n, StringComparer.OrdinalIgnoreCase).OrderByDescending(g => g.Count()).Select(g => g.Key).Take(5))));
         }
     }
 }

@@ -51,6 +51,13 @@ namespace StubServer
         IEnumerable<(Drug drug, Form form, Strength strength)> Strengths() =>
             from d in Drugs from f in d.forms from s in f.strengths select (d, f, s);
 
+        /// <summary>The drugs of an SEO name with their brand or generic equivalents: the drugs that share a GPI with them.</summary>
+        List<Drug> Family(string seoName)
+        {
+            var gpis = Strengths().Where(s => string.Equals(s.drug.seoName, seoName, StringComparison.OrdinalIgnoreCase)).Select(s => s.strength.gpi).ToList();
+            return Drugs.Where(d => d.forms.Any(f => f.strengths.Any(s => gpis.Contains(s.gpi)))).ToList();
+        }
+
         static double Miles(double lat1, double lon1, double lat2, double lon2)
         {
             double Rad(double x) => x * Math.PI / 180;
@@ -125,14 +132,14 @@ namespace StubServer
                         Name = d.name, FullName = $"{d.name} {s.name} {f.name}", NDC = s.ndc, GPI = s.gpi, SEOName = d.seoName, Form = f.name, Dosage = s.name, StrengthString = s.name,
                         IsGeneric = d.isGeneric, Quantity = s.quantities[0].quantity, DisplayQuantity = s.quantities[0].quantity, NumScripts = s.quantities.Sum(q => q.scripts)
                     },
-                    RelatedDrugs = Drugs.Where(o => o.seoName == d.seoName && o != d).Select(o => new DrugInfoResponse.Relateddrug { DrugName = o.name, SEOName = o.seoName }).ToArray()
+                    RelatedDrugs = Family(d.seoName).Where(o => o != d).Select(o => new DrugInfoResponse.Relateddrug { DrugName = o.name, SEOName = o.seoName }).ToArray()
                 }
             };
         }
 
         public DrugStructureDataResponse DrugStructure(string seoName)
         {
-            var drugs = Drugs.Where(d => string.Equals(d.seoName, seoName, StringComparison.OrdinalIgnoreCase)).ToList();
+            var drugs = Family(seoName);
             if (drugs.Count == 0)
                 return new DrugStructureDataResponse { Errors = new object[] { $"Unknown drug {seoName}" } };
             return new DrugStructureDataResponse

@@ -332,6 +332,9 @@ namespace App3.ViewModels
 
         public void OnNavigatedTo(INavigationParameters parameters)
         {
+            // The location popup hands its "zipcode" back to this page.
+            if (parameters.GetNavigationMode() == NavigationMode.Back)
+                Initialize(parameters);
         }
   
 

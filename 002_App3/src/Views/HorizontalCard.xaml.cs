@@ -1,3 +1,4 @@
+using App3.ViewModels;
 using Xamarin.Forms;
 
 namespace App3.Views
@@ -7,6 +8,16 @@ namespace App3.Views
         public HorizontalCard()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// The card is the landscape face of the tabs (TabPage opens it); turned upright again, it closes.
+        /// </summary>
+        protected override void OnSizeAllocated(double width, double height)
+        {
+            base.OnSizeAllocated(width, height);
+            if (height > width)
+                (BindingContext as HorizontalCardViewModel)?.NavService.GoBackAsync();
         }
     }
 }
