@@ -43,7 +43,7 @@ namespace App.Common.Tests
 
         public static WebApplication Build()
         {
-            var app = WebApplication.CreateBuilder().Build();
+            var app = StubServerHost.NewApp();
             app.MapPost("/echo.test/token", () => new { Token = "t" + System.Threading.Interlocked.Increment(ref Tokens), Expiration = TokenExpiration });
             app.MapGet("/echo.test/broken", () => Results.Json(new Echo { Method = "broken" }, statusCode: 500));
             app.MapGet("/echo.test/flaky/{key}", (string key, HttpContext context) =>

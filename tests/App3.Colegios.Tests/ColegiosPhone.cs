@@ -13,7 +13,7 @@ namespace App3.Colegios.Tests
     /// </summary>
     public class ColegiosPhone : IDisposable
     {
-        readonly WebApplication _app = WebApplication.CreateBuilder().Build();
+        readonly WebApplication _app = StubServerHost.NewApp();
 
         public StubServer.Colegios Servidor { get; } = new StubServer.Colegios();
 

@@ -15,7 +15,7 @@ namespace App3.Colegios.Tests
     /// </summary>
     public class PortalPhone : IDisposable
     {
-        readonly WebApplication _app = WebApplication.CreateBuilder().Build();
+        readonly WebApplication _app = StubServerHost.NewApp();
 
         public StubServer.School School { get; } = new StubServer.School();
 
@@ -39,20 +39,18 @@ namespace App3.Colegios.Tests
 
         /// <summary>Runs the command and lets the phone go on until the screen shows the text, which a
         /// server's answer may bring late (at most 15 s); asserts that it does; the screen.</summary>
-        public static string See(Phone phone, string command, string text) => Wait(phone, phone.Run(command), text);
+        public static string See(Phone phone, string command, string text) => Seen(ColegiosPhone.Esperar(phone, text, command), text);
 
         /// <summary>A page that nothing in the portal opens, pushed on its navigation; See's wait then.</summary>
         public static string Show(Phone phone, Func<Page> page, string text)
         {
             phone.Loop.Run(() => phone.App.MainPage.Navigation.PushAsync(page()));
             phone.Pump();
-            return Wait(phone, phone.Screen(), text);
+            return Seen(ColegiosPhone.Esperar(phone, text), text);
         }
 
-        static string Wait(Phone phone, string screen, string text)
+        static string Seen(string screen, string text)
         {
-            for (var end = DateTime.Now.AddSeconds(15); !screen.Contains(text) && DateTime.Now < end; screen = phone.Screen())
-                phone.Pump();
             Assert.Contains(text, screen);
             return screen;
         }

@@ -18,8 +18,7 @@ namespace App3.Tests
     {
         public const string Jane = "jane@example.com", Password = "Secret123";
 
-        // no configuration file watchers: each one takes an inotify instance, of which a user has few
-        readonly WebApplication _app = WebApplication.CreateBuilder(new[] { "--hostBuilder:reloadConfigOnChange=false" }).Build();
+        readonly WebApplication _app = StubServerHost.NewApp();
 
         public StubServer.PharmacyApi Api { get; } = new StubServer.PharmacyApi();
         public StubServer.Walgreens Walgreens { get; } = new StubServer.Walgreens();

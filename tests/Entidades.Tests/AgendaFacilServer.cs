@@ -15,7 +15,7 @@ namespace Entidades.Tests
         public const string Cpf = "12345678901";
         public const string Senha = "senha1";
 
-        readonly WebApplication _app = WebApplication.CreateBuilder().Build();
+        readonly WebApplication _app = StubServerHost.NewApp();
 
         public StubServer.AgendaFacil Servico { get; } = new StubServer.AgendaFacil();
 

@@ -13,7 +13,14 @@ namespace TestSupport
     /// </summary>
     public static class StubServerHost
     {
-        static readonly Lazy<string> _stub = new Lazy<string>(() => Start(StubServer.Server.Build(new string[0])));
+        /// <summary>No configuration file watchers: each one takes an inotify instance, of which a user has few,
+        /// and tests start many servers.</summary>
+        static readonly string[] Args = { "--hostBuilder:reloadConfigOnChange=false" };
+
+        static readonly Lazy<string> _stub = new Lazy<string>(() => Start(StubServer.Server.Build(Args)));
+
+        /// <summary>An empty server for a test to map the services it needs on.</summary>
+        public static WebApplication NewApp() => WebApplication.CreateBuilder(Args).Build();
 
         public static string Url => _stub.Value;
 
