@@ -125,9 +125,8 @@ namespace StubServer
         /// <summary>Runs f for the citizen whose bearer token the request carries; 401 without one.</summary>
         IResult Autorizado(HttpRequest r, Func<Pessoa, IResult> f)
         {
-            var header = r.Headers.Authorization.ToString();
             lock (this)
-                return header.StartsWith("Bearer ") && Tokens.TryGetValue(header.Substring(7), out var id)
+                return Tokens.TryGetValue(Server.Bearer(r), out var id)
                     ? f(Estado.Pessoas.First(p => p.IdPessoaPk == id))
                     : Results.Unauthorized();
         }

@@ -62,9 +62,8 @@ namespace StubServer
         /// <summary>Runs f when the request carries a bearer token that has not expired; 401 otherwise.</summary>
         IResult Secure(HttpRequest r, Func<IResult> f)
         {
-            var header = r.Headers.Authorization.ToString();
             lock (this)
-                return header.StartsWith("Bearer ") && Tokens.TryGetValue(header.Substring(7), out var expires) && expires > DateTime.Now
+                return Tokens.TryGetValue(Server.Bearer(r), out var expires) && expires > DateTime.Now
                     ? f()
                     : Results.Unauthorized();
         }

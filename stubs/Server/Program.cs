@@ -23,6 +23,13 @@ namespace StubServer
             return app;
         }
 
+        /// <summary>The bearer token the request carries, or "" without one.</summary>
+        public static string Bearer(Microsoft.AspNetCore.Http.HttpRequest r)
+        {
+            var header = r.Headers.Authorization.ToString();
+            return header.StartsWith("Bearer ") ? header.Substring(7) : "";
+        }
+
         public static void Main(string[] args) => Build(args).Run();
     }
 }

@@ -87,9 +87,8 @@ namespace StubServer
         /// <summary>The answer for a request that carries a token the server gave out, else 401.</summary>
         IResult Signed(HttpRequest r, Func<IResult> answer)
         {
-            var header = r.Headers.Authorization.ToString();
             bool signed;
-            lock (this) signed = header.StartsWith("Bearer ") && Tokens.ContainsKey(header.Substring(7));
+            lock (this) signed = Tokens.ContainsKey(Server.Bearer(r));
             return signed ? answer() : Results.Unauthorized();
         }
 
