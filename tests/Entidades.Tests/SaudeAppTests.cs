@@ -50,9 +50,14 @@ namespace Entidades.Tests
         StubServer.AgendaFacil.Agendamento Agendamento(long id) => Servico.Estado.Agendamentos.Single(a => a.Id == id);
 
         [Fact]
-        public void StartsOnSignInWhereAWrongPasswordIsRefusedAndTheRightOneOpensTheMenu()
+        public void StartsOnSignInWhereAnEmptyCpfOrAWrongPasswordIsRefusedAndTheRightOneOpensTheMenu()
         {
-            var phone = Iniciar("errada1");
+            var phone = Phone.Start("saude");
+            Assert.Contains("Alert \"Atenção\": CPF ou senha inválidos.", phone.Run("tap Entrar"));
+            phone.Run("answer Ok");
+            phone.Run("type CPF " + Cpf);
+            phone.Run("type Senha errada1");
+            phone.Run("tap Entrar");
 
             Assert.Contains("Alert \"Atenção\": CPF ou senha inválidos.", phone.Screen());
             Assert.StartsWith("== NavigationPage > Login", phone.Screen());
@@ -147,6 +152,17 @@ namespace Entidades.Tests
             var novo = Servico.Estado.Agendamentos.Single(a => a.IdVaga == 3002);
             Assert.Equal((501L, "AG"), (novo.IdFilaEspera, novo.Status));
             Assert.Contains("- Médico Oftalmologista | Agendado - Compareça à UBS Saúde em 14/03/2099 às 14:00.", phone.Run("answer Ok"));
+        }
+
+        [Fact]
+        public void ADistrictWhoseSlotSearchFailsSaysSo()
+        {
+            var phone = Agendamento("Aguardando vaga");
+            phone.Run("answer Agendar");
+            Servico.Estado.FilaEspera.Single().Ativo = false;
+
+            Assert.Contains("Alert \"Atenção\": Falha ao realizar a busca de vagas.", phone.Run("tap Sul"));
+            Assert.Contains("SelecionarDestrito", phone.Screen());
         }
 
         [Fact]

@@ -133,7 +133,7 @@ namespace App3.ViewModels
                 }
                 else
                 {
-                    MessagingCenter.Send(this, "Falha ao realizar a busca de vagas.");                               
+                    MessagingCenter.Send(this, "OkMessage", "Falha ao realizar a busca de vagas.");
                 }
               
             }
@@ -173,7 +173,7 @@ namespace App3.ViewModels
                 }
                 else
                 {
-                    MessagingCenter.Send(this, "Falha ao realizar a busca de vagas.");
+                    MessagingCenter.Send(this, "OkMessage", "Falha ao realizar a busca de vagas.");
                 }
 
             }

@@ -25,8 +25,8 @@ namespace App3.Views
         async void Entrar(object sender, EventArgs e)
         {
             var api = new ApiAspNetUsers();
-            var token = await api.Token(_cpf.Text, _senha.Text);
-            if (token.IsError)
+            var token = string.IsNullOrWhiteSpace(_cpf.Text) || string.IsNullOrEmpty(_senha.Text) ? null : await api.Token(_cpf.Text, _senha.Text);
+            if (token == null || token.IsError)
             {
                 await DisplayAlert("Atenção", "CPF ou senha inválidos.", "Ok");
                 return;
