@@ -145,6 +145,36 @@ namespace App3
         public partial class String
         {
             public const int app_name = 0x7f050000;
+            public const int dzikir_ar10 = 0x7f050011;
+            public const int dzikir_ar11 = 0x7f050012;
+            public const int dzikir_ar12 = 0x7f050013;
+            public const int dzikir_ar13 = 0x7f050014;
+            public const int dzikir_ar14 = 0x7f050015;
+            public const int dzikir_ar15_1 = 0x7f050016;
+            public const int dzikir_ar16 = 0x7f050017;
+            public const int dzikir_ar17 = 0x7f050018;
+            public const int dzikir_ar18_1 = 0x7f050019;
+            public const int dzikir_ar19_1 = 0x7f05001a;
+            public const int dzikir_ar1_1 = 0x7f050004;
+            public const int dzikir_ar1_2 = 0x7f050005;
+            public const int dzikir_ar1_3 = 0x7f050006;
+            public const int dzikir_ar2 = 0x7f050007;
+            public const int dzikir_ar3_1 = 0x7f050008;
+            public const int dzikir_ar3_2 = 0x7f050009;
+            public const int dzikir_ar4 = 0x7f05000a;
+            public const int dzikir_ar5 = 0x7f05000b;
+            public const int dzikir_ar6 = 0x7f05000c;
+            public const int dzikir_ar7_1 = 0x7f05000d;
+            public const int dzikir_ar7_2 = 0x7f05000e;
+            public const int dzikir_ar8 = 0x7f05000f;
+            public const int dzikir_ar9 = 0x7f050010;
+            public const int dzikir_ayat_beredar = 0x7f05001d;
+            public const int dzikir_ayatarah = 0x7f05001c;
+            public const int dzikir_ayatduaarah = 0x7f05001b;
+            public const int dzikir_ayatkursi = 0x7f050001;
+            public const int dzikir_ayatkursi_desk = 0x7f050003;
+            public const int dzikir_ayatkursi_text = 0x7f050002;
+            public const int dzikir_btn_ayat_beredar = 0x7f05001e;
         }
     }
 }

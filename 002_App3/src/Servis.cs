@@ -43,8 +43,7 @@ namespace App3
         List<Quran> lstUser = new List<Quran>();
         /// <summary>
         /// id is the verse shown and saved under "id". i follows it and goes into the audio URL and
-        /// the saved id on exit. They only part when id wraps at 6236: Data(1) runs, but id and i
-        /// keep their old value.
+        /// the saved id on exit.
         /// </summary>
         int id=1, i, ukuran;
         DBHelper db;
@@ -169,7 +168,7 @@ namespace App3
                     // 6236 is taken as the last id. Next wraps from it to id 1.
                     if (id == 6236)
                     {
-                        Data(1);
+                        Data(i = id = 1);
                         edit.PutInt("id", 1);
                     }
                     else

@@ -122,7 +122,7 @@ namespace Android.Views
             return root;
         }
 
-        /// <summary>The element's class (by its simple name), with its id, text, hint, visibility, menu and children.</summary>
+        /// <summary>The element's class (by its simple name), with its id, text (an @string/ one looked up), hint, visibility, menu and children.</summary>
         View Build(XElement e)
         {
             var res = _context.Resources;
@@ -131,7 +131,7 @@ namespace Android.Views
             var view = (View)Activator.CreateInstance(ViewTypes[name.Substring(name.LastIndexOf('.') + 1)], _context);
             if (Attr("id") is string id) view.Id = res.Reference(id);
             if (Attr("visibility") is string visibility) view.Visibility = visibility == "gone" ? ViewStates.Gone : visibility == "invisible" ? ViewStates.Invisible : ViewStates.Visible;
-            if (view is TextView text) { text.Text = Attr("text") ?? ""; text.Hint = Attr("hint"); }
+            if (view is TextView text) { text.Text = Attr("text") is string t && t.StartsWith("@string/") ? res.GetString(res.Reference(t)) : Attr("text") ?? ""; text.Hint = Attr("hint"); }
             if (view is Android.Support.Design.Widget.BottomNavigationView nav) nav.InflateMenu(res.Reference((string)e.Attribute(App + "menu")));
             if (view is ViewGroup group) foreach (var child in e.Elements()) group.AddView(Build(child));
             return view;

@@ -60,7 +60,8 @@ namespace App3.Droid.Tests
             var screen = phone.Run("tap Dzikir Pagi");
 
             Assert.StartsWith("== AmalanHarianActivity \"Dzikir Pagi Petang\" ==", screen);
-            Assert.Contains("TextView text_ayatkursi_text\n", screen);
+            Assert.Contains("TextView text_ayatkursi_text: Ayat Kursi, bacaan: teks dzikir belum tersedia\n", screen);
+            Assert.Contains("Button btn_ayat_beredar: Ayat matahari beredar\n", screen);
             Assert.Contains("CardView card_arah\n", screen);
             Assert.DoesNotContain("card_petang", screen);
         }
@@ -74,7 +75,7 @@ namespace App3.Droid.Tests
             Assert.Contains("Notification 101: Qur'an Guard: Hadist Harian (HR: Bukhari - 1)\nNotification 102: Qur'an Guard: Dzikir Petang\n", phone.Run("alarm"));
             var screen = phone.Run("tap Dzikir Petang");
 
-            Assert.Contains("CardView card_petang\n", screen);
+            Assert.Contains("TextView text_ayatduaarah: Ayat dua arah matahari: teks dzikir belum tersedia\nCardView card_petang\n", screen);
             Assert.DoesNotContain("card_arah", screen);
             Assert.DoesNotContain("text_ayatkursi_text", screen);
         }

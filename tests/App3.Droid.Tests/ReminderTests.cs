@@ -85,6 +85,22 @@ namespace App3.Droid.Tests
         }
 
         [Fact]
+        public void NextFromTheLastVerseGoesOnFromAlFatihah()
+        {
+            var phone = Droid.Start();
+            phone.Run("pick spinnerSurat An-Naas");
+            phone.Run("pick spinnerAyat 6");
+            Assert.Contains("TextView textsurat: (An-Naas: 6)\nTextView juz: Juz 30\n", phone.Remind());
+
+            Assert.Contains("TextView textsurat: (Al-Fatihah: 1)\n", phone.Run("tap btnNext"));
+            Assert.Contains("ayah/ar.alafasy/1/high\n", phone.Run("tap textarab"));
+            Assert.Contains("TextView textsurat: (Al-Fatihah: 2)\n", phone.Run("tap btnNext"));
+            Assert.Contains("ayah/ar.alafasy/2/high\n", phone.Run("tap textarab"));
+            phone.Run("tap btnexit");
+            Assert.Equal(3, phone.Prefs().GetInt("id", 0));
+        }
+
+        [Fact]
         public void DoubleTapOnTheVersePlaysItsRecitation()
         {
             var phone = Droid.Start();

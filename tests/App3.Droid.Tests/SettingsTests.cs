@@ -33,6 +33,21 @@ namespace App3.Droid.Tests
         }
 
         [Fact]
+        public void AutoSkipTickedIsSavedAfterATimedModeDetour()
+        {
+            var phone = Droid.Start();
+            phone.Run("tap Pengaturan");
+            phone.Run("tap Lewati otomatis");
+            phone.Run("tap Waktu tertentu");
+            phone.Run("tap Selalu");
+            phone.Run("tap Simpan");
+
+            Assert.Equal("ya", phone.Prefs().GetString("skip", null));
+            phone.Run("tap Beranda");
+            Assert.Contains("CheckBox skip \"Lewati otomatis\": on\n", phone.Run("tap Pengaturan"));
+        }
+
+        [Fact]
         public void AStartAfterTheEndIsRefused()
         {
             var phone = Droid.Start();

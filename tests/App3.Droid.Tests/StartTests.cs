@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using DeviceStub;
 using Xunit;
 
@@ -16,8 +17,10 @@ namespace App3.Droid.Tests
 
             Assert.Contains("== UtamaActivity \"Qur'an Guard\" ==\n", screen);
             Assert.Contains("[tabs] *Beranda* | Pengaturan | Bantuan | Tentang\n", screen);
-            Assert.Contains("Spinner spinnerSurat: *Al-Fatihah* | Al-Baqarah\n", screen);
+            var surahs = Regex.Match(screen, "Spinner spinnerSurat: (.*)\n").Groups[1].Value.Split(" | ");
+            Assert.Equal((114, "*Al-Fatihah*", "Al-Baqarah", "An-Naas"), (surahs.Length, surahs[0], surahs[1], surahs[113]));
             Assert.Contains("Spinner spinnerAyat: *1 : بِسْمِ اللَّهِ الرَّحْمَٰنِ الرَّحِيمِ* | 2 : ", screen);
+            Assert.Contains(" | 285 :  | 286 : \n", phone.Run("pick spinnerSurat Al-Baqarah"));
             Assert.Empty(phone.Errors);
         }
     }

@@ -203,9 +203,9 @@ namespace App3.Fragments
                 Linear_note.Visibility = ViewStates.Gone;
                 auto_skip.Enabled = true;
                 tampilmode = "selalu";
+                skip = auto_skip.Checked ? "ya" : "tidak";
             };
-            // Auto-skip is disabled in this mode, so skip is forced to "tidak". The checkbox keeps
-            // its checked state, but the saved value is "tidak".
+            // Auto-skip is disabled in this mode, so skip is forced to "tidak".
             rd_tertentu.Click += delegate
             {
                 rl_waktu.Visibility = ViewStates.Visible;
