@@ -102,7 +102,7 @@ namespace App.Common.Tests
         }
 
         [Fact]
-        public async Task AuthCallerRefreshesAStaleTokenAndReusesAValidOne()
+        public async Task AuthCallerRenewsATokenBeforeItExpiresAndReusesAValidOne()
         {
             var valid = await AuthCaller(DateTime.Now.AddHours(1));
             var tokens = Echo.Tokens;
@@ -113,12 +113,14 @@ namespace App.Common.Tests
             Assert.StartsWith("Bearer t", first.Auth);
             Assert.StartsWith("Bearer t", second.Auth);
 
-            var stale = await AuthCaller(DateTime.Now.AddMinutes(-2));
+            // each token the server hands out now has half a minute left
+            var expiring = await AuthCaller(DateTime.Now.AddSeconds(30));
             tokens = Echo.Tokens;
-            var refreshed = await stale.CallMethodAsync(a => a.Card(1, "g", "m"));
+            var refreshed = await expiring.CallMethodAsync(a => a.Card(1, "g", "m"));
 
             Assert.Equal(tokens + 1, Echo.Tokens);
             Assert.Equal($"Bearer t{Echo.Tokens}", refreshed.Auth);
+            Assert.Equal($"Bearer t{tokens + 2}", expiring.CallMethod(a => a.Card(1, "g", "m")).Auth);
         }
     }
 }

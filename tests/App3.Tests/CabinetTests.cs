@@ -217,6 +217,13 @@ namespace App3.Tests
             Assert.Empty(regions.Arrive(40.7560, -73.9932));
             phone.Run("tap RemindSwitch");
             Assert.Empty(regions.Monitored);
+
+            // turned off, it reads off when the details open again, and on again keeps one row
+            phone.Run("back");
+            Assert.Contains("Switch RemindSwitch: off", phone.Run("tap Atorvastatin Calcium"));
+            phone.Run("tap RemindSwitch");
+            using (var db = new Context())
+                Assert.Single(db.GeofenceDetails.ToList());
         }
 
         [Fact]

@@ -29,7 +29,9 @@ namespace App3.Tests
 
             Assert.Contains("Search for your medication.", phone.Run("tap How It Works"));
             phone.Run("back");
-            Assert.Contains("Your card is on the first tab.", phone.Run("tap Tutorial"));
+            Assert.Contains("  * Your card is on the first tab. | Skip\n  - My Account | Manage your account on the last tab. | Skip\n" +
+                "  - Drug Price Lookup | Search for a drug to see prices. | Skip\n  - Medicine Cabinet | Save drugs to your medicine cabinet. | Got It\n",
+                phone.Run("tap Tutorial"));
             Assert.Contains("HelpHome", phone.Run("tap Got It"));
             var faqs = phone.Run("tap FAQs");
             Assert.Contains("List (2):", faqs);

@@ -1,18 +1,21 @@
 using System;
 using System.Linq;
 using App3.DataAccess.LocalDB;
+using App3.DataAccess.LocalDB.Account;
 using App3.Helpers;
 using App3.ViewModels;
 using TestSupport;
 using Xunit;
 using static App3.Tests.SearchTests;
+using DbAccount = App3.DataAccess.LocalDB.Account.Account;
 
 namespace App3.Tests
 {
     /// <summary>
     /// What the search jobs rest on: an empty term and a name that no drug matches look nothing up, a place with no
     /// pharmacy near, the phone's position as the search location, the searches kept on the phone when the network is
-    /// gone, the search again from a saved drug's details, and where the quick add and the landscape card apply.
+    /// gone and their names listed once each, the search again from a saved drug's details, and where the quick add and
+    /// the landscape card apply.
     /// </summary>
     public class SearchRuleTests : PharmacyServer
     {
@@ -79,6 +82,20 @@ namespace App3.Tests
             Assert.Contains("Label: Recent Searches\nLabel: Lipitor\n", screen);
             Assert.DoesNotContain("Top Searches", screen);
             Assert.Contains("List (0):", phone.Run("type SearchBar Lip"));
+        }
+
+        [Fact]
+        public void SignedOutTheRecentSearchesNameEachDrugOnceNewestFirst()
+        {
+            var phone = Start();
+            var names = new[] { "Amoxicillin", "Lipitor", "Metformin HCl", "Metformin HCl", "Metformin HCl", "Atorvastatin Calcium" };
+            using (var db = new Context())
+            {
+                db.Accounts.Add(new DbAccount { AccountID = -1, RecentSearches = names.Select((n, i) => new DrugSearch { DrugName = n, SearchedOn = DateTime.Now.AddMinutes(i) }).ToList() });
+                db.SaveChanges();
+            }
+
+            Assert.Contains("Label: Recent Searches\nLabel: Atorvastatin Calcium\nLabel: Metformin HCl\nLabel: Lipitor\nLabel: Amoxicillin\n", Search(phone, ""));
         }
 
         [Fact]

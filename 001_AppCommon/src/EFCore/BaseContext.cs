@@ -25,6 +25,7 @@ namespace App.Common.EFCore
     {
         List<T> List(Expression<Func<T, bool>> predicate);
         void Add(T item);
+        void Delete(Expression<Func<T, bool>> predicate);
         void DeleteAll();
     }
 
@@ -51,6 +52,15 @@ namespace App.Common.EFCore
             using (var context = _locator.Context)
             {
                 context.Set<T>().Add(item);
+                context.SaveChanges();
+            }
+        }
+
+        public void Delete(Expression<Func<T, bool>> predicate)
+        {
+            using (var context = _locator.Context)
+            {
+                context.Set<T>().RemoveRange(context.Set<T>().Where(predicate));
                 context.SaveChanges();
             }
         }

@@ -94,9 +94,9 @@ namespace App.Common.WebApi
         /// </summary>
         public virtual async Task<TReturn> CallMethodAsync<TReturn>(Expression<Func<T, Task<TReturn>>> functionToCall, bool acceptGzip = true, bool rethrowException = false)
         {
-            // A token counts as stale only once its expiration is more than one minute in the
-            // past, so a token that has just expired is still sent.
-            if (_token == null || _token.Expiration <= DateTime.Now.AddMinutes(-1))
+            // A token counts as stale from one minute before its expiration, so it is renewed
+            // before it expires.
+            if (_token == null || _token.Expiration <= DateTime.Now.AddMinutes(1))
                 _token = await GetToken();
 
             // Only a direct interface method call such as p => p.GetContentIds() is accepted; any
@@ -147,7 +147,7 @@ namespace App.Common.WebApi
         /// </summary>
         public virtual TReturn CallMethod<TReturn>(Expression<Func<T, Task<TReturn>>> functionToCall, bool acceptGzip = false, bool rethrowException = false)
         {
-            if (_token == null || _token.Expiration <= DateTime.Now.AddMinutes(-1))
+            if (_token == null || _token.Expiration <= DateTime.Now.AddMinutes(1))
                 _token = GetToken().GetAwaiter().GetResult();
 
             var methodExpression = functionToCall.Body as MethodCallExpression;

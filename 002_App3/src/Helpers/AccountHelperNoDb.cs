@@ -413,8 +413,8 @@ namespace App3.Helpers
                 {
                     var savedDrugs = await GetSavedDrugs();
 
-                    // Only pharmacies with at least one active saved drug are returned; the names
-                    // attached to each include inactive drugs at that pharmacy too.
+                    // Only pharmacies with at least one active saved drug are returned, each with
+                    // the names of its active drugs.
                     var nabpsWithPrescriptions = savedDrugs.Where(d => d.IsActive).Select(d => d.Nabp).Distinct();
 
                     var pharmacies = context.Pharmacies
@@ -424,7 +424,7 @@ namespace App3.Helpers
 
                     foreach (var pharmacy in pharmacies)
                     {
-                        pharmacy.SavedDrugs = savedDrugs.Where(d => d.Nabp == pharmacy.NABP).Select(d=>d.Name).ToList();
+                        pharmacy.SavedDrugs = savedDrugs.Where(d => d.IsActive && d.Nabp == pharmacy.NABP).Select(d=>d.Name).ToList();
                     }
 
 
@@ -498,13 +498,13 @@ namespace App3.Helpers
             {
                 using (var context = new Context())
                 {
-                    // Here Take(5) runs before Distinct, so repeated names among the five latest
-                    // searches give fewer than five results.
+                    // Distinct after ordering keeps each drug once, so up to five different names
+                    // come back, newest first.
                     return context.DrugSearches?.ToList()
                         ?.OrderByDescending(ds => ds.SearchedOn)
-                        ?.Take(5)
                         ?.Select(ds => ds.DrugName)
                         ?.Distinct()
+                        ?.Take(5)
                         ?.ToList() ?? new List<string>();
                 }
             }

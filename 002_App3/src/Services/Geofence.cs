@@ -66,11 +66,12 @@ namespace App3.Services
         }
 
         /// <summary>
-        /// Stops the monitor only; the stored row stays, so IsMonitoring still returns true
+        /// Removes the pharmacy's rows and stops the monitor, so IsMonitoring returns false
         /// afterwards.
         /// </summary>
         public void StopGeofence(PharmacyData pharmacy)
         {
+            _geofenceRepo.Delete(g => g.Identifier.Equals(pharmacy.NABP));
             _customGeofence.StopMonitoring(pharmacy.NABP);
         }
 

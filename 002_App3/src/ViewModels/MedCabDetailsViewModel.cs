@@ -38,6 +38,7 @@ namespace App3.ViewModels
         private readonly IPriceService _priceService;
         private string _gpi, _key;
         private DrugDataBM _drugData;
+        private List<CouponBM> _coupons;
         private Prescription _prescription;
         private bool _hasPharmacyError;
         private SearchInfo _searchInfo;
@@ -406,11 +407,13 @@ namespace App3.ViewModels
 
         private void Coupons(object obj)
         {
+            // This page's coupons are handed to the list page through the session.
+            _session.Save(SessionKeys.MyScript_CurrentCoupons, _coupons);
             _navigation.NavigateAsync("NavPage/OtherSavingsList?type=coupons", null, true);
         }
         /// <summary>
-        /// Any exception is logged and swallowed. ShowCoupons and the coupon session entry then
-        /// keep their previous values.
+        /// Any exception is logged and swallowed. ShowCoupons and the page's coupons then keep
+        /// their previous values.
         /// </summary>
         private async Task LoadSavings()
         {
@@ -421,14 +424,12 @@ namespace App3.ViewModels
                 {
                     ShowCoupons = true;
                     CouponLine = string.Format(_localizer.GetString("MedCab_CouponLineFormat"), couponBMList.Count);
-                    // This coupon entry has no key suffix, so it holds the coupons of the last
-                    // prescription loaded on any page.
-                    _session.Save(SessionKeys.MyScript_CurrentCoupons, couponBMList);
+                    _coupons = couponBMList;
                 }
                 else
                 {
                     ShowCoupons = false;
-                    _session.Remove(SessionKeys.MyScript_CurrentCoupons);
+                    _coupons = null;
                 }
             }
             catch (Exception ex)

@@ -19,7 +19,6 @@ namespace App3.Views
         double _height;
         double _width;
         readonly TapGestureRecognizer _tapGesture = new TapGestureRecognizer();
-        bool _isFirstAppearance = true;
         // The named views of the layout that InitializeComponent (MedCabHome.2) builds.
         ContentPage Root;
         Grid VerticalLayout, CardView, QuickMenuLayout, QuickMenuInnerLayout, Notification;
@@ -108,13 +107,7 @@ namespace App3.Views
             base.OnAppearing();
             ((MedCabHomeViewModel)BindingContext).UpdatePasskitButton();
             ((MedCabHomeViewModel)BindingContext).GetCard();
-            // The first appearance skips ReloadPage, so a full reload only runs when the user
-            // comes back to the page.
-            if (!_isFirstAppearance)
-            {
-                ((MedCabHomeViewModel)BindingContext).ReloadPage();
-            }
-            _isFirstAppearance = false;
+            ((MedCabHomeViewModel)BindingContext).ReloadPage();
         }
     }
 }
