@@ -67,6 +67,18 @@ namespace App3.Colegios.Tests
         }
 
         [Fact]
+        public void AnEvaluatorSignsInOfflineAfterOneOnlineSession()
+        {
+            Ingresar("ana@evalua.test", "ana2019");
+            Offline(true);
+
+            var phone = Ingresar("ana@evalua.test", "ana2019");
+
+            Assert.Equal("IndexPage", phone.CurrentPage.GetType().Name);
+            Assert.Contains("Label: Ana Rojas\nLabel: Evaluador", phone.Run("tap ☰"));
+        }
+
+        [Fact]
         public void WithoutRememberMeTheDeviceForgetsTheCredentials()
         {
             var phone = Phone.Start("colegios");
@@ -84,7 +96,7 @@ namespace App3.Colegios.Tests
         }
 
         [Fact]
-        public void LoggingOutReturnsToTheLoginPageWithTheRememberedAccount()
+        public void LoggingOutReturnsToTheLoginPageWithTheRememberedAccountAndTheIndexFooterStillWorks()
         {
             var phone = Ingresar("ana@evalua.test", "ana2019");
 
@@ -95,6 +107,11 @@ namespace App3.Colegios.Tests
             Assert.Contains("Entry \"Contraseña\": ***", screen);
             phone.Run("tap Ingresar");
             Assert.Equal("IndexPage", phone.CurrentPage.GetType().Name);
+            phone.Run("tap Ayuda");
+            Assert.Equal("HelpPage", phone.CurrentPage.GetType().Name);
+            phone.Run("back");
+            phone.Run("tap Salir");
+            Assert.Equal("LoginPage", phone.CurrentPage.GetType().Name);
         }
 
         [Fact]

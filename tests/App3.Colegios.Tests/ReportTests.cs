@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using DeviceStub;
 using Newtonsoft.Json.Linq;
+using TestSupport;
 using Xunit;
 
 namespace App3.Colegios.Tests
@@ -44,13 +45,16 @@ namespace App3.Colegios.Tests
         [Fact]
         public void ANewReportIsStoredOnTheDevice()
         {
+            Assert.Contains("Label: No hay reportes", _phone.Screen());
             var screen = _phone.Run("tap Nuevo reporte");
 
             Assert.Equal("EditReportPage", _phone.CurrentPage.GetType().Name);
             Assert.Contains("Label: No asignado", screen);
             Assert.False(Local<bool>("select Send from ReporteJson where Id = 1"));
             Assert.Equal(1, (int)Guardado()["IdLocal"]);
-            Assert.Contains("List (1):\n  - No asignado | ", _phone.Run("back"));
+            screen = _phone.Run("back");
+            Assert.Contains("List (1):\n  - No asignado | ", screen);
+            Assert.DoesNotContain("No hay reportes", screen);
         }
 
         [Fact]
@@ -93,6 +97,40 @@ namespace App3.Colegios.Tests
             Assert.True(Local<bool>("select Send from ReporteJson where Id = 1 and IdGlobal = 1"));
             Assert.Equal("RC-0001", (string)Guardado()["Identificador"]);
             Assert.Contains("Label: Enviados\nList (1):\n  - RC-0001 | ", screen);
+        }
+
+        [Fact]
+        public void AReportWhoseSendFailedStaysInProcessAndIsSentLater()
+        {
+            var servidor = Environment.GetEnvironmentVariable("APP3_SERVER");
+            StubServerHost.Use("http://127.0.0.1:1/");
+            Lleno();
+            StubServerHost.Use(servidor);
+
+            Assert.Contains("Alert \"Error\"", Esperar(_phone, "Alert", "tap Enviar"));
+            _phone.Run("answer Aceptar");
+            Assert.False(Local<bool>("select Send from ReporteJson where Id = 1"));
+
+            _phone.Run("back");
+            _phone.Run("tap No asignado");
+            Esperar(_phone, "Alert", "tap Enviar");
+            Assert.Contains("Label: Enviados\nList (1):\n  - RC-0001 | ", _phone.Run("answer Aceptar"));
+        }
+
+        [Fact]
+        public void AReopenedSentReportIsSavedOverItselfNotOverADraft()
+        {
+            _phone.Run("tap Nuevo reporte");
+            _phone.Run("back");
+            Lleno();
+            Esperar(_phone, "Alert", "tap Enviar");
+            _phone.Run("answer Aceptar");
+
+            _phone.Run("tap RC-0001");
+            _phone.Run("tap Guardar");
+
+            Assert.Null((string)Guardado(1)["NombreRemitente"]);
+            Assert.Equal("Rosa Vidal", (string)Guardado(2)["NombreRemitente"]);
         }
 
         [Fact]

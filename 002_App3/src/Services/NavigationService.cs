@@ -273,7 +273,6 @@ namespace App3.Services
             // role.
             mainViewModel.ActiveRol = -1;
             mainViewModel.UserLoged = null;
-            mainViewModel.MenuIndexFooter = null;
             // The menus are cleared explicitly, so no entries from the previous role remain in the
             // new instance.
             mainViewModel.Menu.Clear();

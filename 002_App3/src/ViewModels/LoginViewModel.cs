@@ -176,7 +176,7 @@ namespace App3.ViewModels
 
                 var organizations = dataService.GetOrganizations();
 
-                if(users == null || groups.Count == 0 || organizations.Count == 0)
+                if(users == null || users.Count == 0)
                 {
                     await dialogService.ShowMessage("Advertencia", "Inicie la sesión conectándose a internet.");
 

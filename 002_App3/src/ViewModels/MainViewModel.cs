@@ -729,8 +729,8 @@ namespace App3.ViewModels
             {
                 Reporte currentReporte = JsonConvert.DeserializeObject<Reporte>(reporte.Json);
 
-                // Unsent reports keep their local id. Sent reports, below, use the server Id for
-                // both Id and IdLocal.
+                // Unsent reports keep their local id. Sent reports, below, keep it too and carry
+                // the server Id as Id.
                 if (!reporte.Send)
                 {
                     this.ReportsLocal.Add(new ReportItemViewModel()
@@ -757,7 +757,7 @@ namespace App3.ViewModels
                     this.SendReports.Add(new ReportItemViewModel()
                     {
                         Id = currentReporte.Id,
-                        IdLocal = currentReporte.Id,
+                        IdLocal = currentReporte.IdLocal,
                         Identificador = currentReporte.Identificador,
                         CoordenadaX = currentReporte.CoordenadaX,
                         CoordenadaY = currentReporte.CoordenadaY,

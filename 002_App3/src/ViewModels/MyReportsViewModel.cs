@@ -39,8 +39,7 @@ namespace App3.ViewModels
             dialogService = new DialogService();
             mainViewModel = MainViewModel.GetInstance();
 
-            // Evaluated once at construction; adding or removing local reports later does not
-            // update IsVisibleEmpty.
+            // Evaluated at construction and again whenever local reports are added or removed.
             if (mainViewModel.ReportsLocal.Count() == 0)
             {
             
@@ -50,6 +49,7 @@ namespace App3.ViewModels
             {
                 IsVisibleEmpty = false;
             }
+            mainViewModel.ReportsLocal.CollectionChanged += (s, e) => IsVisibleEmpty = mainViewModel.ReportsLocal.Count() == 0;
 
         }
         #endregion

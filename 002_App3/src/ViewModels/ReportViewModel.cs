@@ -500,10 +500,11 @@ namespace App3.ViewModels
                 Comentarios = " ";
             }
 
-            // The report is stored locally as sent before the request is made. It stays marked
-            // sent even if the server call below fails and the method returns.
+            // The report is stored locally, still unsent, and the list reloaded before the request
+            // is made. It is marked sent below only once the server accepted it.
             var result = JsonConvert.SerializeObject(mainViewModel.CurrentReport.GetReporte());
-            SaveInDBAsSend(result);
+            SaveInDB(result);
+            mainViewModel.LoadReports();
 
             // The request carries the device id from MainViewModel. It does not carry Id, IdLocal
             // or any photo path.
