@@ -191,19 +191,22 @@ namespace Android.Views
             new MotionEvent { Action = action, EventTime = eventTime };
     }
 
-    /// <summary>Reports a second touch-down within 300 ms of the last touch-up as a double tap.</summary>
+    /// <summary>Reports a second touch-down within 300 ms of the last touch-up as a double tap; as on Android, the touch-up
+    /// that ends a double tap starts no new one.</summary>
     public class GestureDetector : Java.Lang.Object
     {
         readonly IOnGestureListener _listener;
         long _lastUp = long.MinValue / 2;
+        bool _doubled;
         public GestureDetector(Context context, IOnGestureListener listener) => _listener = listener;
         public event EventHandler<DoubleTapEventArgs> DoubleTap;
 
         public bool OnTouchEvent(MotionEvent e)
         {
-            if (e.Action == MotionEventActions.Up) { _lastUp = e.EventTime; return true; }
+            if (e.Action == MotionEventActions.Up) { if (!_doubled) _lastUp = e.EventTime; return true; }
             bool handled = _listener.OnDown(e);
-            if (e.EventTime - _lastUp <= 300) DoubleTap?.Invoke(this, new DoubleTapEventArgs(true, e));
+            _doubled = e.EventTime - _lastUp <= 300;
+            if (_doubled) DoubleTap?.Invoke(this, new DoubleTapEventArgs(true, e));
             _lastUp = long.MinValue / 2;
             return handled;
         }

@@ -57,6 +57,7 @@ namespace DeviceStub
         StringBuilder _sb;
         List<string> _row;
         int _layer;
+        bool _sideways;
         Dictionary<object, string> _names;
         readonly Dictionary<object, (object Owner, int Group, int Index, object Item)> _rows = new Dictionary<object, (object, int, int, object)>(ReferenceEqualityComparer.Instance);
 
@@ -528,6 +529,16 @@ namespace DeviceStub
                 return null;
             }
             return App.MainPage?.SendBackButtonPressed() == true ? null : "back: nothing to go back to (the app would close)";
+        }
+
+        /// <summary>Turns the phone sideways, and upright again at the next rotate: the main page and the modal pages are
+        /// laid out at the new size, as a phone's window is when it turns.</summary>
+        public override string Rotate()
+        {
+            _sideways = !_sideways;
+            var size = _sideways ? new Rectangle(0, 0, 800, 400) : new Rectangle(0, 0, 400, 800);
+            foreach (var p in new[] { App.MainPage }.Concat(App.NavigationProxy.ModalStack).ToList()) p.Layout(size);
+            return null;
         }
 
         public override string Answer(string button) =>

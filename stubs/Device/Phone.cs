@@ -18,11 +18,14 @@
 //   Phone.SettleMs, Phone.MaxPumpMs        quiet time that ends a pump (250 ms) and the longest pump (15 s)
 //   Phone.RetryMs                          how long a command looks again for a target not there yet (3 s)
 // Commands: tap <text or name> | type <name or placeholder> <text> | pick <name> <item> | back | answer <button>
+//           | rotate (turns the phone sideways, and upright again)
 //           | broadcast <action> [key=value ...] | alarm   (the last two for the Android app: AndroidScreen.cs)
+// The phone's culture (its language and formats) is en-US, set when it starts a program.
 // The thread that calls Start is the phone's main thread; call Run/Pump/Screen from it.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -54,6 +57,7 @@ namespace DeviceStub
         public abstract string Answer(string button);
         public virtual string Broadcast(string action) => "broadcast: only for the Android app";
         public virtual string Alarm() => "alarm: only for the Android app";
+        public virtual string Rotate() => "rotate: only for a Xamarin.Forms app";
     }
 
     public class Phone
@@ -113,6 +117,7 @@ namespace DeviceStub
         public static Phone Start(Driver driver)
         {
             Setup();
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = new CultureInfo("en-US");
             var phone = new Phone { Driver = driver };
             driver.Phone = phone;
             Current = phone;
@@ -145,7 +150,8 @@ namespace DeviceStub
                     "answer" => Driver.Answer(rest),
                     "broadcast" => Driver.Broadcast(rest),
                     "alarm" => Driver.Alarm(),
-                    _ => "unknown command: " + verb + " (tap, type, pick, back, answer, broadcast, alarm)",
+                    "rotate" => Driver.Rotate(),
+                    _ => "unknown command: " + verb + " (tap, type, pick, back, answer, rotate, broadcast, alarm)",
                 });
                 Pump();
                 if (message == null || !new[] { "tap", "type", "pick", "answer" }.Contains(verb) || waited.ElapsedMilliseconds > RetryMs) break;

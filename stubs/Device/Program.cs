@@ -10,7 +10,7 @@ namespace DeviceStub
             if (args.Length != 1 || !Phone.Programs.ContainsKey(args[0]))
             {
                 Console.WriteLine("usage: Device <" + string.Join("|", Phone.Programs.Keys) + ">");
-                Console.WriteLine("commands: tap <text or name> | type <name or placeholder> <text> | pick <name> <item> | back | answer <button> | broadcast <action> | alarm");
+                Console.WriteLine("commands: tap <text or name> | type <name or placeholder> <text> | pick <name> <item> | back | answer <button> | rotate | broadcast <action> | alarm");
                 return 2;
             }
             Phone phone;

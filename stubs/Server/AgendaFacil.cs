@@ -173,7 +173,11 @@ namespace StubServer
             return Results.Ok();
         }
 
-        void Enviar(PreCadastro pre, string destino) => Mensagens.Add(new Mensagem { Destino = destino, Texto = $"Seu código Agenda Fácil: {pre.Codigo}" });
+        void Enviar(PreCadastro pre, string destino)
+        {
+            Mensagens.Add(new Mensagem { Destino = destino, Texto = $"Seu código Agenda Fácil: {pre.Codigo}" });
+            Server.Sent(destino, Mensagens[^1].Texto);
+        }
 
         IResult Reenviar(string cpf, Func<PreCadastro, string> destino)
         {

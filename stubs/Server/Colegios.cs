@@ -96,7 +96,7 @@ namespace StubServer
                 u.id = s.Estado.Usuarios.Max(x => x.id) + 1;
                 u.password = Convert.ToHexString(RandomNumberGenerator.GetBytes(4)).ToLowerInvariant();
                 s.Estado.Usuarios.Add(u);
-                s.Correos.Add(new Correo { Para = u.email, Texto = "Su usuario: " + u.email + ", su contraseña: " + u.password });
+                s.Enviar(u.email, "Su usuario: " + u.email + ", su contraseña: " + u.password);
                 return Results.Ok(new { u.id });
             }));
             api.MapGet("/groups", () => s.Estado.Groups.Select(s.ConOrganizacion));
@@ -192,8 +192,14 @@ namespace StubServer
             if (usuario == null)
                 return Results.Text("No hay ningún usuario con este correo", statusCode: 404);
             usuario.password = Convert.ToHexString(RandomNumberGenerator.GetBytes(4)).ToLowerInvariant();
-            Correos.Add(new Correo { Para = usuario.email, Texto = "Su nueva contraseña: " + usuario.password });
+            Enviar(usuario.email, "Su nueva contraseña: " + usuario.password);
             return Results.Ok();
+        }
+
+        void Enviar(string para, string texto)
+        {
+            Correos.Add(new Correo { Para = para, Texto = texto });
+            Server.Sent(para, texto);
         }
 
         /// <summary>Stores what the app sent under a new id, with an identifier made of the prefix and the id.</summary>

@@ -88,6 +88,7 @@ namespace StubServer
                 return false;
             login.Password = "Temp" + _random.Next(100000, 999999);
             Mails.Add(new Mail { To = (string)login.Account["UserName"], Text = "Your temporary password is " + login.Password });
+            Server.Sent(Mails[^1].To, Mails[^1].Text);
             return true;
         }
 

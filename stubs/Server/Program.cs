@@ -30,6 +30,9 @@ namespace StubServer
             return header.StartsWith("Bearer ") ? header.Substring(7) : "";
         }
 
+        /// <summary>Writes a mail or text message that a service sends (to whom, and the text) to the console log.</summary>
+        public static void Sent(string to, string text) => System.Console.WriteLine("sent to " + to + ": " + text);
+
         public static void Main(string[] args) => Build(args).Run();
     }
 }

@@ -85,7 +85,7 @@ namespace App3.Droid.Tests
         }
 
         [Fact]
-        public void DoubleTapOnTheVersePlaysItsRecitation()
+        public void DoubleTapOnTheVersePlaysItsRecitationAndTheNextStopsIt()
         {
             var phone = Droid.Start();
             phone.Remind();
@@ -93,6 +93,7 @@ namespace App3.Droid.Tests
             var screen = phone.Run("tap textarab");
 
             Assert.Contains("Playing: http://cdn.alquran.cloud/media/audio/ayah/ar.alafasy/1/high\n", screen);
+            Assert.DoesNotContain("Playing:", phone.Run("tap textarab"));
         }
 
         [Fact]

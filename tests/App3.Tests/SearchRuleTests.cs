@@ -63,7 +63,7 @@ namespace App3.Tests
 
             var screen = phone.Run("tap Use current location");
 
-            Assert.Contains("  - Near current location\n  - ¤4.67 | Walgreens | 0.26 mi\n  - ¤3.46 | Lowest price | Costco Pharmacy | 2.77 mi\n", screen);
+            Assert.Contains("  - Near current location\n  - $4.67 | Walgreens | 0.26 mi\n  - $3.46 | Lowest price | Costco Pharmacy | 2.77 mi\n", screen);
         }
 
         [Fact]
@@ -108,9 +108,7 @@ namespace App3.Tests
             FeatureFlags.UseRotationCard = false;
             try
             {
-                var phone = Start();
-                Turn(phone, phone.App.MainPage, 400, 800);
-                Assert.StartsWith("== TabPage", Turn(phone, phone.App.MainPage, 800, 400));
+                Assert.StartsWith("== TabPage", Start().Run("rotate"));
             }
             finally
             {

@@ -2,7 +2,6 @@ using System.Linq;
 using System.Text.Json.Nodes;
 using App3.DataAccess.LocalDB;
 using DeviceStub;
-using Xamarin.Forms;
 using Xunit;
 using static App3.Tests.CabinetTests;
 
@@ -37,8 +36,8 @@ namespace App3.Tests
             var screen = phone.Run("tap Atorvastatin Calcium");
 
             Assert.Contains("Label name: Atorvastatin Calcium (generic)\nLabel detail: tablet | 10mg | 30 qty", screen);
-            Assert.Contains("  - Near 10001\n  - ¤8.10 | CVS Pharmacy | 0.25 mi\n", screen);
-            Assert.Contains("  - ¤7.70 | Lowest price | Rite Aid | 1.95 mi\n", screen);
+            Assert.Contains("  - Near 10001\n  - $8.10 | CVS Pharmacy | 0.25 mi\n", screen);
+            Assert.Contains("  - $7.70 | Lowest price | Rite Aid | 1.95 mi\n", screen);
             Assert.Contains("Opened: https://coupons.example/atorvastatin", phone.Run("tap Statin saver"));
             Until(phone, () => Account()["RecentSearches"].AsArray().Count == 2);
             Assert.Contains("Label: Recent Searches\nLabel: Atorvastatin Calcium\nLabel: Lipitor\nLabel: Top Searches\nLabel: Lipitor\nLabel: Atorvastatin Calcium\n",
@@ -52,7 +51,7 @@ namespace App3.Tests
             Assert.Contains("popup EditLocationPopupPage", Search(phone, "Metformin"));
             phone.Run("type ZipCodeEntry 10001");
 
-            Assert.Contains("¤4.32 | CVS Pharmacy", phone.Run("tap SearchButton"));
+            Assert.Contains("$4.32 | CVS Pharmacy", phone.Run("tap SearchButton"));
             Assert.Contains("Label: Recent Searches\nLabel: Metformin HCl\n", phone.Run("type SearchBar"));
             using (var db = new Context())
                 Assert.Equal(-1, db.DrugSearches.Single().AccountId);
@@ -70,7 +69,7 @@ namespace App3.Tests
             var screen = phone.Run("tap Update");
 
             Assert.Contains("Label name: Atorvastatin Calcium (generic)", screen);
-            Assert.Contains("¤7.70 | Lowest price | Rite Aid", screen);
+            Assert.Contains("$7.70 | Lowest price | Rite Aid", screen);
             Assert.Contains("Statin saver", screen);
         }
 
@@ -120,7 +119,7 @@ namespace App3.Tests
             phone.Run("type SearchBar Met");
             Assert.Contains("Confirm your prescription", phone.Run("tap Metformin HCl"));
             phone.Run("pick Quantity 180");
-            Assert.Contains("¤14.26 | Walgreens", phone.Run("tap Confirm"));
+            Assert.Contains("$14.26 | Walgreens", phone.Run("tap Confirm"));
             phone.Run("tap Walgreens");
 
             var screen = phone.Run("tap Add to my medications");
@@ -140,24 +139,15 @@ namespace App3.Tests
             Assert.Contains("Opened: https://coupons.example/atorvastatin", phone.Run("tap WEBSITE"));
         }
 
-        /// <summary>Lays the page out at the size, as a phone does when it is turned.</summary>
-        public static string Turn(Phone phone, Page page, double width, double height)
-        {
-            page.Layout(new Rectangle(0, 0, width, height));
-            phone.Pump();
-            return phone.Screen();
-        }
-
         [Fact]
         public void TurnedSidewaysTheTabsShowTheSavingsCardUntilTurnedUpright()
         {
             var phone = Start();
-            Turn(phone, phone.App.MainPage, 400, 800);
 
-            var screen = Turn(phone, phone.App.MainPage, 800, 400);
+            var screen = phone.Run("rotate");
 
             Assert.Contains("== modal: HorizontalCard ==\nLabel: Prescription Savings Card\nLabel: FAM720\n", screen);
-            Assert.StartsWith("== TabPage", Turn(phone, phone.CurrentPage, 400, 800));
+            Assert.StartsWith("== TabPage", phone.Run("rotate"));
         }
     }
 }
