@@ -1,5 +1,5 @@
 // Stand-in for the pharmacy app's own web API (serviceapi.*): the app's bearer token, and behind it the account
-// routes (sign in, create, forgot password, get and save the account), the partner codes, coupons, prices, the
+// routes (sign in, create, forgot password, get and save the account), the devices registered for push, the partner codes, coupons, prices, the
 // closest pharmacies, the drug searches saved and the top searches. Accounts with their passwords, the app's credentials, the partner codes and the coupons are
 // seeded from data/pharmacyapi.json; drugs and pharmacies are the partner's (ZalviDor.cs and its data).
 using System;
@@ -49,6 +49,8 @@ namespace StubServer
             user.MapGet("/v3/account", (HttpRequest r, long id, string user) => s.Secure(r, () =>
                 s.Find(user) is Login l && (long)l.Account["AccountID"] == id ? Results.Ok(l.Account) : Results.NotFound()));
             api.MapGet("/secure/web/partnerurls", (HttpRequest r) => s.Secure(r, () => Results.Ok(s.State.PartnerUrls.Select(u => new { WebURL = u }))));
+            api.MapPost("/secure/app/device/register", (HttpRequest r, JsonObject device) => s.Secure(r, () => Results.Ok(s.Device(device, true))));
+            api.MapPost("/secure/app/device/unregister", (HttpRequest r, JsonObject device) => s.Secure(r, () => Results.Ok(s.Device(device, false))));
             MapHelp(api, s);
             MapCabinet(api, s);
             MapSearch(api, s);
@@ -129,6 +131,20 @@ namespace StubServer
             AddPharmacies(account);
             login.Account = account;
             return Results.Ok(account);
+        }
+
+        /// <summary>The devices registered for push (DeviceBM: install id, OS, account id, user name).</summary>
+        public List<JsonObject> Devices { get; } = new List<JsonObject>();
+
+        /// <summary>Keeps (register) or removes the device with the install id sent; false for an account not held here.</summary>
+        bool Device(JsonObject device, bool register)
+        {
+            if (!State.Accounts.Any(a => (long)a.Account["AccountID"] == (long?)device["AccountId"]))
+                return false;
+            Devices.RemoveAll(d => (string)d["InstallId"] == (string)device["InstallId"]);
+            if (register)
+                Devices.Add(device);
+            return true;
         }
 
         // ---- help: the FAQs (data/faqs.json) and the feedback sent ----

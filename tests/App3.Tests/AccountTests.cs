@@ -142,11 +142,16 @@ namespace App3.Tests
             phone.Run("tap RemindersSwitch");
             Assert.Contains("AccountHome", phone.Run("tap SaveButton"));
 
-            Until(phone, () => (string)Account()["PartnerCode"] == "CityMeds");
+            Until(phone, () => (string)Account()["PartnerCode"] == "CityMeds" && Api.Devices.Count > 0);
             var account = Account();
             Assert.Equal(("Brooklyn", 3, "60601"), ((string)account["People"][0]["Addresses"][0]["City"], (int)account["LocationChoiceID"], (string)account["AccountSearchZip"]));
             Assert.True(Microsoft.AppCenter.Push.Push.IsEnabledAsync().Result);
+            Assert.Equal((long)account["AccountID"], (long)Assert.Single(Api.Devices)["AccountId"]);
             Assert.True(Preferences.Get("EnabledGeofence", false, "FW.Geofence"));
+
+            phone.Run("tap Edit profile");
+            phone.Run("tap NotificationsSwitch");
+            Until(phone, () => Api.Devices.Count == 0);
         }
 
         [Fact]

@@ -47,6 +47,10 @@ namespace App3.DataAccess
                 { "SyncAccount", new RouteInfo { Method = HttpMethod.Get, Route = "secure/app/user/v3/account?{id}{user}" } },
                 { "SaveDrugSearch", new RouteInfo { Method = HttpMethod.Post, Route = "secure/app/user/v3/save/search?{accountId}", ContentBodyParameterIndex = 1 } },
 
+                // secure device
+                { "RegisterDevice", new RouteInfo { Method = HttpMethod.Post, Route = "secure/app/device/register", ContentBodyParameterIndex = 0 } },
+                { "UnRegisterDevice", new RouteInfo { Method = HttpMethod.Post, Route = "secure/app/device/unregister", ContentBodyParameterIndex = 0 } },
+
                 // secure web
                 { "GetFAQs", new RouteInfo { Method = HttpMethod.Get, Route = "secure/web/faqs?{onlyEnabled}" } },
                 { "Feedback", new RouteInfo { Method = HttpMethod.Post, Route = "secure/app/feedback", ContentBodyParameterIndex = 0 } },
