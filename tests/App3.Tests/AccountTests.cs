@@ -152,6 +152,7 @@ namespace App3.Tests
             phone.Run("tap Edit profile");
             phone.Run("tap NotificationsSwitch");
             Until(phone, () => Api.Devices.Count == 0);
+            Assert.Empty(Api.Devices);
         }
 
         [Fact]
