@@ -82,6 +82,8 @@ namespace StubServer
         Login Find(string userName) =>
             State.Accounts.FirstOrDefault(a => string.Equals((string)a.Account["UserName"], userName?.Trim(), StringComparison.OrdinalIgnoreCase));
 
+        Login FindById(long? id) => State.Accounts.FirstOrDefault(a => (long)a.Account["AccountID"] == id);
+
         /// <summary>Mails a known user a temporary password, which replaces the old one.</summary>
         bool Reset(string userName)
         {
@@ -124,7 +126,7 @@ namespace StubServer
         /// <summary>Stores the account the app sends in place of the one with its id; its user name stays.</summary>
         IResult Save(JsonObject account)
         {
-            var login = State.Accounts.FirstOrDefault(a => (long)a.Account["AccountID"] == (long?)account["AccountID"]);
+            var login = FindById((long?)account["AccountID"]);
             if (login == null)
                 return Results.NotFound();
             account["UserName"] = (string)login.Account["UserName"];
@@ -139,7 +141,7 @@ namespace StubServer
         /// <summary>Keeps (register) or removes the device with the install id sent; false for an account not held here.</summary>
         bool Device(JsonObject device, bool register)
         {
-            if (!State.Accounts.Any(a => (long)a.Account["AccountID"] == (long?)device["AccountId"]))
+            if (FindById((long?)device["AccountId"]) == null)
                 return false;
             Devices.RemoveAll(d => (string)d["InstallId"] == (string)device["InstallId"]);
             if (register)
@@ -235,7 +237,7 @@ namespace StubServer
         {
             api.MapPost("/secure/app/user/v3/save/search", (HttpRequest r, long accountId, JsonObject search) => s.Secure(r, () =>
             {
-                if (!(s.State.Accounts.FirstOrDefault(a => (long)a.Account["AccountID"] == accountId)?.Account["RecentSearches"] is JsonArray searches))
+                if (!(s.FindById(accountId)?.Account["RecentSearches"] is JsonArray searches))
                     return Results.NotFound();
                 search["DrugSearchId"] = searches.Count + 1;
                 searches.Add(search);
