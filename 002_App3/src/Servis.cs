@@ -223,9 +223,10 @@ namespace App3
                 //ketika tombol keluar ditekan
                 keluar.Click += (e, o) =>
                 {
-                    // Exiting saves the next id (i + 1) so the following reminder starts after the
-                    // verse just read. It also saves target - 1, which counts this verse as read.
-                    edit.PutInt("id", i + 1);
+                    // Exiting saves the next id (i + 1, or 1 after the last id 6236, as Next wraps) so the
+                    // following reminder starts after the verse just read. It also saves target - 1, which
+                    // counts this verse as read.
+                    edit.PutInt("id", i == 6236 ? 1 : i + 1);
 
                     edit.PutInt("target", target - 1);
 

@@ -98,6 +98,11 @@ namespace App3.Droid.Tests
             Assert.Contains("ayah/ar.alafasy/2/high\n", phone.Run("tap textarab"));
             phone.Run("tap btnexit");
             Assert.Equal(3, phone.Prefs().GetInt("id", 0));
+
+            Assert.Contains("TextView textsurat: (An-Naas: 6)\n", phone.Stored("id", 6236).Run("broadcast android.intent.action.USER_PRESENT"));
+            phone.Run("tap btnexit");
+            Assert.Equal(1, phone.Prefs().GetInt("id", 0));
+            Assert.Contains("TextView textsurat: (Al-Fatihah: 1)\n", phone.Run("broadcast android.intent.action.USER_PRESENT"));
         }
 
         [Fact]
