@@ -171,9 +171,9 @@ namespace App.Common.WebApi
                     clientResponse = _client.SendAsync(CreateRequest(methodExpression, acceptGzip)).GetAwaiter().GetResult();
                 }
 
-                // Unlike the async version, the body is read whatever the status code, so an error
-                // reply is parsed as TReturn.
-                returnValue = ReadResponseStream<TReturn>(clientResponse).GetAwaiter().GetResult();
+                // As in the async version, a non-success status gives default(TReturn).
+                if (clientResponse.IsSuccessStatusCode)
+                    returnValue = ReadResponseStream<TReturn>(clientResponse).GetAwaiter().GetResult();
             }
             catch (Exception)
             {
