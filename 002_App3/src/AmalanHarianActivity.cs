@@ -63,9 +63,14 @@ namespace App3
                 ISharedPreferencesEditor prefEditor = pref.Edit();
                 // "hadist" holds the id of the next hadith to show, starting at 1. It goes up by
                 // one on every open, so the first open shows id 1 and stores 2. Once the id passes
-                // the last row, the query returns nothing and the views keep their layout text.
+                // the last row, the query returns nothing and the sequence starts again at 1.
                 int number = pref.GetInt("hadist", 1);
                 Data(number);
+                if (lstUser.Count == 0 && number > 1)
+                {
+                    number = 1;
+                    Data(number);
+                }
                 // The stored number is advanced after Data has read the current row, so a reopen
                 // shows the next hadith.
                 prefEditor.PutInt("hadist", number + 1);

@@ -32,10 +32,13 @@ namespace App3.Droid.Tests
             Assert.Contains("Notification 101: Qur'an Guard: Hadist Harian (HR: Bukhari - 1)\nNotification 102: Qur'an Guard: Dzikir Pagi\n", screen);
         }
 
-        [Fact]
-        public void TheHadithNotificationOpensTheHadithOfTheDay()
+        [Theory]
+        [InlineData(1)]
+        [InlineData(4)]
+        public void TheHadithNotificationOpensTheHadithOfTheDay(int stored)
         {
-            var phone = Droid.Start(9);
+            // three hadith are stored, so the fourth starts again at the first
+            var phone = Droid.Start(9).Stored("hadist", stored);
             phone.Run("broadcast android.intent.action.BOOT_COMPLETED");
             phone.Run("alarm");
 
