@@ -27,7 +27,7 @@ namespace App3.CustomControls
         public static readonly BindableProperty TextFontSizeProperty =
             BindableProperty.Create("TextFontSize", typeof(double), typeof(CheckBox));
         public static readonly BindableProperty TextProperty =
-            BindableProperty.Create("Text", typeof(string), typeof(CheckBox), string.Empty);
+            BindableProperty.Create("Text", typeof(string), typeof(CheckBox), string.Empty, BindingMode.OneWay, null, TextChanged);
         public static readonly BindableProperty ViewProperty =
             BindableProperty.Create("View", typeof(View), typeof(CheckBox), null, BindingMode.OneWay, null, ViewChanged);
         public static readonly BindableProperty IsCheckedProperty =
@@ -203,9 +203,8 @@ namespace App3.CustomControls
                     // unchecked. Unchecking from code or a binding still works.
                     if (IsDisabled || (CanBeUnChecked == false && IsChecked))
                         return;
-                    // Animate is not awaited, so the command can run before IsChecked has changed.
+                    // Animate runs the command once IsChecked has changed.
                     Animate(!IsChecked);
-                    ExecuteCommand();
                 })
             });
         }
@@ -227,6 +226,7 @@ namespace App3.CustomControls
 
         // Bindable-properties-changed callbacks
         private static void ViewChanged(BindableObject bindable, object oldValue, object newValue) => ((CheckBox)bindable).View = (View)newValue;
+        private static void TextChanged(BindableObject bindable, object oldValue, object newValue) => ((CheckBox)bindable).Text = (string)newValue;
 
         // Private methods
         private void UpdateFrame()
@@ -297,6 +297,7 @@ namespace App3.CustomControls
                 // box is at its smallest.
                 await _outerFrame.ScaleTo(0.9, 100, Easing.BounceIn);
                 IsChecked = isChecked;
+                ExecuteCommand();
                 await _outerFrame.ScaleTo(1, 100, Easing.BounceIn);
             } catch (Exception) {
             }
