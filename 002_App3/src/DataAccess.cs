@@ -64,13 +64,13 @@ namespace App3
         public T DeleteAll<T>(string t, string sid, string pk) where T : class
         {
             var query = "delete from " + t + " where " + sid + " = ? and identificador is not null";
-            return connection.Query<T>(query, pk).First();
+            return connection.Query<T>(query, pk).FirstOrDefault();
         }
 
         public T DeleteAllRows<T>(string t) where T : class
         {
             var query = "delete from " + t + ";";
-            return connection.Query<T>(query).First();
+            return connection.Query<T>(query).FirstOrDefault();
         }
 
         public T First<T>(bool WithChildren) where T : class
