@@ -91,6 +91,7 @@ namespace Android.Util
     {
         public static int Debug(string tag, string msg) { System.Diagnostics.Debug.WriteLine(tag + ": " + msg); return 0; }
         public static int Debug(string tag, string format, params object[] args) => Debug(tag, string.Format(format, args));
+        public static int Warn(string tag, string msg) { System.Diagnostics.Debug.WriteLine(tag + ": " + msg); return 0; }
     }
 }
 
@@ -169,6 +170,9 @@ namespace Android.Media
 
         public Task SetDataSourceAsync(Context context, Android.Net.Uri uri) { _source = uri; return Task.CompletedTask; }
         public void Prepare() => _prepared = _source != null ? true : throw new InvalidOperationException("no data source");
+        public event EventHandler Prepared;
+        /// <summary>Prepares, then tells Prepared on the main thread, as the player does once the stream is buffered.</summary>
+        public void PrepareAsync() { Prepare(); ActivityThread.Current.Post(() => Prepared?.Invoke(this, EventArgs.Empty)); }
         public void Start()
         {
             if (!_prepared) throw new InvalidOperationException("not prepared");

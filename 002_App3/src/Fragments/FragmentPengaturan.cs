@@ -135,9 +135,9 @@ namespace App3.Fragments
                         // released.
                         player = new MediaPlayer();
                         await player.SetDataSourceAsync(Context, Android.Net.Uri.Parse(url));
-                        // Prepare is synchronous and waits on the remote stream on the UI thread.
-                        player.Prepare();
-                        player.Start();
+                        // PrepareAsync buffers the remote stream off the UI thread; playback starts once prepared.
+                        player.Prepared += (s, ev) => ((MediaPlayer)s).Start();
+                        player.PrepareAsync();
                     }
                 }
             };
