@@ -19,6 +19,10 @@ namespace App3.Fragments
         int minute;
         readonly TimePickerDialog.IOnTimeSetListener listener;
 
+        public TimePickerFragment()
+        {
+        }
+
         public TimePickerFragment(Context context, int hour, int minute, TimePickerDialog.IOnTimeSetListener listener)
         {
             this.context = context;
@@ -29,7 +33,7 @@ namespace App3.Fragments
         public override Dialog OnCreateDialog(Bundle savedState)
         {
             // The last argument selects the 24-hour clock.
-            TimePickerDialog p = new TimePickerDialog(context, listener, hour, minute, true);
+            TimePickerDialog p = new TimePickerDialog(context ?? Activity, listener, hour, minute, true);
 
             return p;
         }
