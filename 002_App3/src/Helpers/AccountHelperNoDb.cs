@@ -299,6 +299,10 @@ namespace App3.Helpers
                 _address.StateAbbreviation = state;
                 _address.ZipCode = zip;
                 _phone.PhoneNumber = phone;
+                if (!string.IsNullOrEmpty(phone) && _person.PhoneNumbers?.Contains(_phone) == false)
+                {
+                    _person.PhoneNumbers.Add(_phone);
+                }
 
                 // Fire-and-forget; if a sync is already running this one returns at once.
                 Task.Run(Sync);
