@@ -68,7 +68,7 @@ namespace App3.Helpers
         /// </summary>
         public string AppCenterKey() => "ios=" + (IsProd ? _iOSProd : IsBeta ? _iOSBeta : IsAlpha ? _iOSAlpha : null) + ";android=" + (IsProd ? _DroidProd : IsBeta ? _DroidBeta : IsAlpha ? _DroidAlpha : null);
 
-        public string WebApiUrl => IsProd ? _urlProd : IsBeta ? _urlBeta : IsAlpha ? _urlBeta : null;
+        public string WebApiUrl => IsProd ? _urlProd : IsBeta ? _urlBeta : IsAlpha ? _urlAlpha : null;
 
         public string WebApiUser => "FW_AppUser";
 
