@@ -6,6 +6,7 @@ using App.Common.ZalviDor.Models;
 using App.Common.WebApi;
 using App3.Interfaces;
 using System;
+using System.Globalization;
 using System.Net.Http;
 using System.Threading.Tasks;
 
@@ -50,10 +51,10 @@ namespace App3.Helpers
 				// the postal code alone.
 				if (latitude.HasValue && longitude.HasValue)
 				{
-					// ToString() uses the current culture, so a device locale with a comma decimal
-					// separator sends values like "40,7".
-					request.Value.Latitude = latitude.Value.ToString();
-					request.Value.Longitude = longitude.Value.ToString();
+					// Formatted with the invariant culture so the decimal separator is always a
+					// period, whatever the device locale.
+					request.Value.Latitude = latitude.Value.ToString(CultureInfo.InvariantCulture);
+					request.Value.Longitude = longitude.Value.ToString(CultureInfo.InvariantCulture);
 				}
 
 				var pricingsResponse = await _pbmCaller.CallMethodAsync(p => p.TieredPricing(request), true, false);
