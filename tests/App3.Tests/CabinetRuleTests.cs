@@ -58,6 +58,8 @@ namespace App3.Tests
             Api.Tokens.Clear();
             Stamp(cutoff);
             Assert.Equal(8.10m, (await pricing.GetPrice(request)).Price.PharmacyPrices.Single(p => p.NABP == "3398765").GenericPrice);
+            Stamp(cutoff.AddHours(-1));
+            Assert.Null((await pricing.GetPrice(request)).Price);
             Stamp(cutoff.AddDays(-1));
             Assert.Null((await pricing.GetPrice(request)).Price);
         }

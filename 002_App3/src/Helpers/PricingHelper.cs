@@ -363,8 +363,8 @@ namespace App3.Helpers
         /// <summary>
         /// Decides whether a cached timestamp falls in the current pricing day. The day rolls over
         /// at 04:00 UTC, not at midnight. At 03:00 UTC on the 5th the cutoff moves back to 04:00 on
-        /// the 4th, so only entries dated the 4th count. At 09:00 UTC on the 5th, only entries
-        /// dated the 5th count. Only the date part of the timestamp is compared, not the time.
+        /// the 4th, so only entries from 04:00 on the 4th onwards count. At 09:00 UTC on the 5th,
+        /// only entries from 04:00 on the 5th onwards count. The full timestamp is compared.
         /// </summary>
         private bool IsTodaysDate(DateTime timestamp)
         {
@@ -376,7 +376,7 @@ namespace App3.Helpers
                 cutoff = cutoff.AddDays(-1);
             }
 
-            return timestamp.Date == cutoff.Date;
+            return timestamp >= cutoff;
         }
     }
 }
