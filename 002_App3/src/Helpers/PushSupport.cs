@@ -54,7 +54,7 @@ namespace App3.Helpers
 
             // Push must be started with App Center before it can be enabled.
             AppCenter.Start(typeof(Push));
-            Push.SetEnabledAsync(true);
+            await Push.SetEnabledAsync(true);
 
             try
             {
@@ -68,17 +68,21 @@ namespace App3.Helpers
                     IsActive = true
                 };
 
-                await _apiCaller.CallMethodAsync<bool>((a) => a.RegisterDevice(device), true, false);
+                // A failed call answers false, so a registration the server did not take goes to
+                // the catch below.
+                if (!await _apiCaller.CallMethodAsync<bool>((a) => a.RegisterDevice(device), true, false))
+                    throw new InvalidOperationException("The device was not registered for push.");
 
-                // Only set once the server call has returned, so a failed registration leaves
-                // IsEnabled false even though push is on locally.
+                // Only set once the server has registered the device, so a failed registration
+                // leaves IsEnabled false.
                 this.IsEnabled = true;
             }
             catch (Exception ex)
             {
-                // Failures are logged and swallowed, so callers cannot tell that registration
-                // failed.
+                // Failures are logged and push is turned back off locally, so IsEnabled and the
+                // push state both stay false and a later Enable call can retry.
                 Auditor.LogError(ex);
+                await Push.SetEnabledAsync(false);
             }
         }
 
