@@ -47,8 +47,7 @@ namespace App3.Helpers
             values.Add("devinf", GetDeviceString());
             values.Add("appver", "1.1");
 
-            // Post returns the exception message on failure, and that message is then parsed as
-            // the landing JSON.
+            // Post returns a landing JSON carrying the exception message in err on failure.
             var response = await Post(values);
 
             Landing = JsonConvert.DeserializeObject<LandingResponse>(response);
@@ -131,7 +130,7 @@ namespace App3.Helpers
             }
             catch (Exception ex)
             {
-                return ex.Message;
+                return JsonConvert.SerializeObject(new LandingResponse { err = ex.Message });
             }
         }
 
