@@ -28,6 +28,9 @@ namespace SQLiteNetExtensions.Attributes
 
     public class ManyToOneAttribute : RelationshipAttribute
     {
+        public ManyToOneAttribute(string foreignKey = null) => ForeignKey = foreignKey;
+
+        public string ForeignKey { get; }
     }
 
     [AttributeUsage(AttributeTargets.Property)]

@@ -56,9 +56,9 @@ namespace App3.Models
         }
         /// <summary>
         /// For the many-to-one link SQLiteNetExtensions normally needs a ForeignKey property, and
-        /// none is marked here.
+        /// Organization_id is named as it here.
         /// </summary>
-        [ManyToOne()]
+        [ManyToOne("Organization_id")]
         [JsonProperty("organization")]
         public Organization Organization
         {
@@ -79,9 +79,9 @@ namespace App3.Models
             }
         }
         /// <summary>
-        /// This is marked OneToMany although it holds a single User.
+        /// Many-to-one link to a single User, keyed by Responsable_id.
         /// </summary>
-        [OneToMany()]
+        [ManyToOne("Responsable_id")]
         [JsonProperty("responsable")]
         public User Responsable
         {
