@@ -36,6 +36,14 @@ namespace Android.Content
     public abstract class BroadcastReceiver : Java.Lang.Object
     {
         public abstract void OnReceive(Context context, Intent intent);
+
+        /// <summary>Keeps the broadcast open past OnReceive; the phone ends no receiver early, so Finish has nothing to close.</summary>
+        public PendingResult GoAsync() => new PendingResult();
+
+        public sealed class PendingResult : Java.Lang.Object
+        {
+            public void Finish() { }
+        }
     }
 
     [AttributeUsage(AttributeTargets.Class)]

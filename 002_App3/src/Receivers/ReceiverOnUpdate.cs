@@ -16,20 +16,32 @@ namespace App3.Receivers
 
     public class ReceiverOnUpdate : BroadcastReceiver
     {
-        // async void returns to the system at the first await, so the receiver may be finished
-        // before the background work completes.
+        // async void returns to the system at the first await, so GoAsync keeps the receiver
+        // alive until the background work completes.
         public override async void OnReceive(Context context, Intent intent)
         {
-            await Task.Run(() =>
+            var pendingResult = GoAsync();
+            try
             {
-                FirebaseInstanceId firebaseInstanceId = FirebaseInstanceId.Instance;
-                // Deleting the instance id forces a fresh push registration after the app update;
-                // reading Token afterwards may still be null while the new one is issued.
-                firebaseInstanceId.DeleteInstanceId();
-                string token = firebaseInstanceId.Token;
-                Android.Util.Log.Debug("TAG", "InstanceID token: " + (token != null ? "received" : "none"));
+                await Task.Run(() =>
+                {
+                    FirebaseInstanceId firebaseInstanceId = FirebaseInstanceId.Instance;
+                    // Deleting the instance id forces a fresh push registration after the app update;
+                    // reading Token afterwards may still be null while the new one is issued.
+                    firebaseInstanceId.DeleteInstanceId();
+                    string token = firebaseInstanceId.Token;
+                    Android.Util.Log.Debug("TAG", "InstanceID token: " + (token != null ? "received" : "none"));
 
-            });
+                });
+            }
+            catch (Exception e)
+            {
+                Android.Util.Log.Warn("TAG", "InstanceID refresh failed: " + e.Message);
+            }
+            finally
+            {
+                pendingResult.Finish();
+            }
 
         }
 
