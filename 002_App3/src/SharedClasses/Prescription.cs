@@ -140,10 +140,10 @@ namespace App3.SharedClasses
             string pharmacyLine2 = $"{_savedPharmacy?.AddressLine1?.Trim()}{(string.IsNullOrEmpty(_savedPharmacy?.AddressLine2?.Trim()) ? string.Empty : $" {_savedPharmacy.AddressLine2.Trim()}")}";
             PharmacyAddress = _savedPharmacy is null ? null : $"{pharmacyLine2}, {_savedPharmacy.City}, {_savedPharmacy.State} {_savedPharmacy.ZIP}";
 
-            // A pharmacy with no matching detail has a null key, which sorts first and leaves
-            // LowestPrice at 0. PriceDetails must be non-null on every pharmacy.
-            _lowestPricePharmacy = _allPrices?.Pharmacies?.OrderBy(p => p.PriceDetails.FirstOrDefault(pd => pd.PartnerUsername == "CalsaRel")?.Price).FirstOrDefault();
-            // With no pharmacies, the lowest-price fields keep their earlier values.
+            // A pharmacy with no matching price is skipped. PriceDetails must be non-null on every
+            // pharmacy.
+            _lowestPricePharmacy = _allPrices?.Pharmacies?.Where(p => p.PriceDetails.FirstOrDefault(pd => pd.PartnerUsername == "CalsaRel")?.Price != null).OrderBy(p => p.PriceDetails.FirstOrDefault(pd => pd.PartnerUsername == "CalsaRel")?.Price).FirstOrDefault();
+            // With no priced pharmacies, the lowest-price fields keep their earlier values.
             if (_lowestPricePharmacy is not null)
             {
                 LowestPrice = _lowestPricePharmacy.PriceDetails.FirstOrDefault(pd => pd.PartnerUsername == "CalsaRel")?.Price ?? 0;
