@@ -128,16 +128,25 @@ namespace App3.ViewModels
                     // later part fails.
                     mainViewModel.NewLogin.CurrentOptions.IsUploadDB = true;
                     dataService.InsertOptions(mainViewModel.NewLogin.CurrentOptions);
-                    // Parts are numbered from 1 to NoPartes inclusive.
-                    for (int i = 1; i < NoPartes + 1; i++)
+                    try
                     {
-                        var cols = await apiService.GetColegios(Id, i);
-                        // Progress is saved after each part's schools are inserted, so the stored
-                        // Downloaded count equals the number of parts already written.
-                        Downloaded = i;
-                        dataService.InsertColegios(cols);
-                        dataService.UpdateBasesDeDato(GetBaseDeDatos());
-                        UpdateBarPercent();
+                        // Parts are numbered from 1 to NoPartes inclusive.
+                        for (int i = 1; i < NoPartes + 1; i++)
+                        {
+                            var cols = await apiService.GetColegios(Id, i);
+                            // Progress is saved after each part's schools are inserted, so the stored
+                            // Downloaded count equals the number of parts already written.
+                            Downloaded = i;
+                            dataService.InsertColegios(cols);
+                            dataService.UpdateBasesDeDato(GetBaseDeDatos());
+                            UpdateBarPercent();
+                        }
+                    }
+                    catch
+                    {
+                        await dialogService.ShowMessage("Advertencia",
+                            "No se pudo completar la descarga de esta base de datos");
+                        return;
                     }
                     await dialogService.ShowMessage("Información",
                         "Ha terminado de descargar esta base de datos");
