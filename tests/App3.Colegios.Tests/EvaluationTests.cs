@@ -88,8 +88,12 @@ namespace App3.Colegios.Tests
 
             Assert.Contains("Label: 26%", Esperar(_phone, "Button: Descargar\n"));
             Assert.Equal((100, 2), (Local<int>("select PartDownloadDB from Options"), Local<int>("select count(*) from Localizacion")));
+            Assert.False(Local<bool>("select IsUploadDB from Options"));
 
+            var pedidas = new System.Collections.Generic.List<string>();
+            AlPedir = pedidas.Add;
             Assert.Contains("Se ha cargado toda la base de datos catastral", Esperar(_phone, "Alert", "tap Continuar"));
+            Assert.EndsWith("/localizacions/1/101", pedidas.First(r => r.Contains("/localizacions/")));
             Assert.Equal((378, 5), (Local<int>("select PartDownloadDB from Options"), Local<int>("select count(*) from Localizacion")));
         }
 

@@ -210,8 +210,9 @@ namespace App3.ViewModels
 
             dataService.DeleteLocalizations();
             List<Localizacion> locations = new List<Localizacion>();
-            // Set before the task starts, which reads it at once.
+            // Set before the task starts, which reads them at once.
             IsDownloading = true;
+            IsEnabledStopButton = true;
 
             await Task.Run(async () =>
             {
@@ -233,6 +234,12 @@ namespace App3.ViewModels
                     {
                         Status = "Esta operación puede tardar unos minutos, por favor espere. Cargando Sector " + i.ToString() + "/" + DB_PARTS.ToString();
                         List<Localizacion> data = await apiService.GetLocalizacions(1, i);
+                        // A failed request gives null, and the run stops unfinished.
+                        if (data == null)
+                        {
+                            IsEnabledStopButton = false;
+                            break;
+                        }
                         locations.AddRange(data);
                         dataService.InsertLocalizations(data);
                         // Saving the sector number after each insert lets DownloadDB resume from
@@ -252,9 +259,12 @@ namespace App3.ViewModels
                 }
 
                 Status = "";
-                // This runs whether the loop finished or was stopped.
-                mainViewModel.NewLogin.CurrentOptions.IsUploadDB = true;
-                dataService.InsertOptions(mainViewModel.NewLogin.CurrentOptions);
+                // Only a run that was not stopped is recorded as complete.
+                if (IsEnabledStopButton)
+                {
+                    mainViewModel.NewLogin.CurrentOptions.IsUploadDB = true;
+                    dataService.InsertOptions(mainViewModel.NewLogin.CurrentOptions);
+                }
             });
 
             if (IsEnabledStopButton)
@@ -302,14 +312,19 @@ namespace App3.ViewModels
             List<Localizacion> locations = new List<Localizacion>();
 
             int currentPart = mainViewModel.NewLogin.CurrentOptions.PartDownloadDB;
-            // The loop starts at the saved sector itself, so that sector is fetched and inserted a
-            // second time. With a saved value of 0 the loop begins at sector 0.
-            for (int i = currentPart; i < DB_PARTS + 1; i++)
+            // The loop starts after the saved sector, which is already stored. With a saved value
+            // of 0 the loop begins at sector 1.
+            for (int i = currentPart + 1; i < DB_PARTS + 1; i++)
             {
                 if (IsDownloading)
                 {
                     Status = "Esta operación puede tardar unos minutos, por favor espere. Cargando Sector " + i.ToString() + "/" + DB_PARTS.ToString();
                     List<Localizacion> data = await apiService.GetLocalizacions(1, i);
+                    if (data == null)
+                    {
+                        IsEnabledStopButton = false;
+                        break;
+                    }
                     locations.AddRange(data);
                     dataService.InsertLocalizations(data);
                     mainViewModel.NewLogin.CurrentOptions.PartDownloadDB = i;
@@ -325,8 +340,11 @@ namespace App3.ViewModels
             }
 
             Status = "";
-            mainViewModel.NewLogin.CurrentOptions.IsUploadDB = true;
-            dataService.InsertOptions(mainViewModel.NewLogin.CurrentOptions);
+            if (IsEnabledStopButton)
+            {
+                mainViewModel.NewLogin.CurrentOptions.IsUploadDB = true;
+                dataService.InsertOptions(mainViewModel.NewLogin.CurrentOptions);
+            }
 
             // True only if the loop ran to the end without a stop request.
             if (IsEnabledStopButton)
