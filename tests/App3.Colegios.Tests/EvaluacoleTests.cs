@@ -135,19 +135,24 @@ namespace App3.Colegios.Tests
             Assert.True(Local<bool>("select Send from EvaluacoleJson where Id = 1 and IdGlobal = 1"));
         }
 
-        [Fact]
-        public void AFailedPhotoUploadIsTriedAgain()
+        [Theory]
+        [InlineData(2)]
+        [InlineData(3)]
+        public void AFailedPhotoUploadIsTriedAgainUpToThreeTimes(int rechazadas)
         {
             Descargar(_phone);
             Nueva(_phone, "05021");
             TomarFoto(_phone);
-            SubidasRechazadas = 2;
+            SubidasRechazadas = rechazadas;
+            bool subida = rechazadas < 3;
 
-            _phone.Run("tap Enviar");
+            var screen = _phone.Run("tap Enviar");
 
-            Assert.Equal(-1, SubidasRechazadas);
-            Assert.Equal(Foto, Assert.Single(Servidor.Uploads).bytes);
-            Assert.Single(Servidor.Medios);
+            Assert.Contains("La evaluación fue enviada", screen);
+            Assert.Equal(!subida, screen.Contains("pero algunas fotografías no se pudieron enviar"));
+            Assert.Equal(rechazadas - 3, SubidasRechazadas);
+            Assert.Equal(subida ? new[] { Foto } : new byte[0][], Servidor.Uploads.Select(u => u.bytes));
+            Assert.Equal(Servidor.Uploads.Count, Servidor.Medios.Count);
         }
 
         [Fact]

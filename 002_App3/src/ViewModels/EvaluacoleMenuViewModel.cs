@@ -128,7 +128,15 @@ namespace App3.ViewModels
             mainViewModel.CurrentEvaluacole.SaveInDB(true);
 
             // Positions start at 1, so from = 1 sends every media item.
-            await enviarImgFrom(1, idEvaluacole);
+            bool mediosEnviados = true;
+            try
+            {
+                await enviarImgFrom(1, idEvaluacole);
+            }
+            catch (Exception)
+            {
+                mediosEnviados = false;
+            }
 
             // Reloads and saves again after upload so the stored record reflects the state after
             // the photos.
@@ -136,7 +144,7 @@ namespace App3.ViewModels
             mainViewModel.CurrentEvaluacole.SaveInDB(true);
             mainViewModel.LoadEvaluacoles();
 
-            await dialogService.ShowMessage("Información", "La evaluación fue enviada");
+            await dialogService.ShowMessage("Información", mediosEnviados ? "La evaluación fue enviada" : "La evaluación fue enviada, pero algunas fotografías no se pudieron enviar");
 
             IsRunning = false;            
             IsSendingOrSaving = true;
@@ -152,7 +160,7 @@ namespace App3.ViewModels
         /// se dañó, para esto usamos el from, el from va cambiando a medida que se va subiendo correctamente.</param>
         /// <param name="idEvaluacole">sirve para hacer la relación entre Evaluacole-Medios (cuando se sube el medio se guarda en la otra tabla se le pasa este id</param>
         /// <returns></returns>
-        private async Task enviarImgFrom(int from, int idEvaluacole)
+        private async Task enviarImgFrom(int from, int idEvaluacole, int intentos = 3)
         {
             try
             {
@@ -180,10 +188,18 @@ namespace App3.ViewModels
                         string name = NamingImage(mainViewModel.CurrentEvaluacole.Codigome, med.Tipo);
                         //enviamos la imgane al servidor y obtenemos la url
                         Response r1 = await apiService.SetImage(med.Stream, name);
+                        if (!r1.IsSuccess || r1.Result == null)
+                        {
+                            throw new Exception(r1.Message);
+                        }
                         //Extraemos el umbral como lo retorna la api
                         int umbral = (int)JObject.Parse(r1.Result.ToString())["upload"];
                         //Enviamos el medio (text, audio, video, imagen, umbral) y el id Evaluacole para relacionar.
                         Response r2 = await apiService.SetMedioTemporal(idEvaluacole, med.Comentario, umbral, med.Tipo);
+                        if (!r2.IsSuccess)
+                        {
+                            throw new Exception(r2.Message);
+                        }
                     }
                     //aumentar from
                     from++;
@@ -194,9 +210,13 @@ namespace App3.ViewModels
             /// envie lo faltante, usando el nuevo from, para repartir desde donde se quedó.
             catch (Exception)
             {
-                // The retry call is not awaited, so the caller carries on and shows its message
-                // while the remaining items are still uploading.
-                enviarImgFrom(from, idEvaluacole);
+                // The retry is awaited; after the third failure of one send the error goes to the
+                // caller.
+                if (--intentos == 0)
+                {
+                    throw;
+                }
+                await enviarImgFrom(from, idEvaluacole, intentos);
             }
         }
 
