@@ -235,7 +235,15 @@ namespace App3.ViewModels
 
             // Photos are sent only after the server id is known, because each one is linked to
             // that id.
-            await enviarImgFrom(1, indd);
+            bool mediosEnviados = true;
+            try
+            {
+                await enviarImgFrom(1, indd);
+            }
+            catch (Exception)
+            {
+                mediosEnviados = false;
+            }
 
 
             //GUARDAR LOCALMENTE SEGÚN LO ESTADO DEL ENVÍO
@@ -246,7 +254,7 @@ namespace App3.ViewModels
             SaveInDB(true); //Con que ya esté en la base de datos global, ya estará creada, solamente se le actualizan los valores
             mainViewModel.LoadEvaluations(); //Cargamos las evaluaciones a nivel local
 
-            await dialogService.ShowMessage("Información", "La evaluación fue enviada");
+            await dialogService.ShowMessage("Información", mediosEnviados ? "La evaluación fue enviada" : "La evaluación fue enviada, pero algunas fotografías no se pudieron enviar");
 
             //Finalizamos secuencia
             IsRunning = false;
@@ -260,7 +268,7 @@ namespace App3.ViewModels
         /// idEvaluation. from is the 1-based position in MediosList where uploading resumes;
         /// earlier positions are skipped.
         /// </summary>
-        private async Task enviarImgFrom(int from, int idEvaluation)
+        private async Task enviarImgFrom(int from, int idEvaluation, int intentos = 3)
         {
             try
             {
@@ -286,6 +294,10 @@ namespace App3.ViewModels
 
                             //subirRelacion de medio y estructura
                             var responseRelation = await apiService.SetMedio(idEvaluation, item.Comentario, medioServidor, item.Tipo);
+                            if (!responseRelation.IsSuccess)
+                            {
+                                throw new Exception(responseRelation.Message);
+                            }
                         }
                         from++;
                     }
@@ -296,8 +308,13 @@ namespace App3.ViewModels
             {
                 // from has already been advanced past every item that finished, so a retry resumes
                 // at the item that threw. For example, if the 3rd item fails, from is 3 and items
-                // 1 and 2 are not sent again.
-                enviarImgFrom(from, idEvaluation);
+                // 1 and 2 are not sent again. After the third failure of one send the exception
+                // reaches the caller.
+                if (--intentos == 0)
+                {
+                    throw;
+                }
+                await enviarImgFrom(from, idEvaluation, intentos);
             }
            
         }
