@@ -55,7 +55,18 @@ namespace App3.ViewModels
             // The event is logged before dialing, so it is counted even if the dialer fails to
             // open.
             _auditor.LogEvent(AnalyticsEvents.CallContactUsNumber, null);
-            PhoneDialer.Open("15555550100");
+            try
+            {
+                PhoneDialer.Open("15555550100");
+            }
+            catch (FeatureNotSupportedException)
+            {
+
+            }
+            catch (Exception e)
+            {
+                Auditor.LogError(e);
+            }
         }
     }
 }
