@@ -283,7 +283,7 @@ namespace App3.ViewModels
             }
             else
             {
-                basesDeDatos = dataService.GetBasesDeDatos();
+                basesDeDatos = dataService.GetBasesDeDatos() ?? new List<BasesDeDato>();
             }
 
 
@@ -784,6 +784,7 @@ namespace App3.ViewModels
         public async void LoadMunicipios()
         {
             int _id = -1;
+            bool downloaded = false;
 
             if (this.netService.IsConnected()){
              
@@ -792,6 +793,7 @@ namespace App3.ViewModels
                     municipios = this.municipios;
                     municipios = await this.apiService.GetMunicipios();
                     this.dataService.InsertMunicipios(municipios);
+                    downloaded = true;
                 }
                 else
                 {
@@ -819,9 +821,12 @@ namespace App3.ViewModels
             }
 
             // The option is persisted, so the single-download rule also holds across app restarts.
-            // It is set even when the load ran offline from local data.
-            this.NewLogin.CurrentOptions.IsUploadMunicipios = true;
-            this.dataService.InsertOptions(this.NewLogin.CurrentOptions);
+            // It is set only after the list was downloaded from the server.
+            if (downloaded)
+            {
+                this.NewLogin.CurrentOptions.IsUploadMunicipios = true;
+                this.dataService.InsertOptions(this.NewLogin.CurrentOptions);
+            }
         }
 
         /// <summary>
