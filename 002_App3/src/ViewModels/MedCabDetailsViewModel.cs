@@ -494,14 +494,14 @@ namespace App3.ViewModels
                 {AnalyticsEvents.Prop_PrescriptionStatus, Prescription.IsLowestPrice.ToString() }
             };
             _auditor.LogEvent(AnalyticsEvents.MedCab_DrugSearch, analyticsData);
-            _navigation.NavigateAsync($"NavPage/SearchHome?useSavedSearch=true&isModalWindow=true&drugName={Prescription.Name}&key={_key}", null, true);
+            _navigation.NavigateAsync($"NavPage/SearchHome?useSavedSearch=true&isModalWindow=true&drugName={Uri.EscapeDataString(Prescription.Name ?? string.Empty)}&key={_key}", null, true);
         }
         private void EditDrug(object obj)
         {
             // The edit popup reads the search state from the session entry for this key
             // (loadAction=temp).
             _session.Save(SessionKeys.TempSearchInfo + "-" + _key, Search);
-            _navigation.NavigateAsync($"EditDrugPopupPage?loadAction=temp&searched={Prescription.Name}&key={_key}");
+            _navigation.NavigateAsync($"EditDrugPopupPage?loadAction=temp&searched={Uri.EscapeDataString(Prescription.Name ?? string.Empty)}&key={_key}");
         }
 
         private void EditProfile()
