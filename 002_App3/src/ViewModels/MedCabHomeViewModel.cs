@@ -225,7 +225,7 @@ namespace App3.ViewModels
             try
             {
                 // The _isRefreshing flag drops overlapping reloads, since both subscribed events
-                // and Initialize can trigger one; it is reset on every path except when an
+                // and Initialize can trigger one; it is reset on every path, including when an
                 // exception reaches the outer catch.
                 if (_accountHelper.IsSignedIn && !_isRefreshing)
                 {
@@ -367,6 +367,7 @@ namespace App3.ViewModels
             }
             catch (Exception ex)
             {
+                _isRefreshing = false;
                 _auditor.LogException(ex);
             }
         }
