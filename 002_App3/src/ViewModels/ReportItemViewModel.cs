@@ -83,7 +83,7 @@ namespace App3.ViewModels
                     mainViewModel.CurrentReport.FileImg1 = stream1;
                     mainViewModel.CurrentReport.ImageSource1 = ImageSource.FromStream(() =>
                     {
-                        return stream1;
+                        return config.GetStreamFromPath(this.UrlImg1);
                     }
                     );
 
@@ -103,7 +103,7 @@ namespace App3.ViewModels
                     mainViewModel.CurrentReport.FileImg2 = stream2;
                     mainViewModel.CurrentReport.ImageSource2 = ImageSource.FromStream(() =>
                     {
-                        return stream2;
+                        return config.GetStreamFromPath(this.UrlImg2);
                     }
                     );
 
@@ -123,7 +123,7 @@ namespace App3.ViewModels
                     mainViewModel.CurrentReport.FileImg3 = stream3;
                     mainViewModel.CurrentReport.ImageSource3 = ImageSource.FromStream(() =>
                     {
-                        return stream3;
+                        return config.GetStreamFromPath(this.UrlImg3);
                     }
                     );
 
@@ -143,7 +143,7 @@ namespace App3.ViewModels
                     mainViewModel.CurrentReport.FileImg4 = stream4;
                     mainViewModel.CurrentReport.ImageSource4 = ImageSource.FromStream(() =>
                     {
-                        return stream4;
+                        return config.GetStreamFromPath(this.UrlImg4);
                     }
                     );
 
@@ -163,7 +163,7 @@ namespace App3.ViewModels
                     mainViewModel.CurrentReport.FileImg5 = stream5;
                     mainViewModel.CurrentReport.ImageSource5 = ImageSource.FromStream(() =>
                     {
-                        return stream5;
+                        return config.GetStreamFromPath(this.UrlImg5);
                     }
                     );
 
