@@ -19,6 +19,8 @@ namespace App3.Views
            // Meters; set on the shared Current instance, so it persists for later callers.
            locator.DesiredAccuracy = 50;
 
+           try
+           {
            var position = await locator.GetPositionAsync(null);
 
            // The await resumes on the click's captured context, so labels update there.
@@ -27,6 +29,11 @@ namespace App3.Views
            LabelOne.Text = position.Timestamp.ToString();
            LabelTwo.Text = position.Heading.ToString();
            LabelThree.Text = position.Accuracy.ToString();
+           }
+           catch (Exception ex)
+           {
+               await DisplayAlert("Location", ex.Message, "OK");
+           }
         }
     }
 }
