@@ -57,7 +57,7 @@ namespace App3.Views
 			}
 			catch (Exception ex)
 			{
-
+				UserDialogs.Instance.Alert(ex.Message, "Error");
 			}
 
 		}
