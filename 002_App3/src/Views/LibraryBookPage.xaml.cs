@@ -27,8 +27,8 @@ namespace App3.Views
         }
 
         /// <summary>
-        /// Every failure here, network, HTTP status or JSON, is swallowed by the empty catch, so
-        /// the list simply stays empty.
+        /// Every failure here, network, HTTP status or JSON, is caught and reported to the user
+        /// with an alert; the list stays empty.
         /// </summary>
         private async Task DownloadDataAsync()
         {
@@ -55,7 +55,7 @@ namespace App3.Views
             }
             catch
             {
-
+                Acr.UserDialogs.UserDialogs.Instance.Alert("Could not load books. Please try again or sign in again.", "Error");
             }
         }
 
