@@ -32,7 +32,7 @@ namespace App3.Colegios.Tests
             Assert.Contains("Label StudentName: Ayesha Khan\nLabel StudentClass: O2 Blue\n", screen);
             Assert.Contains("admin.school.example/Photos/Student/101.jpg", screen);
             Assert.Equal(101, School.Tokens[Settings.AccessToken]);
-            Assert.Equal(("101", "ayesha@school.example", "sceptre101"), (Settings.StudentID, Settings.Username, Settings.Password));
+            Assert.Equal(("101", "ayesha@school.example", ""), (Settings.StudentID, Settings.Username, Settings.Password));
         }
 
         [Fact]

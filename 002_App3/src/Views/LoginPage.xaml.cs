@@ -51,7 +51,7 @@ namespace App3.Views
                         Helpers.Settings.AccessToken = accessToken;
                         Helpers.Settings.StudentID = studentID;
                         Helpers.Settings.Username = txtUsername.Text;
-                        Helpers.Settings.Password = txtPassword.Text;
+                        Helpers.Settings.Password = string.Empty;
                         Navigation.InsertPageBefore(new DashBoardPage(), this);
                         await this.Navigation.PopAsync();
                     }
