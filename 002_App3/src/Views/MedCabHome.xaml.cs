@@ -82,7 +82,7 @@ namespace App3.Views
                     // the area doesn't grow underneath the menu while it is still moving.
                     QuickMenuPullLayout.TranslateTo(0, _maxY, 250, Easing.CubicIn).ContinueWith(a =>
                     {
-                        Notification.HeightRequest = Height - QuickMenuLayout.Height - _maxY;
+                        Device.BeginInvokeOnMainThread(() => Notification.HeightRequest = Height - QuickMenuLayout.Height - _maxY);
                     });
 
                     HandleImage.RotateTo(270, 250, Easing.CubicIn);
