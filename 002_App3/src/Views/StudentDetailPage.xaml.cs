@@ -63,7 +63,7 @@ namespace App3.Views
                     var students = JsonConvert.DeserializeObject<List<StudentDetail>>(response);
 
                     // Only the first element of the list is shown; an empty list makes First
-                    // throw, which the catch below swallows and the labels keep their XAML text.
+                    // throw, which the catch below reports and the labels keep their XAML text.
                     ManualID.Text = students.Select(y => y.ManualID).First();
                     FirstName.Text = students.Select(y => y.FirstName).First();
                     EmailSelf.Text = students.Select(y => y.EmailSelf).First();
@@ -84,6 +84,8 @@ namespace App3.Views
             }
             catch(System.Exception ex)
             {
+                System.Diagnostics.Debug.WriteLine(ex);
+                UserDialogs.Instance.Alert("Could not load student details", "Error");
                 
             }
 
