@@ -55,7 +55,7 @@ namespace App3.Views
             }
             catch (Exception e)
             {
-
+                Acr.UserDialogs.UserDialogs.Instance.Alert("Could not load results: " + e.Message, "Error");
             }
         }
     }
