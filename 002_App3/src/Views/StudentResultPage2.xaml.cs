@@ -63,7 +63,7 @@ namespace App3.Views
                 }
             }catch
             {
-
+                UserDialogs.Instance.Alert("Could not load results", "Error", null);
             }
         }
 
