@@ -38,7 +38,7 @@ namespace App3.ViewModels
                 if (_distritoSelected != null)
                 {
 
-                    ExecuteSync(Convert.ToDecimal(_distritoSelected.IdDistrito));
+                    _ = Execute(Convert.ToDecimal(_distritoSelected.IdDistrito));
                 }
 
             }
@@ -93,7 +93,7 @@ namespace App3.ViewModels
                 NrFichaAtendimento = dadosAgendamento.MsAgendamento.VwAgendAutoAgendamento.NumeroFichaAtendimento
             };
             var dadosRetorno = await new ApiVwVagaAgendamento().BuscarVwVagaAgendamentoReguladaDistritoPorFiltroAsync(dadosPessoa.Token, input);
-            List<VwVagaAgendamentoDistrito> listaVaga = null;
+            List<VwVagaAgendamentoDistrito> listaVaga = new List<VwVagaAgendamentoDistrito>();
             if (dadosRetorno.IsSuccessStatusCode)
             {
                 listaVaga = await dadosRetorno.GetValueAsync<List<VwVagaAgendamentoDistrito>>();
