@@ -326,10 +326,10 @@ namespace App3
                                 player = new MediaPlayer();
 
                                 await player.SetDataSourceAsync(ApplicationContext, Android.Net.Uri.Parse(url));
+                                //bacaan dijalankan setelah siap
+                                player.Prepared += (s, ev) => ((MediaPlayer)s).Start();
                                 //bacaan dipersiapkan
-                                player.Prepare();
-                                //bacaan dijalankan
-                                player.Start();
+                                player.PrepareAsync();
                             }
                         }
                     }
