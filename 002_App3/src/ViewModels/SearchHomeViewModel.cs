@@ -202,7 +202,7 @@ namespace App3.ViewModels
             if (_isQuickAdd)
             {
                 _session.Save(SessionKeys.TempSearchInfo + "-" + _key, Search);
-                await _navigation.NavigateAsync($"EditDrugPopupPage?isQuickAdd=true&isConfirming=true&searched={name}&key={_key}");
+                await _navigation.NavigateAsync($"EditDrugPopupPage?isQuickAdd=true&isConfirming=true&searched={Uri.EscapeDataString(name ?? string.Empty)}&key={_key}");
                 return;
             }
             await RunPricing();
@@ -325,7 +325,7 @@ namespace App3.ViewModels
         private void EditDrug()
         {
             _session.Save(SessionKeys.TempSearchInfo + "-" + _key, Search);
-            _navigation.NavigateAsync($"EditDrugPopupPage?searched={Search.Name}&key={_key}");
+            _navigation.NavigateAsync($"EditDrugPopupPage?searched={Uri.EscapeDataString(Search.Name ?? string.Empty)}&key={_key}");
         }
 
         private void SwitchDrug()
