@@ -87,7 +87,7 @@ namespace App3.ViewModels
             var selectedDrug = Drugs.FirstOrDefault(d => d.IsSelected);
             // With nothing selected, name and seoName are passed empty while newDrug is still
             // true.
-            var parameters = new NavigationParameters($"newDrug=true&name={selectedDrug?.Name}&seoName={selectedDrug?.SeoName}");
+            var parameters = new NavigationParameters($"newDrug=true&name={Uri.EscapeDataString(selectedDrug?.Name ?? string.Empty)}&seoName={selectedDrug?.SeoName}");
             _navigationService.GoBackAsync(parameters);
         }
 
