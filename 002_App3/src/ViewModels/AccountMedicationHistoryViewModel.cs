@@ -123,7 +123,7 @@ namespace App3.ViewModels
                     // The session entry name must match the key in the query string below, or the
                     // search page cannot find this saved search.
                     _session.Save(SessionKeys.TempSearchInfo + "-" + _key, searchInfo);
-                    _navigationService.NavigateAsync("NavPage/SearchHome?useSavedSearch=true&isModalWindow=true&drugName=" + drug.Name + "&key=" + _key, isModal: true, animated: true);
+                    _navigationService.NavigateAsync("NavPage/SearchHome?useSavedSearch=true&isModalWindow=true&drugName=" + Uri.EscapeDataString(drug.Name ?? string.Empty) + "&key=" + _key, isModal: true, animated: true);
                 }
                 else
                 {
