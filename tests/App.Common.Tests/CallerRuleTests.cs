@@ -71,7 +71,7 @@ namespace App.Common.Tests
         public async Task AFailedCallGivesTheDefaultUnlessAskedToRethrow()
         {
             Assert.Null(await _caller.CallMethodAsync(a => a.Broken()));
-            Assert.Equal("broken", _caller.CallMethod(a => a.Broken()).Method);
+            Assert.Null(_caller.CallMethod(a => a.Broken()));
             Assert.Null(await _caller.CallMethodAsync(a => a.Unrouted()));
             await Assert.ThrowsAsync<KeyNotFoundException>(() => _caller.CallMethodAsync(a => a.Unrouted(), rethrowException: true));
         }

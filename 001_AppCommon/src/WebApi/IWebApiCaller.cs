@@ -141,8 +141,9 @@ namespace App.Common.WebApi
                     clientResponse = _client.SendAsync(CreateRequest(methodExpression, acceptGzip)).GetAwaiter().GetResult();
                 }
                     
-                // The body is parsed even for error status codes, unlike CallMethodAsync.
-                returnValue = ReadResponseStream<TReturn>(clientResponse).GetAwaiter().GetResult();
+                // As in CallMethodAsync, a non-success status gives default(TReturn).
+                if (clientResponse.IsSuccessStatusCode)
+                    returnValue = ReadResponseStream<TReturn>(clientResponse).GetAwaiter().GetResult();
             }
             catch (Exception)
             {
