@@ -71,6 +71,7 @@ namespace App3.Views
             }
             catch
             {
+                UserDialogs.Instance.Alert("Could not load the cash usage", "Error");
             }
         }
     }
