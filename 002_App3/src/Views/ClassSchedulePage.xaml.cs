@@ -59,7 +59,7 @@ namespace App3.Views
             }
             catch
             {
-
+                Acr.UserDialogs.UserDialogs.Instance.Alert("Could not load the class schedule", "Error");
             }
         }
     }
