@@ -50,6 +50,7 @@ namespace App3.Views
             }
             catch
             {
+                UserDialogs.Instance.Alert("Could not load the gate attendance", "Error");
             }
         }
     }
