@@ -68,6 +68,7 @@ namespace App3.Views
             }
             catch
             {
+                UserDialogs.Instance.Alert("Could not load the new arrivals", "Error");
             }
         }
     }
