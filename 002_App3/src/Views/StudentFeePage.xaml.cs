@@ -55,7 +55,7 @@ namespace App3.Views
             }
             catch
             {
-
+                UserDialogs.Instance.Alert("Could not load the fees", "Error");
             }
 
 
