@@ -54,6 +54,7 @@ namespace App3.Views
             }
             catch
             {
+                UserDialogs.Instance.Alert("Could not load the subject attendance", "Error");
             }
 
         }
