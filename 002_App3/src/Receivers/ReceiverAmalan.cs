@@ -61,6 +61,11 @@ namespace App3.Receivers
                         sqliteDB = db.WritableDatabase;
 
                         Data(def_hadist);
+                        // Past the last row the sequence starts again at 1, as the hadith screen does.
+                        if (lstUser.Count == 0 && def_hadist > 1)
+                        {
+                            Data(1);
+                        }
                         fintent.PutExtra("jenis", "hadist");
                         // Hadith and dzikir use separate ids, 101 and 102, so a new notification
                         // replaces only one of its own kind.
