@@ -19,7 +19,7 @@ namespace App3.Views
         double _height;
         double _width;
         readonly TapGestureRecognizer _tapGesture = new TapGestureRecognizer();
-        // The named views of the layout that InitializeComponent (MedCabHome.2) builds.
+        // The named views of the layout that InitializeComponent (MedCabHome.Layout.cs) builds.
         ContentPage Root;
         Grid VerticalLayout, CardView, QuickMenuLayout, QuickMenuInnerLayout, Notification;
         StackLayout AppPassLayout;

@@ -10,7 +10,7 @@ namespace App3.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SearchHome : ContentPage
     {
-        // The named views of the layout that InitializeComponent (SearchHome.2) builds.
+        // The named views of the layout that InitializeComponent (SearchHome.Layout.cs) builds.
         ContentPage Root;
         Xamarin.Forms.SearchBar SearchBar;
         CustomControls.TemplateStackLayout RecentSearches, TopSearches;
