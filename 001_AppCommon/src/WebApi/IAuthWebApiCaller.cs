@@ -319,7 +319,7 @@ namespace App.Common.WebApi
         /// </summary>
         private async Task<AuthToken> GetToken()
         {
-            var tokenResponse = new TokenRequestBM()
+            var tokenRequest = new TokenRequestBM()
             {
                 UserName = _user,
                 Password = _pass
@@ -329,7 +329,7 @@ namespace App.Common.WebApi
 
             HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, url);
             request.Headers.Add("Accept", "application/json");
-            request.Content = new StringContent(tokenResponse.ToString(), Encoding.UTF8, "application/json");
+            request.Content = new StringContent(tokenRequest.ToString(), Encoding.UTF8, "application/json");
 
             HttpResponseMessage clientResponse;
 
@@ -340,7 +340,7 @@ namespace App.Common.WebApi
             catch (Exception)
             {
                 // retry once...
-                request = new HttpRequestMessage(HttpMethod.Post, url) { Content = new StringContent(tokenResponse.ToString(), Encoding.UTF8, "application/json") };
+                request = new HttpRequestMessage(HttpMethod.Post, url) { Content = new StringContent(tokenRequest.ToString(), Encoding.UTF8, "application/json") };
                 request.Headers.Add("Accept", "application/json");
                 clientResponse = await _client.SendAsync(request).ConfigureAwait(false);
             }
