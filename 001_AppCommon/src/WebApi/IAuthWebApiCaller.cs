@@ -270,18 +270,18 @@ namespace App.Common.WebApi
             string route = _routes.Routes[methodName].Route;
             var querystring = new StringBuilder();
 
-            var routeInfo = route.Split(new char[] { '?' }, StringSplitOptions.RemoveEmptyEntries);
-            if (routeInfo.Any())
+            var routeParts = route.Split(new char[] { '?' }, StringSplitOptions.RemoveEmptyEntries);
+            if (routeParts.Any())
             {
                 // Counts '{' before the '?', so the first this many arguments are positional.
-                var numberOfPositionalParameters = routeInfo[0].ToCharArray().Count(c => c == '{');
+                var numberOfPositionalParameters = routeParts[0].ToCharArray().Count(c => c == '{');
 
-                if (routeInfo.Length == 2)
+                if (routeParts.Length == 2)
                 {
                     querystring.Append("?");
                     // Captures the text between each pair of braces in the query part; there must
                     // be at least as many as there are leftover arguments, or indexing throws.
-                    var parameterChunks = Regex.Matches(routeInfo[1], @"(?<=\{)([^\}]+)(?=\})");
+                    var parameterChunks = Regex.Matches(routeParts[1], @"(?<=\{)([^\}]+)(?=\})");
                     int parameterIndex = 0;
                     for (int x = numberOfPositionalParameters; x < parameters.Count; ++x)
                     {

@@ -226,16 +226,16 @@ namespace App.Common.WebApi
             string route = _routes.Routes[methodName].Route;
             var querystring = new StringBuilder();
 
-            var routeInfo = route.Split(new char[] { '?' }, StringSplitOptions.RemoveEmptyEntries);
-            if (routeInfo.Any())
+            var routeParts = route.Split(new char[] { '?' }, StringSplitOptions.RemoveEmptyEntries);
+            if (routeParts.Any())
             {
-                var numberOfPositionalParameters = routeInfo[0].ToCharArray().Count(c => c == '{');
+                var numberOfPositionalParameters = routeParts[0].ToCharArray().Count(c => c == '{');
 
-                if (routeInfo.Length == 2)
+                if (routeParts.Length == 2)
                 {
                     querystring.Append("?");
                     // The names inside braces after '?' become query keys, in order.
-                    var parameterChunks = Regex.Matches(routeInfo[1], @"(?<=\{)([^\}]+)(?=\})");
+                    var parameterChunks = Regex.Matches(routeParts[1], @"(?<=\{)([^\}]+)(?=\})");
                     int parameterIndex = 0;
                     for (int x = numberOfPositionalParameters; x < parameters.Count; ++x)
                     {
