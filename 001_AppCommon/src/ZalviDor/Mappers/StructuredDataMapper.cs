@@ -69,7 +69,7 @@ namespace App.Common.ZalviDor.Mappers
                             GPI = firstData.GPI
                         })))
                         {
-                            var sc = 0;
+                            var scriptCount = 0;
                             // The key is built from form, strength and quantity value only. Adding
                             // the drug name to it would stop brand and generic counts from being
                             // combined.
@@ -78,11 +78,11 @@ namespace App.Common.ZalviDor.Mappers
                             // added back with this quantity's scripts added on.
                             if (cache.ContainsKey(key))
                             {
-                                sc = cache[key];
+                                scriptCount = cache[key];
                                 cache.Remove(key);
                             }
-                            sc += tempQuantity.ScriptCount;
-                            cache.Add(key, sc);
+                            scriptCount += tempQuantity.ScriptCount;
+                            cache.Add(key, scriptCount);
 
                             tempStrength.Quantities.Add(tempQuantity);
                         }
