@@ -100,9 +100,9 @@ namespace App.Common.ZalviDor.Mappers
             // 200 on both.
             if (returnData.Count > 1)
             {
-                foreach (var d in returnData)
+                foreach (var drug in returnData)
                 {
-                    foreach (var form in d.Forms)
+                    foreach (var form in drug.Forms)
                     {
                         foreach (var strength in form.Strengths)
                         {
