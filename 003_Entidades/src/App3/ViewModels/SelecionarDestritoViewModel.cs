@@ -70,13 +70,13 @@ namespace App3.ViewModels
             foreach (var item in ListaDist)
             {
                 // A fresh local on each pass, so each command's closure keeps its own district id.
-                var DistritoItem = new VwVagaAgendamentoDistritoBind();
-                DistritoItem.IdDistrito = Convert.ToInt32(item.IdDistrito);
-                DistritoItem.NmDistrito = item.NmDistrito;
+                var distritoItem = new VwVagaAgendamentoDistritoBind();
+                distritoItem.IdDistrito = Convert.ToInt32(item.IdDistrito);
+                distritoItem.NmDistrito = item.NmDistrito;
                 // Taps go through Execute, whose IsBusy check drops repeat taps while a search is
                 // still running.
-                DistritoItem.ItemTappedCommand = new Command(async () => await Execute(Convert.ToDecimal(DistritoItem.IdDistrito)));
-                ListaDistrito.Add(DistritoItem);
+                distritoItem.ItemTappedCommand = new Command(async () => await Execute(Convert.ToDecimal(distritoItem.IdDistrito)));
+                ListaDistrito.Add(distritoItem);
             }
             OnPropertyChanged(nameof(ListaDistrito));
         }
