@@ -56,18 +56,17 @@ namespace App3.ViewModels
 
         public List<VwVagaAgendamentoDistrito> ListaDist { get; set; }
 
-        public SelecionarDestritoViewModel(INavigation navigationPage, MsAgendamentoBind dadosAgendamento, UsuarioAutenticado dadosPessoa, List<MsAgendamentoBind> listaAgendamentos, List<VwVagaAgendamentoDistrito> ListaDist, bool eReagendar)
+        public SelecionarDestritoViewModel(INavigation navigationPage, MsAgendamentoBind dadosAgendamento, UsuarioAutenticado dadosPessoa, List<MsAgendamentoBind> listaAgendamentos, List<VwVagaAgendamentoDistrito> listaDist, bool eReagendar)
         {
             _navigation = navigationPage;
             DadosAgendamento = dadosAgendamento;
             usuarioAutenticado = dadosPessoa;
             ListaAgendamentos = listaAgendamentos;
 
-            // The constructor parameter ListaDist hides the property of the same name. The
-            // property is set only by BuscarDistritos.
+            // The ListaDist property is not set here; only BuscarDistritos sets it.
             ListaDistrito = new List<VwVagaAgendamentoDistritoBind>();
             EReagendar = eReagendar;
-            foreach (var item in ListaDist)
+            foreach (var item in listaDist)
             {
                 // A fresh local on each pass, so each command's closure keeps its own district id.
                 var distritoItem = new VwVagaAgendamentoDistritoBind();
