@@ -24,12 +24,12 @@ namespace App3.ViewModels
 
         public List<EstabelecimentoSaudeItemBind> ListaEstabelecimentoSaudeItem { get; set; }
         public List<Entidades.Siga.VwVagaAgendamento> ListaVagasFiltroUbs { get; set; }
-        public Xamarin.Forms.INavigation NavigationPage { get; set; }
+        public Xamarin.Forms.INavigation Navigation { get; set; }
         public bool EReagendar { get; set; }
 
         public SelecionarUbsViewModel(INavigation navigationPage, MsAgendamentoBind dadosAgendamento, UsuarioAutenticado dadosPessoa, List<Entidades.Siga.VwVagaAgendamento> listaVagas, List<MsAgendamentoBind> listaAgendamentos, bool eReagendar)
         {
-            NavigationPage = navigationPage;
+            Navigation = navigationPage;
             DadosAgendamento = dadosAgendamento;
             DadosPessoa = dadosPessoa;
             ListaVagas = listaVagas;
@@ -74,7 +74,7 @@ namespace App3.ViewModels
             {
                 ListaVagasFiltroUbs = ListaVagas.Where(x => x.IdEstabelecimentoSaudeFk == id).ToList();
 
-                await NavigationPage.PushAsync(new SelecionarDataHoraVaga(DadosPessoa, ListaVagasFiltroUbs.First().DsAtividadeProfissional, ListaAgendamentos, ListaVagasFiltroUbs, false, EReagendar, DadosAgendamento));
+                await Navigation.PushAsync(new SelecionarDataHoraVaga(DadosPessoa, ListaVagasFiltroUbs.First().DsAtividadeProfissional, ListaAgendamentos, ListaVagasFiltroUbs, false, EReagendar, DadosAgendamento));
 
             }
             catch (Exception ex)
