@@ -56,9 +56,9 @@ namespace App3.ViewModels
 
         public List<VwVagaAgendamentoDistrito> ListaDist { get; set; }
 
-        public SelecionarDestritoViewModel(INavigation navigationPage, MsAgendamentoBind dadosAgendamento, UsuarioAutenticado dadosPessoa, List<MsAgendamentoBind> listaAgendamentos, List<VwVagaAgendamentoDistrito> listaDist, bool eReagendar)
+        public SelecionarDestritoViewModel(INavigation navigation, MsAgendamentoBind dadosAgendamento, UsuarioAutenticado dadosPessoa, List<MsAgendamentoBind> listaAgendamentos, List<VwVagaAgendamentoDistrito> listaDist, bool eReagendar)
         {
-            _navigation = navigationPage;
+            _navigation = navigation;
             DadosAgendamento = dadosAgendamento;
             usuarioAutenticado = dadosPessoa;
             ListaAgendamentos = listaAgendamentos;

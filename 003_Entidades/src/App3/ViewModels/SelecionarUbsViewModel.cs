@@ -27,9 +27,9 @@ namespace App3.ViewModels
         public Xamarin.Forms.INavigation Navigation { get; set; }
         public bool EReagendar { get; set; }
 
-        public SelecionarUbsViewModel(INavigation navigationPage, MsAgendamentoBind dadosAgendamento, UsuarioAutenticado dadosPessoa, List<Entidades.Siga.VwVagaAgendamento> listaVagas, List<MsAgendamentoBind> listaAgendamentos, bool eReagendar)
+        public SelecionarUbsViewModel(INavigation navigation, MsAgendamentoBind dadosAgendamento, UsuarioAutenticado dadosPessoa, List<Entidades.Siga.VwVagaAgendamento> listaVagas, List<MsAgendamentoBind> listaAgendamentos, bool eReagendar)
         {
-            Navigation = navigationPage;
+            Navigation = navigation;
             DadosAgendamento = dadosAgendamento;
             DadosPessoa = dadosPessoa;
             ListaVagas = listaVagas;
