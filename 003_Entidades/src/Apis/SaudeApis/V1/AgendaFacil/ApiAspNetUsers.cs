@@ -366,9 +366,9 @@ namespace Apis.SaudeApis.V1.AgendaFacil
 
             await LerXMLDeWebServiceAsync(urlCompleta, xdoc =>
             {
-                var Predictions = xdoc.Element("AutocompletionResponse").Elements("prediction");
+                var predictions = xdoc.Element("AutocompletionResponse").Elements("prediction");
 
-                lSugestoes = new List<GoogleSugestao>(Predictions.Select(iPrediction => new GoogleSugestao
+                lSugestoes = new List<GoogleSugestao>(predictions.Select(iPrediction => new GoogleSugestao
                 {
                     PlaceId = iPrediction.Element("place_id").Value.ToString(),
                     EnderecoFormatado = iPrediction.Element("description").Value.ToString()
