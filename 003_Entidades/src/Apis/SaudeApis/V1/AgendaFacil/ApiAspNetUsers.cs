@@ -244,8 +244,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
             {
                 foreach (var type in result.Elements("type"))
                 {
-                    string s = tipo;
-                    if (type.Value.ToString() == s)
+                    if (type.Value.ToString() == tipo)
                         return result;
                 }
             }
@@ -263,8 +262,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
             {
                 foreach (var type in addrComponent.Elements("type"))
                 {
-                    string s = tipo;
-                    if (type.Value.ToString() == s)
+                    if (type.Value.ToString() == tipo)
                     {
                         return (ehLongName
                                 ? addrComponent.Element("long_name")
