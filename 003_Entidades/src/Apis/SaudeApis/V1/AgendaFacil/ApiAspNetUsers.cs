@@ -244,7 +244,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
             {
                 foreach (var type in result.Elements("type"))
                 {
-                    if (type.Value.ToString() == tipo)
+                    if (type.Value == tipo)
                         return result;
                 }
             }
@@ -262,12 +262,11 @@ namespace Apis.SaudeApis.V1.AgendaFacil
             {
                 foreach (var type in addrComponent.Elements("type"))
                 {
-                    if (type.Value.ToString() == tipo)
+                    if (type.Value == tipo)
                     {
                         return (ehLongName
                                 ? addrComponent.Element("long_name")
-                                : addrComponent.Element("short_name")).Value
-                                .ToString();
+                                : addrComponent.Element("short_name")).Value;
                     }
                 }
             }
@@ -330,7 +329,7 @@ namespace Apis.SaudeApis.V1.AgendaFacil
                 // long names and stay null when that component is absent.
                 ged = new GoogleDetalhesDeEndereco
                 {
-                    PlaceId = result.Element("place_id").Value.ToString(),
+                    PlaceId = result.Element("place_id").Value,
                     Lat = me.Lat,
                     Lng = me.Lng,
                     Cidade = ObterNomeDoAddrComponentDoTipo(addrComponents, "administrative_area_level_2", false),
@@ -368,8 +367,8 @@ namespace Apis.SaudeApis.V1.AgendaFacil
 
                 lSugestoes = new List<GoogleSugestao>(predictions.Select(iPrediction => new GoogleSugestao
                 {
-                    PlaceId = iPrediction.Element("place_id").Value.ToString(),
-                    EnderecoFormatado = iPrediction.Element("description").Value.ToString()
+                    PlaceId = iPrediction.Element("place_id").Value,
+                    EnderecoFormatado = iPrediction.Element("description").Value
                 }));
             });
 
@@ -393,8 +392,8 @@ namespace Apis.SaudeApis.V1.AgendaFacil
                  ged = new GoogleDetalhesDeEndereco
                  {
                      PlaceId = placeId,
-                     Lat = double.Parse(result.Element("geometry").Element("location").Element("lat").Value.ToString(), CultureInfo.InvariantCulture),
-                     Lng = double.Parse(result.Element("geometry").Element("location").Element("lng").Value.ToString(), CultureInfo.InvariantCulture),
+                     Lat = double.Parse(result.Element("geometry").Element("location").Element("lat").Value, CultureInfo.InvariantCulture),
+                     Lng = double.Parse(result.Element("geometry").Element("location").Element("lng").Value, CultureInfo.InvariantCulture),
                      Cidade = ObterNomeDoAddrComponentDoTipo(addrComponents, "administrative_area_level_2", false),
                      Rua = ObterNomeDoAddrComponentDoTipo(addrComponents, "route", true),
                      Numero = ObterNomeDoAddrComponentDoTipo(addrComponents, "street_number", true),
