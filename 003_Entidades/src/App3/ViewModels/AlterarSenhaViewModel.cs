@@ -110,8 +110,8 @@ namespace App3.ViewModels
                 };
 
 
-                var apiAspetNetUsers = new ApiAspNetUsers();
-                var retorno = await apiAspetNetUsers.AlterarSenha(UsuarioAutenticado.Token, senhaInput);
+                var apiAspNetUsers = new ApiAspNetUsers();
+                var retorno = await apiAspNetUsers.AlterarSenha(UsuarioAutenticado.Token, senhaInput);
                 if (retorno)
                 {
                     // The page is popped only after ShowMessage completes.
