@@ -86,9 +86,9 @@ namespace App3.ViewModels
                     case Agendar:
                     case Reagendar:
                         // BuscarDistritos fills ListaDist, the district list the district page is built from.
-                        var destrito = new SelecionarDestritoViewModel(_navigation, item, UsuarioAutenticado, ListaAgendamentos, new List<VwVagaAgendamentoDistrito>(), opcao == Reagendar);
-                        await destrito.BuscarDistritos(UsuarioAutenticado, item);
-                        await _navigation.PushAsync(new SelecionarDestrito(item, UsuarioAutenticado, ListaAgendamentos, destrito.ListaDist, opcao == Reagendar));
+                        var destritoViewModel = new SelecionarDestritoViewModel(_navigation, item, UsuarioAutenticado, ListaAgendamentos, new List<VwVagaAgendamentoDistrito>(), opcao == Reagendar);
+                        await destritoViewModel.BuscarDistritos(UsuarioAutenticado, item);
+                        await _navigation.PushAsync(new SelecionarDestrito(item, UsuarioAutenticado, ListaAgendamentos, destritoViewModel.ListaDist, opcao == Reagendar));
                         return;
                     case Confirmar:
                         resposta = await api.ConfirmarAgendamentoUsuarioAutenticadoAsync(UsuarioAutenticado.Token,
