@@ -22,7 +22,7 @@ namespace App3
     [Activity(Label = "AmalanHarianActivity")]
     public class AmalanHarianActivity : AppCompatActivity
     {
-        List<Hadist> lstUser = new List<Hadist>();
+        List<Hadist> hadiths = new List<Hadist>();
         DBHelper2 db;
         SQLiteDatabase sqliteDB;
 
@@ -66,7 +66,7 @@ namespace App3
                 // the last row, the query returns nothing and the sequence starts again at 1.
                 int number = pref.GetInt("hadist", 1);
                 Data(number);
-                if (lstUser.Count == 0 && number > 1)
+                if (hadiths.Count == 0 && number > 1)
                 {
                     number = 1;
                     Data(number);
@@ -240,29 +240,29 @@ namespace App3
                 cursor.MoveToFirst();
                 do
                 {
-                    Hadist user = new Hadist();
-                    user.Riwayat = cursor.GetString(cursor.GetColumnIndex("riwayat"));
-                    user.Nomor = cursor.GetInt(cursor.GetColumnIndex("nomor"));
-                    user.Kitab = cursor.GetString(cursor.GetColumnIndex("kitab"));
-                    user.Derajat = cursor.GetString(cursor.GetColumnIndex("derajat"));
-                    user.Menurut = cursor.GetString(cursor.GetColumnIndex("menurut"));
-                    user.Teks = cursor.GetString(cursor.GetColumnIndex("teks"));
-                    user.Terjemahan = cursor.GetString(cursor.GetColumnIndex("terjemahan"));
+                    Hadist hadith = new Hadist();
+                    hadith.Riwayat = cursor.GetString(cursor.GetColumnIndex("riwayat"));
+                    hadith.Nomor = cursor.GetInt(cursor.GetColumnIndex("nomor"));
+                    hadith.Kitab = cursor.GetString(cursor.GetColumnIndex("kitab"));
+                    hadith.Derajat = cursor.GetString(cursor.GetColumnIndex("derajat"));
+                    hadith.Menurut = cursor.GetString(cursor.GetColumnIndex("menurut"));
+                    hadith.Teks = cursor.GetString(cursor.GetColumnIndex("teks"));
+                    hadith.Terjemahan = cursor.GetString(cursor.GetColumnIndex("terjemahan"));
 
-                    lstUser.Add(user);
+                    hadiths.Add(hadith);
                 } while (cursor.MoveToNext());
                 cursor.Close();
             }
-            // lstUser is a field that is never cleared, so a second call would append to it. Each
+            // hadiths is a field that is never cleared, so a second call would append to it. Each
             // pass overwrites the same views, which means the last entry added is what shows.
-            foreach (var user in lstUser)
+            foreach (var hadith in hadiths)
             {
-                hadist.Text = "HR: " + user.Riwayat + " - " + user.Nomor;
-                derajat.Text = user.Derajat;
-                menurut = user.Menurut;
-                kitab.Text = "Kitab: " + user.Kitab;
-                teks.Text = user.Teks;
-                terjemahan.Text = user.Terjemahan;
+                hadist.Text = "HR: " + hadith.Riwayat + " - " + hadith.Nomor;
+                derajat.Text = hadith.Derajat;
+                menurut = hadith.Menurut;
+                kitab.Text = "Kitab: " + hadith.Kitab;
+                teks.Text = hadith.Teks;
+                terjemahan.Text = hadith.Terjemahan;
             }
         }
 
