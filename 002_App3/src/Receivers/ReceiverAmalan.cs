@@ -62,7 +62,7 @@ namespace App3.Receivers
 
                         Data(def_hadist);
                         // Past the last row the sequence starts again at 1, as the hadith screen does.
-                        if (lstUser.Count == 0 && def_hadist > 1)
+                        if (hadiths.Count == 0 && def_hadist > 1)
                         {
                             Data(1);
                         }
@@ -124,7 +124,7 @@ namespace App3.Receivers
             }
         }
         /// <summary>
-        /// Loads riwayat and nomor for the given hadith id into lstUser and builds the text from
+        /// Loads riwayat and nomor for the given hadith id into hadiths and builds the text from
         /// the last row. For example, riwayat "R" and nomor 12 give "Hadist Harian (HR: R - 12)".
         /// </summary>
         void Data(int id)
@@ -136,18 +136,18 @@ namespace App3.Receivers
                 cursor.MoveToFirst();
                 do
                 {
-                    Hadist p = new Hadist();
-                    p.Riwayat = cursor.GetString(cursor.GetColumnIndex("riwayat"));
-                    p.Nomor = cursor.GetInt(cursor.GetColumnIndex("nomor"));
-                    lstUser.Add(p);
+                    Hadist hadith = new Hadist();
+                    hadith.Riwayat = cursor.GetString(cursor.GetColumnIndex("riwayat"));
+                    hadith.Nomor = cursor.GetInt(cursor.GetColumnIndex("nomor"));
+                    hadiths.Add(hadith);
                 } while (cursor.MoveToNext());
                 cursor.Close();
             }
-            foreach (App3.DB.Hadist GetD in lstUser)
+            foreach (App3.DB.Hadist hadith in hadiths)
             {
-                teks_notif = "Hadist Harian (HR: " + GetD.Riwayat + " - " + GetD.Nomor + ")";
+                teks_notif = "Hadist Harian (HR: " + hadith.Riwayat + " - " + hadith.Nomor + ")";
             }
         }
-        private List<Hadist> lstUser = new List<Hadist>();
+        private List<Hadist> hadiths = new List<Hadist>();
     }
 }
