@@ -40,7 +40,7 @@ namespace App3
 
         TextView teks, surah_ayat, juz, terjemahan, txt_skip, txt_target;
         ImageView keluar, tutup, selanjutnya, sebelumnya;
-        List<Quran> lstUser = new List<Quran>();
+        List<Quran> verses = new List<Quran>();
         /// <summary>
         /// id is the verse shown and saved under "id". i follows it and goes into the audio URL and
         /// the saved id on exit.
@@ -487,23 +487,23 @@ namespace App3
                     data.Nama_Surah = cursor.GetString(cursor.GetColumnIndex("nama_surah"));
                     data.Ayat = cursor.GetInt(cursor.GetColumnIndex("ayat"));
                     data.Terjemahan = cursor.GetString(cursor.GetColumnIndex("terjemahan"));
-                    // Results are added to lstUser and the list is never cleared. The foreach
+                    // Results are added to verses and the list is never cleared. The foreach
                     // below writes every item, so the last one added wins, which is the verse just
                     // loaded. When no row matches, the list is left as it was and the card keeps
                     // the previous verse.
-                    lstUser.Add(data);
+                    verses.Add(data);
                 } while (cursor.MoveToNext());
 
                 // The cursor is closed only when it has rows.
                 cursor.Close();
             }
 
-            foreach (Quran con in lstUser)
+            foreach (Quran verse in verses)
             {
-                teks.Text = con.Teks;
-                surah_ayat.Text = "(" + con.Nama_Surah + ": " + con.Ayat + ")";
-                juz.Text = "Juz " + con.Juz;
-                terjemahan.Text = con.Terjemahan;
+                teks.Text = verse.Teks;
+                surah_ayat.Text = "(" + verse.Nama_Surah + ": " + verse.Ayat + ")";
+                juz.Text = "Juz " + verse.Juz;
+                terjemahan.Text = verse.Terjemahan;
             }
         }
 
