@@ -29,7 +29,7 @@ namespace App3.Fragments
     {
         TextView mulai, selesai;
         Spinner combo_pembaca;
-        int ukuran, target_setting, target, aa, waktu, waktu2;
+        int ukuran, target_setting, target, pickerTarget, waktu, waktu2;
         string[] splitayat, splitayat2;
         string tampilmode, pembaca, p;
         MediaPlayer player;
@@ -114,15 +114,14 @@ namespace App3.Fragments
             // tap stops it instead of starting another player.
             _gestureDetector.DoubleTap += async delegate
             {
-                var tes = true;
-                var plus = CrossConnectivity.Current.IsConnected;
-                if (plus == false)
+                var isConnected = CrossConnectivity.Current.IsConnected;
+                if (isConnected == false)
                 {
                     Toast.MakeText(Context, "Tidak Ada Koneksi Internet", ToastLength.Short).Show();
                 }
                 else
                 {
-                    if (player.IsPlaying == tes)
+                    if (player.IsPlaying)
                     {
                         player.Stop();
                     }
@@ -152,7 +151,7 @@ namespace App3.Fragments
             {
                 if (e.ActionId == Android.Views.InputMethods.ImeAction.Done)
                 {
-                    if(txttarget.Text == "" || Java.Lang.Integer.ParseInt(txttarget.Text.ToString()) < 3)
+                    if(txttarget.Text == "" || Java.Lang.Integer.ParseInt(txttarget.Text) < 3)
                     {
                         txttarget.Text = 3.ToString();
                         Toast.MakeText(Context, "Minimum 3 ayat perhari", ToastLength.Short).Show();
@@ -227,18 +226,18 @@ namespace App3.Fragments
             UpdateDisplay(jammulai, menitmulai);
             UpdateDisplay2(jamselesai, menitselesai);
 
-            // aa records which label opened the picker, so OnTimeSet writes to the right field. It
-            // is set after Show, but the callback only runs once the user confirms.
+            // pickerTarget records which label opened the picker, so OnTimeSet writes to the right
+            // field. It is set after Show, but the callback only runs once the user confirms.
             mulai.Click += delegate
             {
                 ShowTimePickerDialog(Convert.ToInt32(splitayat[0]), Convert.ToInt32(splitayat[1]));
-                aa = 0;
+                pickerTarget = 0;
             };
 
             selesai.Click += delegate
             {
                 ShowTimePickerDialog(Convert.ToInt32(splitayat2[0]), Convert.ToInt32(splitayat2[1]));
-                aa = 1;
+                pickerTarget = 1;
             };
 
             CheckBox terjemahan = view.FindViewById<CheckBox>(Resource.Id.terjemahan);
@@ -302,8 +301,8 @@ namespace App3.Fragments
                 // reset depends on connectivity.
                 alert.SetPositiveButton("Ya", (senderAlert, args) =>
                 {
-                    var tes = CrossConnectivity.Current.IsConnected;
-                    if (tes == true)
+                    var isConnected = CrossConnectivity.Current.IsConnected;
+                    if (isConnected == true)
                     {
                         // DeleteInstanceId blocks on network I/O, so it runs off the UI thread.
                         // The log shows only whether a token exists, never its value.
@@ -344,7 +343,7 @@ namespace App3.Fragments
                 {
                     // Same minimum-3 rule as on Done, checked again because the user may save
                     // without pressing Done.
-                    if (txttarget.Text == "" || Java.Lang.Integer.ParseInt(txttarget.Text.ToString()) < 3)
+                    if (txttarget.Text == "" || Java.Lang.Integer.ParseInt(txttarget.Text) < 3)
                     {
                         txttarget.Focusable = true;
                         Toast.MakeText(Context, "Minimum 3 ayat perhari", ToastLength.Short).Show();
@@ -519,11 +518,11 @@ namespace App3.Fragments
         }
 
         /// <summary>
-        /// Any aa value other than 0 or 1 ignores the picked time.
+        /// Any pickerTarget value other than 0 or 1 ignores the picked time.
         /// </summary>
         public void OnTimeSet(TimePicker view, int hourOfDay, int minute)
         {
-            switch (aa)
+            switch (pickerTarget)
             {
                 case 0:
                     UpdateDisplay(hourOfDay, minute);
@@ -543,7 +542,7 @@ namespace App3.Fragments
         {
             mulai.Text = pad(selectedHours) + ":" + pad(selectedMinutes);
             waktu = Int32.Parse(pad(selectedHours) + pad(selectedMinutes));
-            splitayat = mulai.Text.ToString().Split(':');
+            splitayat = mulai.Text.Split(':');
         }
 
         /// <summary>
@@ -554,7 +553,7 @@ namespace App3.Fragments
         {
             selesai.Text = pad(selectedHours) + ":" + pad(selectedMinutes);
             waktu2 = Int32.Parse(pad(selectedHours) + pad(selectedMinutes));
-            splitayat2 = selesai.Text.ToString().Split(':');
+            splitayat2 = selesai.Text.Split(':');
         }
 
         /// <summary>
