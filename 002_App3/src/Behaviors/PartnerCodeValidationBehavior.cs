@@ -74,17 +74,17 @@ namespace App3.Behaviors
 
         private void Validate(string text)
         {
-            var foo = false;
+            var isValid = false;
             if(text?.Length > 0)
             {
-                foo = _partnerCodes?.Any(c => c.WebURL.Equals(text.Trim(), StringComparison.InvariantCultureIgnoreCase)) == true;
+                isValid = _partnerCodes?.Any(c => c.WebURL.Equals(text.Trim(), StringComparison.InvariantCultureIgnoreCase)) == true;
             }
             else
             {
-                foo = true;
+                isValid = true;
             }
 
-            if (foo)
+            if (isValid)
             {
                 AssociatedObject.IsValid = true;
                 AssociatedObject.UpdateValidation();
