@@ -20,11 +20,11 @@ namespace App3.Pages
         /// <summary>
         /// Latitude of the chosen point; zero means nothing has been chosen yet.
         /// </summary>
-        private double x;
+        private double latitude;
         /// <summary>
         /// Longitude of the chosen point; zero means nothing has been chosen yet.
         /// </summary>
-        private double y;
+        private double longitude;
 
         public GeolocationMapEvaluationPage()
         {
@@ -35,8 +35,8 @@ namespace App3.Pages
             // CreateView starts Locator, which reads the current evaluation from mainViewModel, so
             // the view model must be set first.
             CreateView();
-            this.x = 0;
-            this.y = 0;
+            this.latitude = 0;
+            this.longitude = 0;
         }
 
         private void CreateView()
@@ -107,22 +107,21 @@ namespace App3.Pages
                 Label = "Su reporte sará registrado con esta ubicación",
                 Type = PinType.SavedPin
             });
-            this.x = coord.Latitude;
-            this.y = coord.Longitude;
+            this.latitude = coord.Latitude;
+            this.longitude = coord.Longitude;
         }
 
         public async void CheckLocation_Clicked(object sender, EventArgs e)
         {
             // A point lying exactly on the equator or the prime meridian is treated as unselected
             // and cannot be saved.
-            if (this.x == 0 || this.y == 0)
+            if (this.latitude == 0 || this.longitude == 0)
                 await dialogService.ShowMessage("Error", "Seleccione un punto del mapa");
             else
             {
-                // x holds latitude and y holds longitude, so they are written crosswise to
-                // Longitud and Latitud.
-                this.mainViewModel.CurrentEvaluation.Edificio.Longitud = this.y;
-                this.mainViewModel.CurrentEvaluation.Edificio.Latitud = this.x;
+                // Saves the chosen point on the building of the current evaluation.
+                this.mainViewModel.CurrentEvaluation.Edificio.Longitud = this.longitude;
+                this.mainViewModel.CurrentEvaluation.Edificio.Latitud = this.latitude;
                 this.goPreviusPage();
             }
         }
@@ -152,9 +151,9 @@ namespace App3.Pages
                     if (marked)
                     {
                         // Loading the saved point lets Guardar succeed without a new selection.
-                        this.y = this.mainViewModel.CurrentEvaluation.Edificio.Longitud;
-                        this.x = this.mainViewModel.CurrentEvaluation.Edificio.Latitud;
-                        var position = new Position(this.x, this.y);
+                        this.longitude = this.mainViewModel.CurrentEvaluation.Edificio.Longitud;
+                        this.latitude = this.mainViewModel.CurrentEvaluation.Edificio.Latitud;
+                        var position = new Position(this.latitude, this.longitude);
                         Map.Pins.Clear();
                         Map.Pins.Add(new Pin
                         {
