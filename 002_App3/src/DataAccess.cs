@@ -46,7 +46,7 @@ namespace App3
             connection.Insert(model);
         }
 
-        public int InsertGetId<LocalEvaluation>(LocalEvaluation model)
+        public int InsertGetId<T>(T model)
         {
             return connection.Insert(model);
         }
@@ -117,20 +117,20 @@ namespace App3
             return connection.Query<T>(query, pk).First();
         }
 
-        public Localizacion FindWhere<Localizacion>(string pk) where Localizacion : class
+        public T FindWhere<T>(string pk) where T : class
         {
             // First throws when no row has this IdCatastral, so callers must expect an exception
             // rather than null.
-            return connection.Query<Localizacion>("select * from Localizacion where IdCatastral = ?", pk).First();
+            return connection.Query<T>("select * from Localizacion where IdCatastral = ?", pk).First();
         }
 
-        public Colegio FindColegioWhere<Colegio>(string pk) where Colegio : class
+        public T FindColegioWhere<T>(string pk) where T : class
         {
             // As with the other lookups, this throws when no Colegio has this codigome.
-            return connection.Query<Colegio>("select * from Colegio where codigome = ?", pk).First();            
+            return connection.Query<T>("select * from Colegio where codigome = ?", pk).First();            
         }
 
-        public List<Localizacion> FindWherePoint<Localizacion>(double x, double y) where Localizacion : class
+        public List<T> FindWherePoint<T>(double x, double y) where T : class
         {
             // Builds a box of ±0.0005 around the point. For x = 10 it matches 9.9995 < GpsX <
             // 10.0005. The bounds are strict, so points exactly on the edge are excluded.
@@ -140,7 +140,7 @@ namespace App3
             double y2 = y - .0005;          
 
             // Parameter order must match the placeholders: upper X, lower X, upper Y, lower Y.
-            return connection.Query<Localizacion>("select * from Localizacion where GpsX < ? and GpsX > ? and GpsY < ? and GpsY > ?", x1, x2, y1, y2);            
+            return connection.Query<T>("select * from Localizacion where GpsX < ? and GpsX > ? and GpsY < ? and GpsY > ?", x1, x2, y1, y2);            
         }
 
         public List<T> GetListWhere<T>(string t, string sid, string pk) where T : class
