@@ -93,10 +93,10 @@ namespace App3.Helpers
             if (bms == null)
                 return null;
 
-            return bms.Select(bm => bm.ToBuisnessModel()).ToList();
+            return bms.Select(bm => bm.ToBusinessModel()).ToList();
         }
 
-        public static BusinessDrugSearch ToBuisnessModel(this AppDrugSearch data)
+        public static BusinessDrugSearch ToBusinessModel(this AppDrugSearch data)
         {
             if (data == null)
                 return null;
