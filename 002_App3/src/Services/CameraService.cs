@@ -40,7 +40,7 @@ namespace App3.Services
                     return;
                 }
                 //Selección de la fotografía con los campos requeridos
-                ImgFile = (MediaFile)await CrossMedia.Current.TakePhotoAsync(new StoreCameraMediaOptions
+                ImgFile = await CrossMedia.Current.TakePhotoAsync(new StoreCameraMediaOptions
                 {
                     PhotoSize = PhotoSize.Small,
                     Directory = directory,
