@@ -114,8 +114,7 @@ namespace App3.Helpers
                     Quantity = request.Quantity
                 });
 
-                var fReq = _apiCaller.CallMethodAsync(a => a.Pricing(priceReq));
-                var response = await fReq;
+                var response = await _apiCaller.CallMethodAsync(a => a.Pricing(priceReq));
                 // Only the first pricing entry is used, since one drug is requested.
                 var priceResult = response?.DrugPricing?.FirstOrDefault();
                 return priceResult;
@@ -348,8 +347,7 @@ namespace App3.Helpers
                     Quantity = request.Quantity
                 });
 
-                var fReq = _apiCaller.CallMethodAsync(a => a.Pricing(priceReq));
-                var response = await fReq;
+                var response = await _apiCaller.CallMethodAsync(a => a.Pricing(priceReq));
                 var priceResult = response?.DrugPricing?.FirstOrDefault();
                 return (priceResult, pharmacies, false, false);
             }
