@@ -131,7 +131,7 @@ namespace App3
 
             // From API 26 a background start must use StartForegroundService, and the service must
             // then call StartForeground promptly or the system stops it.
-            if ((int)Build.VERSION.SdkInt >= 26)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
             {
                 context.StartForegroundService(intent);
             }

@@ -193,7 +193,7 @@ namespace App3.Fragments
             Intent service = new Intent(context, typeof(Servis));
             // From API 26 on, a service started this way has to go through StartForegroundService.
             // Older versions only have StartService.
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 26)
+            if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.O)
             {
                 context.StartForegroundService(service);
             }

@@ -89,7 +89,7 @@ namespace App3.Receivers
                 }
                 // create the notification channel (required for Android 8.0 and higher)
                 NotificationManager notificationManager = (NotificationManager)context.GetSystemService(Context.NotificationService);
-                if ((int)Build.VERSION.SdkInt >= 26)
+                if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
                 {
                     NotificationChannel notificationChannel = new NotificationChannel(NOTIFICATION_CHANNEL_ID,
                         "Amalan Harian", NotificationImportance.Default)

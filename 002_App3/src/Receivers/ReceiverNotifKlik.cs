@@ -30,7 +30,7 @@ namespace App3.Receivers
 
             // Notification channels exist only from API 26; below that the channel id passed to
             // the builder is ignored and the builder's priority, sound and lights apply instead.
-            if ((int)Build.VERSION.SdkInt >= 26)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
             {
               
 

@@ -36,7 +36,7 @@ namespace App3.Receivers
             NotificationManager notificationManager = (NotificationManager)context.GetSystemService(Context.NotificationService);
             // Notification channels exist only from API 26. Once a channel exists, creating it
             // again does not change its importance, lights or vibration.
-            if ((int)Build.VERSION.SdkInt >= 26)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
             {
                 NotificationChannel notificationChannel = new NotificationChannel(NOTIFICATION_CHANNEL_ID,
                     "Amalan Harian", NotificationImportance.Default)

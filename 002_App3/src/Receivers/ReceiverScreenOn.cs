@@ -33,7 +33,7 @@ namespace App3.Receivers
                     {
                             // From API 26 a background start must use StartForegroundService, and
                             // the service must then call StartForeground promptly.
-                            if ((int)Build.VERSION.SdkInt >= 26)
+                            if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
                             {
                                 context.StartForegroundService(i);
                             }
@@ -65,7 +65,7 @@ namespace App3.Receivers
                         // than the end, such as 22:00 to 06:00, never matches.
                         if (storeDateMulai <= time && storeDateSelesai >= time)
                         {
-                            if ((int)Android.OS.Build.VERSION.SdkInt >= 26)
+                            if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.O)
                             {
                                 context.StartForegroundService(i);
                             }
@@ -106,7 +106,7 @@ namespace App3.Receivers
                         // boundary times themselves count as shown, e.g. exactly 11:30 matches.
                         if (time <= storeDate1 || (time >= storeDate2 && time <= storeDate3) || (time >= storeDate4 && time <= storeDate5) || time >= storeDate6)
                         {
-                            if ((int)Build.VERSION.SdkInt >= 26)
+                            if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
                             {
                                 context.StartForegroundService(i);
                             }
