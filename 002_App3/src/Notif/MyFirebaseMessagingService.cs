@@ -69,7 +69,7 @@ namespace App3.Notif
                     .SetStyle(new NotificationCompat.BigTextStyle().BigText(pesan))
                 .SetColor(0x008641)
                 .SetSound(defaultSoundUri)                    
-                .SetPriority(1) //priority tinggi untuk channel version lama
+                .SetPriority((int)NotificationPriority.High) //priority tinggi untuk channel version lama
                 .SetLights(Color.Green, 1000, 1000)
                 .SetContentIntent(pendingIntent);
 
