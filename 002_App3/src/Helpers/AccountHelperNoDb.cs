@@ -137,7 +137,7 @@ namespace App3.Helpers
                 checkPermission = await _permissions.CheckPermissionStatusAsync(Permission.LocationWhenInUse);
             }
 
-            if (_account.LocationChoiceID == 1 && checkPermission != PermissionStatus.Granted)
+            if (_account.LocationChoiceID == (int)DefaultLocationChoice.CurrentLocation && checkPermission != PermissionStatus.Granted)
             {
                 UpdateDefaultLocation(DefaultLocationChoice.AskEveryTime, null);
             }
@@ -192,9 +192,9 @@ namespace App3.Helpers
                     // unknown values leave the session location as it was.
                     switch (_account?.LocationChoiceID)
                     {
-                        case 1: // current location
-                        case 2: // profile home
-                        case 3: // other zip
+                        case (int)DefaultLocationChoice.CurrentLocation:
+                        case (int)DefaultLocationChoice.ProfileZip:
+                        case (int)DefaultLocationChoice.OtherZip:
                             _session.Save(SessionKeys.HasLocation, true);
                             _session.Save(SessionKeys.CurrentZip, DefaultLocationZip);
                             break;
