@@ -18,7 +18,7 @@ namespace App3.Interfaces
         Task<List<string>> TopSearches();
         Task<List<CouponBM>> Coupons(string drug);
         Task<AccountBM> Login(LoginRequestBM request);
-        Task<bool> ForgotPassword(string req);
+        Task<bool> ForgotPassword(string userName);
         Task<AccountResponseBM> CreateAccount(AccountRequestBM req);
         Task<AccountBM> SaveAccount(AccountBM account);
         /// <summary>
