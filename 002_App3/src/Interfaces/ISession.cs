@@ -6,7 +6,7 @@ namespace App3.Interfaces
     public interface ISession
     {
         void Save(string key, object value);
-        T Get<T>(string k);
+        T Get<T>(string key);
         void Remove(string key);
         bool ContainsKey(string key);
         void Flush();
