@@ -41,17 +41,17 @@ namespace App3.Views
                 {
 
                     var token = Settings.AccessToken;
-                    var Name = Settings.StudentID;
+                    var studentId = Settings.StudentID;
 
                     var client = new HttpClient();
                     client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
-                    var response = await client.GetStringAsync(uri + "api/StudentCashUsage?studentid=" + Name);
-                    var dd29 = JsonConvert.DeserializeObject<List<CashUsage>>(response);
+                    var response = await client.GetStringAsync(uri + "api/StudentCashUsage?studentid=" + studentId);
+                    var cashUsages = JsonConvert.DeserializeObject<List<CashUsage>>(response);
 
                     // An empty list sums to 0, so a student with no vouchers sees zero totals and
                     // balance.
-                    totDeposit = dd29.Select(x => x.Credit).Sum();
-                    totPaid = dd29.Select(x => x.Debit).Sum();
+                    totDeposit = cashUsages.Select(x => x.Credit).Sum();
+                    totPaid = cashUsages.Select(x => x.Debit).Sum();
                     // Balance covers every voucher returned, e.g. deposits of 500 with 320 used
                     // leave 180.
                     balAmount = totDeposit - totPaid;
@@ -60,7 +60,7 @@ namespace App3.Views
                     TPaid.Text = totPaid.ToString();
                     TBalance.Text = balAmount.ToString();
 
-                    ListData.ItemsSource = dd29;
+                    ListData.ItemsSource = cashUsages;
                 }
                 else
                 {
