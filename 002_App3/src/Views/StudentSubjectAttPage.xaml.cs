@@ -36,14 +36,14 @@ namespace App3.Views
 
                 if (_apiServices.CheckConnectivity())
                 {
-                    var _taccessToken = Settings.AccessToken;
-                    var _tstudentId = Settings.StudentID;
-                    var cxt = new HttpClient()
-                    { DefaultRequestHeaders = { Authorization = new AuthenticationHeaderValue("Bearer", _taccessToken) } };
+                    var accessToken = Settings.AccessToken;
+                    var studentId = Settings.StudentID;
+                    var client = new HttpClient()
+                    { DefaultRequestHeaders = { Authorization = new AuthenticationHeaderValue("Bearer", accessToken) } };
 
-                    var _content = await cxt.GetStringAsync(uri + "api/StudentSubjectAtt?studentid=" + _tstudentId);
-                    var _whatsAppList = JsonConvert.DeserializeObject<List<StudentSubjectAtt>>(_content);
-                    ListData.ItemsSource = _whatsAppList;
+                    var json = await client.GetStringAsync(uri + "api/StudentSubjectAtt?studentid=" + studentId);
+                    var attendance = JsonConvert.DeserializeObject<List<StudentSubjectAtt>>(json);
+                    ListData.ItemsSource = attendance;
 
                 }
                 else
