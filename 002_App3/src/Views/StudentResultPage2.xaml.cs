@@ -45,8 +45,8 @@ namespace App3.Views
                     http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", accessToken);
                     var response = await http.GetStringAsync(uri + "api/StudentResult?studentid=" + studentid);
 
-                     var resp1 = JsonConvert.DeserializeObject<List<StudentResult>>(response);
-                    Items = resp1;
+                     var results = JsonConvert.DeserializeObject<List<StudentResult>>(response);
+                    Items = results;
 
                     // GroupBy keeps groups in the order their keys first appear, so sorting by
                     // SubjectName first lists subjects alphabetically; the stable sort keeps each
