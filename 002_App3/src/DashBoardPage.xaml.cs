@@ -115,12 +115,12 @@ namespace App3
             {
                 if (_apiServices.CheckConnectivity())
                 {
-                    string Mytoken = Helpers.Settings.AccessToken;
+                    string accessToken = Helpers.Settings.AccessToken;
                     string studentId = Helpers.Settings.StudentID;
                     var client = new HttpClient();
                     var header = client.DefaultRequestHeaders;
                     header.Authorization = new AuthenticationHeaderValue
-                     ("Bearer", Mytoken);
+                     ("Bearer", accessToken);
                     var url = uri + "api/StudentDetail/" + studentId;
 
                     var response = await client.GetStringAsync(url);
