@@ -42,9 +42,9 @@ namespace App3.Views
                     var Studentid = Helpers.Settings.StudentID;
                     var client = new HttpClient();
                     client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
-                    var student = await client.GetStringAsync(uri + "api/LibraryBook");
+                    var booksJson = await client.GetStringAsync(uri + "api/LibraryBook");
 
-                    tempdata = Newtonsoft.Json.JsonConvert.DeserializeObject<List<LibraryBook>>(student);
+                    tempdata = Newtonsoft.Json.JsonConvert.DeserializeObject<List<LibraryBook>>(booksJson);
                     ListData.ItemsSource = tempdata;
                 }
                 else
@@ -71,7 +71,7 @@ namespace App3.Views
             var keywords = SearchText.Text;
             // Case-insensitive substring match on title only; a book with a null Stock_Name would
             // throw here.
-            ListData.ItemsSource = tempdata.Where(name => name.Stock_Name.ToLower().Contains(keywords.ToLower()));
+            ListData.ItemsSource = tempdata.Where(book => book.Stock_Name.ToLower().Contains(keywords.ToLower()));
         }
     }
 }
