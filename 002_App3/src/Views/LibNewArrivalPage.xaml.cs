@@ -33,8 +33,8 @@ namespace App3.Views
         {
             var listView = (ListView)sender;
             LibNewArrival item = (LibNewArrival)listView.SelectedItem;
-            var LibBookReviewPage = new LibBookReviewPage(new LibBookReviewViewModel(item));
-            await Navigation.PushAsync(LibBookReviewPage);
+            var reviewPage = new LibBookReviewPage(new LibBookReviewViewModel(item));
+            await Navigation.PushAsync(reviewPage);
         }
 
         private async Task DownloadDataAsync()
@@ -56,8 +56,8 @@ namespace App3.Views
                     // The base address ends with a slash, so the path is appended without one.
                     // Changing either side must keep exactly one slash between them.
                     var contentString = await client.GetStringAsync(uri + "api/LibraryBook/GetStockNewArrival");
-                    List<LibNewArrival> item = JsonConvert.DeserializeObject<List<LibNewArrival>>(contentString);
-                    ((LibNewArrivalViewModel)BindingContext).LibraryArrivalList = item;
+                    List<LibNewArrival> arrivals = JsonConvert.DeserializeObject<List<LibNewArrival>>(contentString);
+                    ((LibNewArrivalViewModel)BindingContext).LibraryArrivalList = arrivals;
 
                 }
                 else
