@@ -35,13 +35,13 @@ namespace App3.Views
 				if (_apiServices.CheckConnectivity() == true)
 				{
 					string accessToken = Helpers.Settings.AccessToken;
-					string idUser = Helpers.Settings.StudentID;
+					string studentId = Helpers.Settings.StudentID;
 
 					var client = new HttpClient();
 					client.DefaultRequestHeaders.Authorization =
 								new AuthenticationHeaderValue("Bearer", accessToken);
 					// uri already ends in a slash, so the path is appended without one.
-					var url = uri + "api/EduStudentGrades?studentid=" + idUser;
+					var url = uri + "api/EduStudentGrades?studentid=" + studentId;
 					var result = await client.GetStringAsync(url);
 
 					var data = JsonConvert.DeserializeObject<List<StudentGrade>>(result);
