@@ -308,15 +308,15 @@ namespace App3.ViewModels
                             var pharmacyPricing = pharmacyTask.Result;
                             var zipPricing = pricingTask.Result;
 
-                            // Despite its name, this is true only when the pharmacy result has no
+                            // True only when the pharmacy result has no
                             // error and lists no pharmacies.
-                            var hasValidPharmacyPricing = pharmacyPricing != null && pharmacyPricing.ErrorDetails == null && !(pharmacyPricing.Pharmacies?.Any() ?? false);
-                            zipCheck |= hasValidPharmacyPricing;
+                            var emptyPharmacyResult = pharmacyPricing != null && pharmacyPricing.ErrorDetails == null && !(pharmacyPricing.Pharmacies?.Any() ?? false);
+                            zipCheck |= emptyPharmacyResult;
 
                             // This value marks the row as pricing unavailable when the zip result
                             // is null or failed, or when a chosen pharmacy's price is needed and
                             // missing or failed.
-                            var hasValidZipPricing = zipPricing == null || zipPricing.ErrorDetails != null || (!zipCheck && (pharmacyPricing == null || pharmacyPricing.ErrorDetails != null));
+                            var pricingUnavailable = zipPricing == null || zipPricing.ErrorDetails != null || (!zipCheck && (pharmacyPricing == null || pharmacyPricing.ErrorDetails != null));
 
                             // The value is overwritten for every drug, so after the loop it
                             // reflects only the last drug priced.
@@ -329,13 +329,13 @@ namespace App3.ViewModels
                                 // This will maybe make it add something that hasn't been sorted correctly.
                                 MyPrescriptions.Add(new Prescription(sd, pharmacyPricing, zipPricing)
                                 {
-                                    IsPricingUnavailable = hasValidZipPricing,
+                                    IsPricingUnavailable = pricingUnavailable,
                                 });
                             }
                             else
                             {
                                 skeletonZeroSpot.IsSkeleton = false;
-                                skeletonZeroSpot.IsPricingUnavailable = hasValidZipPricing;
+                                skeletonZeroSpot.IsPricingUnavailable = pricingUnavailable;
                                 skeletonZeroSpot.UpdateDrug(sd, pharmacyPricing, zipPricing);
                             }
 
