@@ -236,8 +236,8 @@ namespace App3.ViewModels
 
                     // Only active saved drugs are shown; a null or empty result shows the empty
                     // template.
-                    var sds = savedDrugs?.Where(sd => sd.IsActive).ToList();
-                    if (!(sds?.Any() ?? false))
+                    var activeDrugs = savedDrugs?.Where(savedDrug => savedDrug.IsActive).ToList();
+                    if (!(activeDrugs?.Any() ?? false))
                     {
                         ShowNoMedAddedText = true; // Display no medications template
                         RaisePropertyChanged(nameof(ShowSavedDrugs));
@@ -250,7 +250,7 @@ namespace App3.ViewModels
 
                     // One placeholder per drug is added so the list keeps its final length while
                     // prices load.
-                    for (int i = 0; i < sds.Count; i++)
+                    for (int i = 0; i < activeDrugs.Count; i++)
                     {
                         // Add skeleton prescriptions
                         MyPrescriptions.Add(new Prescription { IsSkeleton = true });
@@ -285,7 +285,7 @@ namespace App3.ViewModels
 
                     // Drugs with the latest refill date come first, with prescription id breaking
                     // ties, and each fills the first remaining placeholder in that order.
-                    foreach (var sd in sds
+                    foreach (var savedDrug in activeDrugs
                         .OrderByDescending(t => t.WillRefillOn)
                         .ThenBy(t => t.PrescriptionId))
                     {
@@ -295,13 +295,13 @@ namespace App3.ViewModels
                             // The zip or location price and the chosen pharmacy price are
                             // requested in parallel; without an NABP the pharmacy result is a
                             // completed null task.
-                            var pricingTask = _priceService.GetPricing(sd.NDC, sd.Quantity, zipCode: zipCode, longitude: longitude, latitude: latitude);
+                            var pricingTask = _priceService.GetPricing(savedDrug.NDC, savedDrug.Quantity, zipCode: zipCode, longitude: longitude, latitude: latitude);
                             var pharmacyTask = Task.FromResult<TieredPricingResultBM>(null);
                             var zipCheck = true;
-                            if (!string.IsNullOrEmpty(sd.Nabp))
+                            if (!string.IsNullOrEmpty(savedDrug.Nabp))
                             {
                                 zipCheck = false;
-                                pharmacyTask = _priceService.GetPharmacyPrice(sd.NDC, sd.Quantity, sd.Nabp);
+                                pharmacyTask = _priceService.GetPharmacyPrice(savedDrug.NDC, savedDrug.Quantity, savedDrug.Nabp);
                             }
 
                             await Task.WhenAll(pharmacyTask, pricingTask);
@@ -327,7 +327,7 @@ namespace App3.ViewModels
                             if (skeletonZeroSpot == null)
                             {
                                 // This will maybe make it add something that hasn't been sorted correctly.
-                                MyPrescriptions.Add(new Prescription(sd, pharmacyPricing, zipPricing)
+                                MyPrescriptions.Add(new Prescription(savedDrug, pharmacyPricing, zipPricing)
                                 {
                                     IsPricingUnavailable = pricingUnavailable,
                                 });
@@ -336,7 +336,7 @@ namespace App3.ViewModels
                             {
                                 skeletonZeroSpot.IsSkeleton = false;
                                 skeletonZeroSpot.IsPricingUnavailable = pricingUnavailable;
-                                skeletonZeroSpot.UpdateDrug(sd, pharmacyPricing, zipPricing);
+                                skeletonZeroSpot.UpdateDrug(savedDrug, pharmacyPricing, zipPricing);
                             }
 
                             pharmacyTask = null;
@@ -359,7 +359,7 @@ namespace App3.ViewModels
                     _session.Save(SessionKeys.MyScript_CurrentList, MyPrescriptions.ToList());
                     _isRefreshing = false;
 
-                    sds = null;
+                    activeDrugs = null;
                     zipCode = null;
                     longitude = null;
                     latitude = null;
