@@ -419,9 +419,9 @@ namespace App3.ViewModels
                     return;
                 }
 
-                // The value sent as ndc is the prescription's pharmacy name. It falls back to
+                // The search uses the prescription's pharmacy name. It falls back to
                 // LowestPharmacyName when PharmacyName is null or empty.
-                var ndc = string.IsNullOrEmpty(Prescription.PharmacyName) ? Prescription.LowestPharmacyName : Prescription.PharmacyName;
+                var pharmacyName = string.IsNullOrEmpty(Prescription.PharmacyName) ? Prescription.LowestPharmacyName : Prescription.PharmacyName;
                 string zip = ZIPCode;
 
                 decimal? userLat = null;
@@ -437,7 +437,7 @@ namespace App3.ViewModels
                     userLon = (decimal)lon;
                 }
 
-                List<PharmacyLocation> locations = new List<PharmacyLocation>((await _searchService.Pharmacies(ndc, zip, userLat, userLon)).Select(p => new PharmacyLocation(p)));
+                List<PharmacyLocation> locations = new List<PharmacyLocation>((await _searchService.Pharmacies(pharmacyName, zip, userLat, userLon)).Select(p => new PharmacyLocation(p)));
 
                 // The first result is preselected, which also shows the choose button. With no
                 // results nothing is selected and ShowButton keeps its value.
