@@ -341,11 +341,11 @@ namespace App3.ViewModels
 
         private bool CanUpdate(object arg)
         {
-            bool a = SelectedDoseForm != null;
-            bool c = SelectedStrength != null;
-            bool b = SelectedQuantity != null;
+            bool hasDoseForm = SelectedDoseForm != null;
+            bool hasStrength = SelectedStrength != null;
+            bool hasQuantity = SelectedQuantity != null;
 
-            return a && c && b;
+            return hasDoseForm && hasStrength && hasQuantity;
         }
 
         #endregion
