@@ -44,7 +44,7 @@ namespace App3.ViewModels
 
         public Command GoToWalgreensCommand { get; set; }
         public Command EnableGeofenceCommand { get; set; }
-        public Command ToggleGeofenceComamnd { get; set; }
+        public Command ToggleGeofenceCommand { get; set; }
 
         public bool IsGeofenceSupported
         {
@@ -75,7 +75,7 @@ namespace App3.ViewModels
 
             GoToWalgreensCommand = new Command(GoToWalgreens);
             EnableGeofenceCommand = new Command(EnableGeofence);
-            ToggleGeofenceComamnd = new Command(ToggleGeofence);
+            ToggleGeofenceCommand = new Command(ToggleGeofence);
 
             // Read once at construction; the value is not checked again on later loads.
             IsGeofenceSupported = _geofence.IsEnabled;
