@@ -136,10 +136,10 @@ namespace App3.ViewModels
 
             }
 
-            public SavedPharmacy(IGrouping<string, PharmacyData> pharmacyChains, IGeofence geofence, IAuditor auditor)
+            public SavedPharmacy(IGrouping<string, PharmacyData> chain, IGeofence geofence, IAuditor auditor)
             {
-                Name = pharmacyChains.Key;
-                PharmacyLocations = pharmacyChains.Select(l => new Location(l, geofence, auditor)).ToList();
+                Name = chain.Key;
+                PharmacyLocations = chain.Select(l => new Location(l, geofence, auditor)).ToList();
             }
 
             public event PropertyChangedEventHandler PropertyChanged;
