@@ -202,10 +202,10 @@ namespace App3.ViewModels
                     Description = DescriptionEntry,
                     AppGuid = "GUID NEEDED"
                 };
-                var ReasultMessage = await _apiCaller.CallMethodAsync<bool>(c => c.Feedback(feedbackBM), true, false);
+                var submitted = await _apiCaller.CallMethodAsync<bool>(c => c.Feedback(feedbackBM), true, false);
                 // Only an explicit true counts as success; false shows the error banner instead of
                 // navigating.
-                if (ReasultMessage == true)
+                if (submitted == true)
                 {
                     _auditor.LogEvent(Resources.AnalyticsEvents.SubmitFeedbackForm, null);
                     // The relative "../" path replaces the form with the success page rather than
