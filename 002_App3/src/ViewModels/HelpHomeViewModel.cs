@@ -83,7 +83,7 @@ namespace App3.ViewModels
         {
             get
             {
-                List<MenuItem> SerciceItems = new List<MenuItem>
+                List<MenuItem> serviceItems = new List<MenuItem>
                 {
                     new MenuItem
                     {
@@ -119,7 +119,7 @@ namespace App3.ViewModels
                     }
                 };
 
-                return SerciceItems;
+                return serviceItems;
             }
         }
         #endregion
