@@ -21,7 +21,7 @@ namespace App3.ViewModels
         /// <summary>
         /// These maps replace the SVG colour key with a target colour when icons are drawn.
         /// </summary>
-        Dictionary<string, string> _medCapMap;
+        Dictionary<string, string> _medCabMap;
         Dictionary<string, string> _searchMap;
         Dictionary<string, string> _accountMap;
         /// <summary>
@@ -81,10 +81,10 @@ namespace App3.ViewModels
         public Dictionary<string, string> MedCabMap
         {
             get
-                => _medCapMap;
+                => _medCabMap;
             set 
             {
-                 _medCapMap = value;
+                 _medCabMap = value;
                 RaisePropertyChanged("MedCabMap");
             }
         }
