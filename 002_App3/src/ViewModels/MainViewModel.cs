@@ -208,7 +208,6 @@ namespace App3.ViewModels
         {
             if (this.netService.IsConnected())
             {
-                organizations = this.organizations;
                 organizations = await this.apiService.GetOrganizations();
                 // The server list is written to local storage so that the offline branch can show
                 // the same organizations later.
@@ -255,13 +254,11 @@ namespace App3.ViewModels
                 // server list is saved unchanged.
                 if (basesDeDatosLocal == null)
                 {
-                    basesDeDatos = this.basesDeDatos;
                     basesDeDatos = await this.apiService.GetBasesDeDatos();
                     dataService.SaveBasesDeDatos(basesDeDatos);
                 }
                 else
                 {
-                    basesDeDatos = this.basesDeDatos;
                     basesDeDatos= await this.apiService.GetBasesDeDatos();
                    
                     // Each server entry takes the Downloaded value of the local entry with the
@@ -339,7 +336,6 @@ namespace App3.ViewModels
         {
             if (this.netService.IsConnected())
             {
-                groups = this.groups;
                 groups = await this.apiService.GetGroups();
                 this.dataService.SaveGroups(groups);
             }
@@ -423,7 +419,6 @@ namespace App3.ViewModels
         {
             if (this.netService.IsConnected())
             {
-                users = this.users;
                 users = await this.apiService.GetUsers();
                 this.dataService.InsertUsers(users);
             }
@@ -493,7 +488,6 @@ namespace App3.ViewModels
 
             if (this.netService.IsConnected())
             {
-                evaluacoles = this.evaluacoles;
                 evaluacoles = await this.apiService.GetEvaluacoles(this.UserLoged.Id.ToString());
 
                 if (evaluacoles != null)
@@ -593,7 +587,6 @@ namespace App3.ViewModels
 
             if (this.netService.IsConnected())
             {
-                evaluations = this.evaluations;                
                 evaluations = await this.apiService.GetEvaluations(this.UserLoged.Id.ToString());
 
                 if (evaluations != null)
@@ -790,7 +783,6 @@ namespace App3.ViewModels
              
                 if (!this.NewLogin.CurrentOptions.IsUploadMunicipios)
                 {
-                    municipios = this.municipios;
                     municipios = await this.apiService.GetMunicipios();
                     this.dataService.InsertMunicipios(municipios);
                     downloaded = true;
