@@ -391,20 +391,20 @@ namespace App3.ViewModels
         {
             if (this.NewLogin.CurrentOptions.IsUploadDB)
             {
-                List<Localizacion> _localizacions = this.dataService.GetLocalizacions();
+                List<Localizacion> localizaciones = this.dataService.GetLocalizacions();
                 int i = 0;
-                foreach (Localizacion _l in _localizacions)
+                foreach (Localizacion localizacion in localizaciones)
                 {
                     // Only every thousandth location becomes a pin, which keeps the map
                     // responsive. For example, 2,500 locations yield pins for indices 0, 1000 and
                     // 2000, so 3 pins.
                     if (i%1000 == 0)
                     {
-                        double gpsx = Convert.ToDouble(_l.GpsX);
-                        double gpsy = Convert.ToDouble(_l.GpsY);
+                        double gpsx = Convert.ToDouble(localizacion.GpsX);
+                        double gpsy = Convert.ToDouble(localizacion.GpsY);
                         // The cadastral id is used as the pin label, and the municipality id is
                         // shown as the pin address text.
-                        this.Pins.Add(new Pin { Position = new Position(gpsx, gpsy), Label = _l.IdCatastral, Address = _l.Municipio_id.ToString() });
+                        this.Pins.Add(new Pin { Position = new Position(gpsx, gpsy), Label = localizacion.IdCatastral, Address = localizacion.Municipio_id.ToString() });
                     }
                     i++;
                 }
@@ -776,7 +776,7 @@ namespace App3.ViewModels
         /// </summary>
         public async void LoadMunicipios()
         {
-            int _id = -1;
+            int index = -1;
             bool downloaded = false;
 
             if (this.netService.IsConnected()){
@@ -803,12 +803,12 @@ namespace App3.ViewModels
                 // Index is the zero-based position in the list, starting from -1 + 1 = 0. It stays
                 // valid only as long as Municipios keeps this order, for example as a picker
                 // index.
-                _id = _id + 1;
+                index = index + 1;
                 Municipios.Add(new MunicipioViewModel
                 {
                     Id = municipio.Id,
                     Nombre = municipio.Nombre,
-                    Index = _id
+                    Index = index
                 });
             }
 
@@ -827,15 +827,15 @@ namespace App3.ViewModels
         /// </summary>
         public MunicipioViewModel GetMunicipioViewModel(int id)
         {
-            MunicipioViewModel _m = new MunicipioViewModel();
-            foreach (MunicipioViewModel _mun in this.Municipios)
+            MunicipioViewModel municipio = new MunicipioViewModel();
+            foreach (MunicipioViewModel item in this.Municipios)
             {
-                if (_mun.Id == id)
+                if (item.Id == id)
                 {
-                    _m.Id = _mun.Id;
-                    _m.Nombre = _mun.Nombre;
-                    _m.Index = _mun.Index;
-                    return _m;
+                    municipio.Id = item.Id;
+                    municipio.Nombre = item.Nombre;
+                    municipio.Index = item.Index;
+                    return municipio;
                 }
             }
             return null;
