@@ -508,8 +508,7 @@ namespace App3.ViewModels
 
             // The request carries the device id from MainViewModel. It does not carry Id, IdLocal
             // or any photo path.
-            ReportRequest request = new ReportRequest();
-            request = GetReporteRequest();
+            ReportRequest request = GetReporteRequest();
 
             var response = await apiService.SyncReport(request);
             
