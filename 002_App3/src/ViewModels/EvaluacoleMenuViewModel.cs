@@ -105,8 +105,7 @@ namespace App3.ViewModels
             mainViewModel.CurrentEvaluacole.SaveInDB(false);
 
             //obtenemos una instancia de la evaluacole
-            Evaluacole evaluacole = new Evaluacole();
-            evaluacole = mainViewModel.CurrentEvaluacole.GetEvaluacole();
+            Evaluacole evaluacole = mainViewModel.CurrentEvaluacole.GetEvaluacole();
 
             //Enviamos la evaluacole
             Response response = await apiService.SyncEvaluacole(evaluacole);
