@@ -238,7 +238,7 @@ namespace App3.ViewModels
                 var prms = new NavigationParameters("clearSearch=true");
 
                 _navigation.GoBackAsync(prms, true);
-                MasterPage.ChangeToPageIndex(0);
+                MasterPage.ChangeToPageIndex((int)TabNavigation.TabIndex.MedCab);
             }
             else
             {
