@@ -224,21 +224,21 @@ namespace App3.ViewModels
             }
 
             //Actualizamos el Id del bien para las posteriores actualizaciones
-            var rp = JObject.Parse(resultado.Result.ToString());
-            int indd = (int)rp["id"];
-            string iden = (string)rp["identificador"];
+            var json = JObject.Parse(resultado.Result.ToString());
+            int idEvaluation = (int)json["id"];
+            string identificador = (string)json["identificador"];
 
-            mainViewModel.CurrentEvaluation.Identificador = iden; 
+            mainViewModel.CurrentEvaluation.Identificador = identificador; 
             // The server id is stored before saving, so SaveInDB writes it as IdGlobal and later
             // syncs can refer to the same server record.
-            mainViewModel.CurrentEvaluation.Id = indd; //Id tabla edificios_inspeccionesd_daniod
+            mainViewModel.CurrentEvaluation.Id = idEvaluation; //Id tabla edificios_inspeccionesd_daniod
 
             // Photos are sent only after the server id is known, because each one is linked to
             // that id.
             bool mediosEnviados = true;
             try
             {
-                await enviarImgFrom(1, indd);
+                await enviarImgFrom(1, idEvaluation);
             }
             catch (Exception)
             {
