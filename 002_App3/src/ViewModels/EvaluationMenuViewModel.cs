@@ -286,11 +286,11 @@ namespace App3.ViewModels
                         if (item.UrlImg != null && item.UrlImg != "" && item.Stream != null)
                         {
                             // subir a server
-                            var responseUpdateIMg = await apiService.SetImage(item.Stream, "Evaluacion1.jpg");
-                            var rpp = JObject.Parse(responseUpdateIMg.Result.ToString());
+                            var imageResponse = await apiService.SetImage(item.Stream, "Evaluacion1.jpg");
+                            var uploadJson = JObject.Parse(imageResponse.Result.ToString());
                             // This is the server id of the stored file, which SetMedio needs in
                             // order to tie the file to the evaluation.
-                            var medioServidor = (int)rpp["upload"]; // id del medio en el servidor
+                            var medioServidor = (int)uploadJson["upload"]; // id del medio en el servidor
 
                             //subirRelacion de medio y estructura
                             var responseRelation = await apiService.SetMedio(idEvaluation, item.Comentario, medioServidor, item.Tipo);
