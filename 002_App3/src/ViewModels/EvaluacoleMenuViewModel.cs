@@ -191,10 +191,10 @@ namespace App3.ViewModels
                         {
                             throw new Exception(r1.Message);
                         }
-                        //Extraemos el umbral como lo retorna la api
-                        int umbral = (int)JObject.Parse(r1.Result.ToString())["upload"];
-                        //Enviamos el medio (text, audio, video, imagen, umbral) y el id Evaluacole para relacionar.
-                        Response r2 = await apiService.SetMedioTemporal(idEvaluacole, med.Comentario, umbral, med.Tipo);
+                        //Extraemos el id de la imagen como lo retorna la api
+                        int idImagen = (int)JObject.Parse(r1.Result.ToString())["upload"];
+                        //Enviamos el medio (text, audio, video, imagen, id de la imagen) y el id Evaluacole para relacionar.
+                        Response r2 = await apiService.SetMedioTemporal(idEvaluacole, med.Comentario, idImagen, med.Tipo);
                         if (!r2.IsSuccess)
                         {
                             throw new Exception(r2.Message);
