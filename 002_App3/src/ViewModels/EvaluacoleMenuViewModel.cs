@@ -186,18 +186,18 @@ namespace App3.ViewModels
                         //obtenemos el nombre de la imagen como el servidor lo soporta.
                         string name = NamingImage(mainViewModel.CurrentEvaluacole.Codigome, med.Tipo);
                         //enviamos la imgane al servidor y obtenemos la url
-                        Response r1 = await apiService.SetImage(med.Stream, name);
-                        if (!r1.IsSuccess || r1.Result == null)
+                        Response imageResponse = await apiService.SetImage(med.Stream, name);
+                        if (!imageResponse.IsSuccess || imageResponse.Result == null)
                         {
-                            throw new Exception(r1.Message);
+                            throw new Exception(imageResponse.Message);
                         }
                         //Extraemos el id de la imagen como lo retorna la api
-                        int idImagen = (int)JObject.Parse(r1.Result.ToString())["upload"];
+                        int idImagen = (int)JObject.Parse(imageResponse.Result.ToString())["upload"];
                         //Enviamos el medio (text, audio, video, imagen, id de la imagen) y el id Evaluacole para relacionar.
-                        Response r2 = await apiService.SetMedioTemporal(idEvaluacole, med.Comentario, idImagen, med.Tipo);
-                        if (!r2.IsSuccess)
+                        Response medioResponse = await apiService.SetMedioTemporal(idEvaluacole, med.Comentario, idImagen, med.Tipo);
+                        if (!medioResponse.IsSuccess)
                         {
-                            throw new Exception(r2.Message);
+                            throw new Exception(medioResponse.Message);
                         }
                     }
                     //aumentar from
