@@ -133,11 +133,11 @@ namespace App3.ViewModels
                         // Parts are numbered from 1 to NoPartes inclusive.
                         for (int i = 1; i < NoPartes + 1; i++)
                         {
-                            var cols = await apiService.GetColegios(Id, i);
+                            var colegios = await apiService.GetColegios(Id, i);
                             // Progress is saved after each part's schools are inserted, so the stored
                             // Downloaded count equals the number of parts already written.
                             Downloaded = i;
-                            dataService.InsertColegios(cols);
+                            dataService.InsertColegios(colegios);
                             dataService.UpdateBasesDeDato(GetBaseDeDatos());
                             UpdateBarPercent();
                         }
@@ -201,8 +201,8 @@ namespace App3.ViewModels
                 }
                 else
                 {
-                    int inversePercent = Downloaded;
-                    value = 100 - ((inversePercent * 100) / NoPartes);
+                    int partsDone = Downloaded;
+                    value = 100 - ((partsDone * 100) / NoPartes);
                     if (value <= 0)
                     {
                         value = 1;
