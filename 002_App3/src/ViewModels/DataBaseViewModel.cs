@@ -418,8 +418,8 @@ namespace App3.ViewModels
                 }
                 else
                 {
-                    int above_percent = mainViewModel.NewLogin.CurrentOptions.PartDownloadDB;
-                    percent = 100 - above_percent * 100 / DB_PARTS;
+                    int partsDone = mainViewModel.NewLogin.CurrentOptions.PartDownloadDB;
+                    percent = 100 - partsDone * 100 / DB_PARTS;
 
                     if(percent <= 0)
                     {
