@@ -3,7 +3,7 @@
 //   APP3_SERVER=http://127.0.0.1:5080/ dotnet run examples/AmpApi.cs [start of a drug name]
 // It prints the drug-name autocomplete's hits, then makes a discount card through the contact service and prints the
 // card image that the AMP API gives for it.
-#:project ../001_AppCommon/App.Common.csproj
+#:project ../App.Common/App.Common.csproj
 using App.Common.WebApi;
 using App.Common.ZalviDor;
 using App.Common.ZalviDor.Models;
