@@ -20,7 +20,7 @@ namespace App3
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DashBoardPage : ContentPage
     {
-        string uri = ServerUrl.Map("http://api.school.example/");
+        string uri = ServerUrl.Map("https://api.school.example/");
 
         ApiServices _apiServices = new ApiServices();
         string studentId = Helpers.Settings.StudentID;

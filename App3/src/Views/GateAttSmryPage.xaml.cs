@@ -18,7 +18,7 @@ namespace App3.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class GateAttSmryPage : ContentPage
     {
-        string uri = ServerUrl.Map("http://attendance-api.example/");
+        string uri = ServerUrl.Map("https://attendance-api.example/");
         ApiServices _apiServices = new ApiServices();
         public GateAttSmryPage()
         {

@@ -18,7 +18,7 @@ namespace App3.Views
     public partial class StudentFeePage : ContentPage
     {
         ApiServices _apiServices = new ApiServices();
-        string uri = ServerUrl.Map("http://api.school.example/");
+        string uri = ServerUrl.Map("https://api.school.example/");
         
         public StudentFeePage()
         {

@@ -17,7 +17,7 @@ namespace App3.Views
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class StudentSubjectAttPage : ContentPage
 	{
-		private readonly string uri = ServerUrl.Map("http://api.example/");
+		private readonly string uri = ServerUrl.Map("https://api.example/");
 		//Services  
 		ApiServices _apiServices = new ApiServices();
 
