@@ -23,6 +23,8 @@ namespace App3.Colegios.Tests
             Assert.Equal(4, Local<int>("select count(*) from Municipio"));
             Assert.Equal(1, Local<int>("select count(*) from BasesDeDato"));
             Assert.Equal(0, Local<int>("select count(*) from Organization"));
+            Assert.Equal("Ana Rojas", new App3.Services.DataService().Login("ana@evalua.test", "ana2019").Name);
+            Assert.Null(new App3.Services.DataService().Login("ana@evalua.test", "ana2020"));
         }
 
         [Fact]

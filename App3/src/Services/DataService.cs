@@ -15,7 +15,7 @@ namespace App3.Services
         {
             using (DataAccess dataAccess = new DataAccess())
             {
-                return dataAccess.First<User>(true);
+                return dataAccess.GetList<User>(true).FirstOrDefault(u => u.Email == email && u.Password == password);
             }
         }
 
