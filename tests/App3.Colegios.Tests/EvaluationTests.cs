@@ -149,6 +149,10 @@ namespace App3.Colegios.Tests
             _phone.Run("tap Guardar");
             _phone.Run("answer Aceptar");
             Assert.Equal((19.5012, -70.6543), ((double)Guardada()["edificio"]["latitud"], (double)Guardada()["edificio"]["longitud"]));
+            _phone.Run("tap Localización");
+            _phone.Run("tap Geolocalización");
+            Assert.DoesNotContain("Seleccione un punto del mapa", _phone.Run("tap Guardar"));
+            _phone.Run("back");
 
             _phone.Run("tap Localización");
             _phone.Run("tap Mapa catastral");

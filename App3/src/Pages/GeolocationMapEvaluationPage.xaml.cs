@@ -32,11 +32,11 @@ namespace App3.Pages
             this.dialogService = new DialogService();
             this.netService = new NetService();
             mainViewModel = MainViewModel.GetInstance();
-            // CreateView starts Locator, which reads the current evaluation from mainViewModel, so
-            // the view model must be set first.
-            CreateView();
             this.latitude = 0;
             this.longitude = 0;
+            // CreateView starts Locator, which reads the current evaluation from mainViewModel and
+            // may load its saved point at once, so the view model and the cleared point come first.
+            CreateView();
         }
 
         private void CreateView()
