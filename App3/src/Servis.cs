@@ -408,7 +408,9 @@ namespace App3
             if (waktu < 0)
             {
                 //layanan ditutup
-                _windowManager.RemoveView(_floatingView);
+                Application.SynchronizationContext.Post(_ => {
+                    _windowManager.RemoveView(_floatingView);
+                }, null);
                 isStarted = false;
                 timer.Stop();
             }

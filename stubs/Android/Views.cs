@@ -92,15 +92,21 @@ namespace Android.Views
         void RemoveView(View view);
     }
 
-    /// <summary>The windows added over everything else, top last; a service's timer may remove one from its own thread.</summary>
+    /// <summary>The windows added over everything else, top last; only the thread that added one may remove it.</summary>
     public sealed class WindowManager : Java.Lang.Object, IWindowManager
     {
         readonly List<View> _views = new List<View>();
+        readonly Dictionary<View, int> _threads = new Dictionary<View, int>();
         public List<View> Views { get { lock (_views) return _views.ToList(); } }
-        public void AddView(View view, ViewGroup.LayoutParams @params) { lock (_views) _views.Add(view); view.Attached = true; }
+        public void AddView(View view, ViewGroup.LayoutParams @params) { lock (_views) { _views.Add(view); _threads[view] = Environment.CurrentManagedThreadId; } view.Attached = true; }
         public void RemoveView(View view)
         {
-            lock (_views) if (!_views.Remove(view)) throw new ArgumentException("View not attached to window manager");
+            lock (_views)
+            {
+                if (_threads.TryGetValue(view, out var thread) && thread != Environment.CurrentManagedThreadId)
+                    throw new InvalidOperationException("Only the original thread that created a view hierarchy can touch its views.");
+                if (!_views.Remove(view)) throw new ArgumentException("View not attached to window manager");
+            }
             view.Attached = false;
         }
     }
