@@ -169,10 +169,9 @@ namespace App3.ViewModels
                 get => _isGeofenceActive;
                 set
                 {
-                    // Runs before the field is updated so the handler can compare the new value
-                    // with the old one.
+                    // The handler compares the new value with the old one, then sets the field to
+                    // the real monitoring state it reads back.
                     OnIsGeofenceActiveChanged(value);
-                    _isGeofenceActive = value;
                     OnPropertyChanged();
                 }
             }
