@@ -20,13 +20,13 @@ namespace App3.Droid.Renderers
         {
             base.OnElementChanged(e);
 
-            // With no native control there is no map to read, so no hook is set.
-            if (Element == null || Control == null)
-                return;
-
             // A replaced element must stop calling into this renderer.
             if (e.OldElement != null)
                 (e.OldElement as ExtendedMap).NativeGetMapCenterLocation = null;
+
+            // With no native control there is no map to read, so no hook is set.
+            if (Element == null || Control == null)
+                return;
 
             if (e.NewElement != null)
                 (e.NewElement as ExtendedMap).NativeGetMapCenterLocation = GetMapCenterLocation;
