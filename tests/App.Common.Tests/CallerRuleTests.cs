@@ -11,6 +11,7 @@ namespace App.Common.Tests
     public interface ITestApi : IWebApiServiceInterface
     {
         Task<Echo> Card(int id, string grp, string memNo);
+        Task<Echo> Search(int max, string query);
         Task<Echo> SaveSearch(long accountId, Item search);
         Task<Echo> Replace(Item item, string tag);
         Task<Echo> Broken();
@@ -27,6 +28,7 @@ namespace App.Common.Tests
         {
             { "Token", new RouteInfo { Method = HttpMethod.Post, Route = "token", ContentBodyParameterIndex = 0 } },
             { "Card", new RouteInfo { Method = HttpMethod.Get, Route = "card/{0}?{grp}{memNo}" } },
+            { "Search", new RouteInfo { Method = HttpMethod.Get, Route = "search?index=rx&{max}{query}" } },
             { "SaveSearch", new RouteInfo { Method = HttpMethod.Post, Route = "save/search?{accountId}", ContentBodyParameterIndex = 1 } },
             { "Replace", new RouteInfo { Method = HttpMethod.Put, Route = "replace?{tag}" } },
             { "Broken", new RouteInfo { Method = HttpMethod.Get, Route = "broken" } },
@@ -52,9 +54,11 @@ namespace App.Common.Tests
         {
             var full = await _caller.CallMethodAsync(a => a.Card(5, "FAM700", "FW1"));
             var withNull = await _caller.CallMethodAsync(a => a.Card(5, null, "FW1"));
+            var search = await _caller.CallMethodAsync(a => a.Search(5, "a&b+c#d"));
 
             Assert.Equal(("GET", "card/5", "?grp=FAM700&memNo=FW1"), (full.Method, full.Path, full.Query));
             Assert.Equal("?grp=&memNo=FW1", withNull.Query);
+            Assert.Equal("?index=rx&max=5&query=a%26b%2Bc%23d", search.Query);
         }
 
         [Fact]
@@ -106,11 +110,12 @@ namespace App.Common.Tests
         {
             var valid = await AuthCaller(DateTime.Now.AddHours(1));
             var tokens = Echo.Tokens;
-            var first = await valid.CallMethodAsync(a => a.Card(1, "g", "m"));
+            var first = await valid.CallMethodAsync(a => a.Card(1, "g&h", "m"));
             var second = await valid.CallMethodAsync(a => a.Card(1, "g", "m"));
 
             Assert.Equal(tokens, Echo.Tokens);
             Assert.StartsWith("Bearer t", first.Auth);
+            Assert.Equal("?grp=g%26h&memNo=m", first.Query);
             Assert.StartsWith("Bearer t", second.Auth);
 
             // each token the server hands out now has half a minute left, so each call fetches a new one

@@ -31,6 +31,7 @@ namespace App3.Tests
         {
             var phone = SignIn();
             phone.Run("tap Search");
+            Assert.DoesNotContain("- Atorvastatin Calcium", phone.Run("type SearchBar ator&x"));
             Assert.Contains("List (1):\n  - Atorvastatin Calcium\n", phone.Run("type SearchBar ator"));
 
             var screen = phone.Run("tap Atorvastatin Calcium");

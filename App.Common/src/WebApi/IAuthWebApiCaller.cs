@@ -288,8 +288,8 @@ namespace App.Common.WebApi
                         if (x != numberOfPositionalParameters)
                             querystring.Append("&");
 
-                        // Values are appended without URL encoding.
-                        querystring.Append($"{parameterChunks[parameterIndex++].Captures[0]}={parameters[x]}");
+                        // Values are URL-encoded, so '&', '+' or '#' in one stays in its value.
+                        querystring.Append($"{parameterChunks[parameterIndex++].Captures[0]}={Uri.EscapeDataString(parameters[x] ?? string.Empty)}");
                     }
                 }
             }

@@ -219,7 +219,7 @@ namespace App.Common.WebApi
 
         /// <summary>
         /// Same route format as in AuthWebApiCaller: "{n}" path placeholders by position, then
-        /// "{name}" query names for the remaining arguments, with values not encoded.
+        /// "{name}" query names for the remaining arguments, with values URL-encoded.
         /// </summary>
         private string GetUrl(string methodName, List<string> parameters)
         {
@@ -233,8 +233,9 @@ namespace App.Common.WebApi
 
                 if (routeParts.Length == 2)
                 {
-                    querystring.Append("?");
-                    // The names inside braces after '?' become query keys, in order.
+                    // Fixed name=value pairs after '?' are kept as written; the names inside braces
+                    // become query keys, in order.
+                    querystring.Append("?" + Regex.Replace(routeParts[1], @"\{[^\}]*\}", ""));
                     var parameterChunks = Regex.Matches(routeParts[1], @"(?<=\{)([^\}]+)(?=\})");
                     int parameterIndex = 0;
                     for (int x = numberOfPositionalParameters; x < parameters.Count; ++x)
@@ -242,7 +243,7 @@ namespace App.Common.WebApi
                         if (x != numberOfPositionalParameters)
                             querystring.Append("&");
 
-                        querystring.Append($"{parameterChunks[parameterIndex++].Captures[0]}={parameters[x]}");
+                        querystring.Append($"{parameterChunks[parameterIndex++].Captures[0]}={Uri.EscapeDataString(parameters[x] ?? string.Empty)}");
                     }
                 }
             }

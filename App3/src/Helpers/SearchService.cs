@@ -42,9 +42,9 @@ namespace App3.Helpers
 		{
 			try
 			{
-				// The drug name goes into the query string as given, without encoding.
+				// The drug name goes into the query string URL-encoded.
 				var url = $"{_webApiUrl}elasticsearch/queryordered?queryData.indexes=prescriptions" +
-							$"&queryData.maxResults={maxResults}&queryData.query={drugName}";
+							$"&queryData.maxResults={maxResults}&queryData.query={Uri.EscapeDataString(drugName ?? string.Empty)}";
 				var response = await _client.GetStringAsync(url);
 
 				var results = JsonConvert.DeserializeObject<List<ElasticSearchResponse>>(response);
